@@ -1,0 +1,14 @@
+using RalviVik.Services.Logging.Client;
+
+namespace RalviVik.BPW.Infrastructure.Threading
+{
+    /// <summary>
+    /// Steps of a stamp transaction: Process first, then either Commit or Rollback.
+    /// </summary>
+    public enum StampTransactionPhase
+    {
+        Process,
+        Commit,
+        Rollback
+    }
+}

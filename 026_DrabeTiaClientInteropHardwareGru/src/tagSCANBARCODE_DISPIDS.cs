@@ -1,0 +1,17 @@
+namespace DrabeTia.Client.Interop.Hardware.Grundig {
+
+	/// <summary>
+	/// Barcode identifiers 1 to 5; MAX equals SCANNERRESET.
+	/// </summary>
+	public enum tagSCANBARCODE_DISPIDS {
+
+		SCANBARCODEID_SCANBARCODE = 1,
+		SCANBARCODEID_SCANBARCODEEX = 2,
+		SCANBARCODEID_BARCODECONNECTED = 3,
+		SCANBARCODEID_BARCODESCANNERID = 4,
+		SCANBARCODEID_BARCODESCANNERRESET = 5,
+		SCANBARCODEID_MAX = 5
+
+	}
+
+}

@@ -1,0 +1,12 @@
+namespace DrabeTia.Windows.Forms
+{
+    partial class SearchTextEdit
+    {
+
+        #region Component Designer generated code
+
+        
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace DrabeTia.Client
+{
+    /// <summary>
+    /// Summary description for DragonDraAudioLengthChanged.
+    /// </summary>
+    internal delegate void DragonDraAudioLengthChanged(int length);
+}

@@ -1,0 +1,7 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace DrabeTia.Client.Events.HotKeys
+{
+	public class HotKeyEvent : CompositePresentationEvent<HotKeyBinding>
+	{ }
+}

@@ -1,0 +1,10 @@
+namespace DrabeTia.Client.Playbar.Properties
+{
+    /// <summary>
+    /// Sets up the playbar properties panel.
+    /// </summary>
+    internal interface IPropertiesController
+    {
+        void Initialize();
+    }
+}
