@@ -37,7 +37,6 @@ namespace DrabeTia.Client.Interop.Hardware.Grundig
 
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
     }
