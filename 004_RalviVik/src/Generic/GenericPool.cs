@@ -92,7 +92,7 @@ namespace RalviVik.Generic
             }
             set
             {
-                if (condition == null)
+                if (value == null)
                 {
                     throw new ArgumentException("The condition must not be null.", "Condition");
                 }
