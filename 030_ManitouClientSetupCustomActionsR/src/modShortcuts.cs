@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using ManitouClient_Setup_CustomActions.RenraFen.InstallHelpers;
+using DistClient_CustomActions.RenraFen.InstallHelpers;
 using Microsoft.Win32;
 using System.IO;
 using System.Threading;
