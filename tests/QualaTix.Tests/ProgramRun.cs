@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace QualaTix.Tests
+{
+    /// <summary>What a run of the program showed: each message box (caption, then text) and the
+    /// texts of the main form's labels when it was done.</summary>
+    [Serializable]
+    public class ProgramResult
+    {
+        public List<string> Messages = new List<string>();
+        public Dictionary<string, string> Labels = new Dictionary<string, string>();
+        public bool TimedOut;
+    }
+
+    /// <summary>
+    /// Starts QualaTix as the desktop program does (command, sync GUID, desktop GUID, data folder,
+    /// program folder and, for the SYNC commands, max note ID, max category ID and version) in an
+    /// AppDomain of its own, whose QualaTix.exe.config points the SyncCom endpoint at the given
+    /// port on 127.0.0.1. Message boxes are answered with their default button.
+    /// </summary>
+    public static class ProgramRun
+    {
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public static ProgramResult Start(int port, params string[] args)
+        {
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            string config = Path.Combine(Path.GetTempPath(), "QualaTix.Tests." + Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(config, File.ReadAllText(Path.Combine(baseDir, "QualaTix.exe.config"))
+                .Replace("127.0.0.1:8731", "127.0.0.1:" + port));
+            AppDomain domain = AppDomain.CreateDomain("QualaTix", null,
+                new AppDomainSetup { ApplicationBase = baseDir, ConfigurationFile = config });
+            try
+            {
+                ProgramRunner runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(
+                    typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
+                return runner.Run(args);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+    }
+
+    public class ProgramRunner : MarshalByRefObject
+    {
+        private readonly ProgramResult result = new ProgramResult();
+        private Form mainForm;
+
+        public ProgramResult Run(string[] args)
+        {
+            Thread ui = new Thread(() => RunProgram(args));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            if (!ui.Join(TimeSpan.FromSeconds(60)))
+            {
+                result.TimedOut = true;
+            }
+            return result;
+        }
+
+        // What SyncerApp.Main takes from the command line, then its single-instance start.
+        private void RunProgram(string[] args)
+        {
+            SyncerApp.CurrentCommand = args[0];
+            SyncerApp.UserSyncGUID = args[1];
+            SyncerApp.DesktopGUID = args[2];
+            SyncerApp.BravoTroDataDirectory = args[3].TrimEnd('\\', '/') + @"\";
+            SyncerApp.BravoTroDirectory = args[4].TrimEnd('\\', '/') + @"\";
+            if (args[0].IndexOf("SYNC") >= 0)
+            {
+                SyncerApp.MaxDesktopNoteID = long.Parse(args[5]);
+                SyncerApp.MaxDesktopCategoryID = long.Parse(args[6]);
+                SyncerApp.CurrentBravoTroVersion = double.Parse(args[7]);
+            }
+
+            System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
+            watch.Tick += (s, e) => Watch();
+            watch.Start();
+            new SyncerApp.SingleInstanceController().Run(args);
+            watch.Stop();
+            if (mainForm != null)
+            {
+                ReadLabels(mainForm);
+            }
+        }
+
+        private void Watch()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (form.GetType().Name.Contains("MessageBox"))
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    result.Messages.Add(form.Text + ": " + (text != null ? text.GetValue(form) : string.Empty));
+                    form.Close();
+                    return;
+                }
+                if (form is ValidateForm)
+                {
+                    mainForm = form;
+                    Button ok = (Button)form.Controls.Find("btnOK", true)[0];
+                    if (ok.Enabled)
+                    {
+                        ReadLabels(form);
+                        ok.PerformClick();
+                        return;
+                    }
+                }
+                else if (mainForm == null)
+                {
+                    mainForm = form;
+                }
+            }
+        }
+
+        private void ReadLabels(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is Label)
+                {
+                    result.Labels[control.Name] = control.Text;
+                }
+                ReadLabels(control);
+            }
+        }
+    }
+
+    static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms)
+            {
+                yield return form;
+            }
+        }
+    }
+}
