@@ -1,5 +1,4 @@
 using RalviVik.BPW.Infrastructure.Extensions;
-using RalviVik.Services.Logging.Client;
 using RalviVik.Settings.FCProfiles;
 using System;
 using System.Activities;
@@ -16,7 +15,12 @@ namespace RalviVik.BPW.Infrastructure
         SystemVariable,
         DocumentVariable,
         GlobalVariable,
-        FormField
+        FormField,
+        // Names the designer (016) uses.
+        Activity,
+        Local,
+        TempUser,
+        User
     }
 
     public enum UsersSelectionTypeEnum

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RalviVik.WAFServices.DataContracts.BpwDesignService;
-using RalviVik.Bpw.DataContracts.XmlDataStructures;
 using System.Runtime.Serialization;
 using RalviVik.Bpw.DataContracts.Enums;
 

@@ -99,7 +99,7 @@ namespace RalviVik.BPW.Infrastructure
                     try
                     {
                         // For a stamp, the field is written only when the stamp transaction has
-                        // reached Finished. Earlier phases, or a missing transaction, skip the
+                        // reached Commit. Earlier phases, or a missing transaction, skip the
                         // write so that a multi-step stamp stores its value once.
                         bool saveField = true;
                         //when is it stamp, check if it is final stamp or not
@@ -107,7 +107,7 @@ namespace RalviVik.BPW.Infrastructure
                         {
                             Threading.StampTransactionData stampTransactionData = server.GetStampTransactionData(decision.TransactionId);
                             // if stamp contain more once action, will only store on at final stamp.
-                            if (stampTransactionData == null || stampTransactionData.Phase != Threading.StampPhase.Finished)
+                            if (stampTransactionData == null || stampTransactionData.Phase != Threading.StampTransactionPhase.Commit)
                             {
                                 saveField = false;
                             }

@@ -44,7 +44,10 @@ namespace RalviVik.BPW.Infrastructure
         [EnumMember]
         Working,
         [EnumMember]
-        Elapsed
+        Elapsed,
+        // Name the designer (016) uses.
+        [EnumMember]
+        WorkingTime
     }
 
     /// <summary>

@@ -3,8 +3,6 @@ using System;
 using RalviVik.WAFServices.Interface;
 using RalviVik.WAFServices.DataContracts;
 using RalviVik.WAFServices.DataContracts.BpwDesignService;
-using RalviVik.WAFServices.DataContracts.Common;
-using RalviVik.WAFServices.DataContracts.Common.DocumentStore;
 
 using System.Xml.Serialization;
 

@@ -2,8 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using RalviVikBPWFramework.DataContracts;
-using RalviVikBpwDataContracts.WorkflowProperties;
 
 namespace RalviVik.BPW.Infrastructure
 {

@@ -13,6 +13,15 @@ namespace RalviVik.BPW.Infrastructure
         Expression,
         DocumentIndexEntry,
         ExternalData,
-        FileCabinet
+        FileCabinet,
+        // Names the designer (016) uses for the same kinds of source.
+        Auto,
+        Constant,
+        Database,
+        ExternalFileCabinet,
+        FileCabinetData,
+        FileCabinetField,
+        FileCabinetMetadata,
+        FormFieldValue
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using RalviVik.Bpw.DataContracts.BpwDesignService;
 using RalviVik.Bpw.DataContracts.TaskList;
 
 using RalviVik.FileCabinet.Settings;

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using RalviVik.Bpw.DataContracts;
-using RalviVik.Bpw.DataContracts.Types;
 using RalviVik.Platform.ServerClient;
 using RalviVik.WAFServices.DataContracts.BpwDesignService;
 using RalviVik.Bpw.DataContracts.Exceptions;

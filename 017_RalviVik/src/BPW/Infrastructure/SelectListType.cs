@@ -13,6 +13,13 @@ namespace RalviVik.BPW.Infrastructure
         [EnumMember]
         SubstitutionList,
         [EnumMember]
-        Group
+        Group,
+        // Names the designer (016) uses.
+        [EnumMember]
+        Roles,
+        [EnumMember]
+        SubstitutionRules,
+        [EnumMember]
+        Users
     }
 }

@@ -139,6 +139,18 @@ namespace RalviVik.BPW.Infrastructure
             set;
         }
 
+        public bool SendToTaskOwner
+        {
+            get;
+            set;
+        }
+
+        public bool InsertHyperlink
+        {
+            get;
+            set;
+        }
+
         /// <summary>
         /// Both templates start empty so UpdateFromContext can read ListHolders without null
         /// checks.
@@ -584,7 +596,9 @@ namespace RalviVik.BPW.Infrastructure
                     case PlaceHolderTypeEnum.DocumentLink:
                     case PlaceHolderTypeEnum.TaskLink:
                     case PlaceHolderTypeEnum.TaskListLink:
-                        string escapedName = System.Text.RegularExpressions.Regex.Escape(ListHolders[i].Name);
+                        // "none" stands for a link written without a caption, so the empty
+                        // caption matches as well as a written "none".
+                        string escapedName = ListHolders[i].Name == "none" ? "(none)?" : System.Text.RegularExpressions.Regex.Escape(ListHolders[i].Name);
                         if (escapedName.StartsWith("WF_")
                            || escapedName.StartsWith("GV_")
                            || escapedName.StartsWith("DW_"))

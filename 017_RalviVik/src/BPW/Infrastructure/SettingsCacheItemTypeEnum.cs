@@ -1,8 +1,5 @@
 using RalviVik.Bpw.DataContracts;
-using RalviVik.Bpw.DataContracts.OrganizationAdmin;
-using RalviVik.BPW.Infrastructure.DW_entities.PersistenceData;
 using RalviVik.Settings;
-using RalviVik.Settings.Exceptions;
 
 namespace RalviVik.BPW.Infrastructure
 {

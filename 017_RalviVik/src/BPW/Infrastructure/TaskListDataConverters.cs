@@ -5,7 +5,6 @@ using System.Text;
 using RalviVik.Bpw.DataContracts;
 using RalviVik.Bpw.DataContracts.Enums;
 using RalviVik.Bpw.DataContracts.TaskList;
-using RalviVik.Bpw.DataContracts.Types;
 using RalviVik.WAFServices.DataContracts.BpwDesignService;
 using RalviVik.WAFServices.Interfaces.BpwDesignService;
 

@@ -19,7 +19,7 @@ namespace RalviVik.BPW.Infrastructure
         {
             this.OutputId = Guid.NewGuid();
             // The exit name comes from the designer's localized resources.
-            OutputName = Resources.WfDesignerLanguages.DWBPW_SYS_Timeout;
+            OutputName = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_SYS_Timeout;
             Color = "Red";
             IsShowOutput = false;
             Time = 5;

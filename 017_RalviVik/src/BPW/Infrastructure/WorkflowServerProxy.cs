@@ -3,8 +3,6 @@ using RalviVik.Bpw.DataContracts.Events;
 using RalviVik.BPW.Infrastructure.EventQueue;
 using RalviVik.Platform.ServerClient;
 using RalviVik.Platform.ServerClient.Organization;
-using RalviVik.Services.Logging.Client;
-using RalviVik.Settings.Client;
 using RalviVik.WAFServices.Clients;
 using RalviVik.WAFServices.Interface;
 using System;

@@ -18,6 +18,7 @@ namespace RalviVik.BPW.Infrastructure.Common {
     using RalviVik.Common.Logging;
     using System.Net.Http.Headers;
     using RalviVik.Platform.Bpw.Schemas;
+    using RalviVik.Settings.Licenses;
 
     /// <summary>
     /// Holds one designer login: SOAP clients for the settings and design services, a relogin token

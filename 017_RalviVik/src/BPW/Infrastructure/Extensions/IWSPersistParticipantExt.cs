@@ -1,6 +1,4 @@
 using RalviVik.Bpw.DataContracts;
-using RalviVik.BPW.Infrastructure.DW_entities.PersistenceData;
-using RalviVik.Services.Logging.Client;
 using System;
 using System.Activities.XamlIntegration;
 using System.Collections.Generic;

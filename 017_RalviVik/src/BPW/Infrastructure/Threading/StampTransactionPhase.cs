@@ -1,4 +1,3 @@
-using RalviVik.Services.Logging.Client;
 
 namespace RalviVik.BPW.Infrastructure.Threading
 {

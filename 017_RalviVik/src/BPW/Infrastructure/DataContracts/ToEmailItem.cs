@@ -1,0 +1,18 @@
+using System;
+
+namespace RalviVik.BPW.Infrastructure.DataContracts
+{
+    /// <summary>
+    /// One recipient of a workflow e-mail: a user, a role, a variable (by its name) or a plain
+    /// address; Type tells which.
+    /// </summary>
+    [Serializable]
+    public class ToEmailItem
+    {
+        public string Name { get; set; }
+
+        public Type Type { get; set; }
+
+        public string Email { get; set; }
+    }
+}

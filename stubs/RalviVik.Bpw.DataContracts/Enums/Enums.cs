@@ -1,0 +1,54 @@
+// Stand-in for the enums of RalviVik.Bpw.DataContracts.Enums (maker's workflow server contracts), with the
+// names their callers in 002, 016 and 017 use.
+using System.Runtime.Serialization;
+using RalviVik.Bpw.DataContracts.Properties;
+
+namespace RalviVik.Bpw.DataContracts.Enums
+{
+	/// <summary>Kind of activity a decision is confirmed for.</summary>
+	[DataContract(Namespace = ContractNamespaces.Bpw)]
+	public enum ActivityType
+	{
+		[EnumMember] General,
+		[EnumMember] TaskExecute,
+		[EnumMember] MassEdit
+	}
+
+	/// <summary>How a task's decision is stamped on its document.</summary>
+	[DataContract(Namespace = ContractNamespaces.Bpw)]
+	public enum StampMode
+	{
+		[EnumMember] Independent,
+		[EnumMember] Sidecar,
+		[EnumMember] BEND
+	}
+
+	/// <summary>What a history step did.</summary>
+	[DataContract(Namespace = ContractNamespaces.Bpw)]
+	public enum ActionType
+	{
+		[EnumMember] Started,
+		[EnumMember] Confirmed,
+		[EnumMember] Reassigned,
+		[EnumMember] Stopped
+	}
+
+	/// <summary>How the designer logs in to the settings service.</summary>
+	[DataContract(Namespace = ContractNamespaces.Bpw)]
+	public enum AuthenticationMethod
+	{
+		[EnumMember] AuthDb,
+		[EnumMember] RalviVik,
+		[EnumMember] Windows,
+		[EnumMember] DO2AUTH
+	}
+
+	/// <summary>Where a workflow task stands.</summary>
+	[DataContract(Namespace = ContractNamespaces.Bpw)]
+	public enum TaskStateEnum
+	{
+		[EnumMember] Active,
+		[EnumMember] Completed,
+		[EnumMember] Cancelled
+	}
+}
