@@ -206,7 +206,7 @@ namespace RalviVik.Basket
             {
                 try
                 {
-                    var basketIni = Path.Combine(basketDirectory, "basket.ini");
+                    var basketIni = Path.Combine(basketDirectory, "BASKET.INI");
                     if (File.Exists(basketIni))
                     {
                         var lines = File.ReadAllLines(basketIni);

@@ -17,7 +17,7 @@ namespace RalviVik.UploadService
         {
             Filename = filename;
             QueuedFilename = null;
-            Metadata = null;
+            Metadata = new DocumentMetadata(Path.GetFileName(filename), null);
         }
 
         public DocumentMetadata Metadata { get; private set; }

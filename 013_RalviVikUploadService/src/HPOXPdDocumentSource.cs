@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using RalviVik.Diagnostics;
-using RalviVik.UploadService.Configuration.ConfigurationFile;
-using RalviVik.UploadService.Configuration.MetadataFile;
-using RalviVik.UploadService.Configuration.Settings;
 using RalviVik.Common.Logging;
 
 namespace RalviVik.UploadService

@@ -120,7 +120,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error reading configuration file: {0}.
+        ///   Looks up a localized string similar to Error reading configuration file &quot;{0}&quot;: {1}.
         /// </summary>
         public static string Core_MessageUnableToReadConfigurationFile {
             get {
@@ -129,7 +129,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Integrity Check failed: Unable to delete queue directory "{0}"..
+        ///   Looks up a localized string similar to Integrity Check failed: Unable to delete queue directory &quot;{0}&quot;: {1}.
         /// </summary>
         public static string DirectoryDocument_UnableToDeleteQueueDirectory {
             get {
@@ -156,7 +156,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to "File Cabinet &quot;{0}&quot;&quot; is not accessible: {1}.
+        ///   Looks up a localized string similar to File Cabinet &quot;{0}&quot; is not accessible: {1}.
         /// </summary>
         public static string DocumentMetadataAssigner_FileCabinetNotAccessible {
             get {
@@ -174,7 +174,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Web Basket &quot;{0}&quot; not found at &quot;{1}&quot;. Maybe Basket name is wrong or public access denied.
+        ///   Looks up a localized string similar to Web Basket &quot;{0}&quot; not found. Maybe Basket name is wrong or public access denied.
         /// </summary>
         public static string RalviVikServerStorage_WebBasketNotFound {
             get {
@@ -210,7 +210,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Configuration problem detected: {0}.
+        ///   Looks up a localized string similar to Configuration problem detected in watcher &quot;{0}&quot;: {1}.
         /// </summary>
         public static string ThreadedWatcher_MessageConfigurationError {
             get {
@@ -219,7 +219,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} documents uploaded.
+        ///   Looks up a localized string similar to Watcher &quot;{0}&quot;: {1} documents uploaded.
         /// </summary>
         public static string ThreadedWatcher_MessageDocumentsUploaded {
             get {
@@ -237,7 +237,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to INTERNAL Error: {0}!.
+        ///   Looks up a localized string similar to INTERNAL Error in watcher &quot;{0}&quot;: {1}!.
         /// </summary>
         public static string ThreadedWatcher_MessageInternalError {
             get {
@@ -246,7 +246,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Quota limit reached: {0} of {1} documents uploaded.
+        ///   Looks up a localized string similar to Quota limit reached: the watcher pauses until it is restarted.
         /// </summary>
         public static string ThreadedWatcher_MessageQuotaLimitReached {
             get {
@@ -255,7 +255,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error occured in watcher '{0}': {1}.
+        ///   Looks up a localized string similar to UploadWatcherService is configurated to stop on errors and an error occured. Correct error and restart.
         /// </summary>
         public static string ThreadedWatcher_MessageStopOnError {
             get {
@@ -264,7 +264,7 @@ namespace RalviVik.UploadService.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UploadWatcherService is configurated to stop on errors and an error occured. Correct error and restart.
+        ///   Looks up a localized string similar to Error occured in watcher &apos;{0}&apos;: {1}.
         /// </summary>
         public static string ThreadedWatcher_MessageUploadFailed {
             get {
