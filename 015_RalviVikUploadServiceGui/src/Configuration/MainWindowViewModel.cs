@@ -10,6 +10,10 @@ using System.Threading;
 
 namespace RalviVik.UploadService.Gui.Configuration
 {
+    using StaticWatcher = RalviVik.UploadService.Configuration.StaticWatcher;
+    using WebBasketDestination = RalviVik.UploadService.Configuration.WebBasketDestination;
+    using FileCabinetDestination = RalviVik.UploadService.Configuration.FileCabinetDestination;
+
     /// <summary>
     /// Holds the watcher list kept sorted by name, the connection state and the unsaved-changes
     /// flag. Every property derived from these raises its own PropertyChanged notification.

@@ -7,6 +7,10 @@ using RalviVik.UploadService.Gui.Resources;
 
 namespace RalviVik.UploadService.Gui.Configuration
 {
+    using StaticWatcher = RalviVik.UploadService.Configuration.StaticWatcher;
+    using WebBasketDestination = RalviVik.UploadService.Configuration.WebBasketDestination;
+    using FileCabinetDestination = RalviVik.UploadService.Configuration.FileCabinetDestination;
+
     /// <summary>
     /// This is the settings-screen model for one watcher. Every setter that changes a value marks
     /// IsModified and notifies the bound screen.
@@ -35,9 +39,9 @@ namespace RalviVik.UploadService.Gui.Configuration
         /// </summary>
         private static readonly IEnumerable<Tuple<IntervalType, string>> WatcherCheckIntervalTypes = new List<Tuple<IntervalType, string>>
                                                                                                          {
-                                                                                                             new Tuple<IntervalType, String>(IntervalType.Second, Strings.Second_s),
-                                                                                                             new Tuple<IntervalType, String>(IntervalType.Minute, Strings.Minute_s),
-                                                                                                             new Tuple<IntervalType, String>(IntervalType.Hour, Strings.Hour_s)
+                                                                                                             new Tuple<IntervalType, String>(IntervalType.Seconds, Strings.Second_s),
+                                                                                                             new Tuple<IntervalType, String>(IntervalType.Minutes, Strings.Minute_s),
+                                                                                                             new Tuple<IntervalType, String>(IntervalType.Hours, Strings.Hour_s)
                                                                                                          };
 
         #endregion
@@ -82,7 +86,7 @@ namespace RalviVik.UploadService.Gui.Configuration
                 WatcherActive = true;
                 WatcherBreakOnErrorFlag = false;
                 WatcherEnhanceDocumentFlag = false;
-                WatcherCheckIntervalType = IntervalType.Hour;
+                WatcherCheckIntervalType = IntervalType.Hours;
                 // The interval value is given as text and passes through the same parsing as user
                 // input.
                 WatcherCheckIntervalValue = "1";
