@@ -110,7 +110,7 @@ namespace RalviVik.Bpw.WorkflowServer
 					Item = item,
 					Data = new TaskData { ActivityDescription = activityName, Decisions = decisions ?? new List<Decision>(), StampSettings = stampSettings }
 				};
-				AddStep(instance, item.TaskId, activityName, assignedTo, ActionType.Started, null);
+				AddStep(instance, item.TaskId, activityName, assignedTo, "Started", null);
 			}
 			Publish(new EventData { EventType = EventTypes.TaskCreated, InstanceId = instance.InstanceId, ActionId = item.TaskId });
 			return item;
@@ -153,7 +153,7 @@ namespace RalviVik.Bpw.WorkflowServer
 				&& DateTime.UtcNow - task.LockedAt < TimeSpan.FromMinutes(LockTimeOut);
 		}
 
-		private void AddStep(InstanceEntry instance, Guid taskId, string activityName, string userName, ActionType operation, List<BaseField> fields)
+		private void AddStep(InstanceEntry instance, Guid taskId, string activityName, string userName, string operation, List<BaseField> fields)
 		{
 			instance.History.Add(new DocumentWorkflowHistoryStep
 			{
@@ -161,8 +161,7 @@ namespace RalviVik.Bpw.WorkflowServer
 				TaskId = taskId,
 				ActivityName = activityName,
 				UserName = userName,
-				Operation = operation,
-				OperationTitle = operation.ToString(),
+				OperationTitle = operation,
 				StepDate = DateTime.UtcNow,
 				Fields = fields ?? new List<BaseField>()
 			});
@@ -320,9 +319,8 @@ namespace RalviVik.Bpw.WorkflowServer
 
 				tasks.Remove(decision.TaskId);
 				var instance = instances[task.Item.InstanceId];
-				AddStep(instance, task.Item.TaskId, task.Item.ActivityName, user.UserName, ActionType.Confirmed,
+				AddStep(instance, task.Item.TaskId, task.Item.ActivityName, user.UserName, defined.DecisionLabel,
 					given.Cast<BaseField>().ToList());
-				instance.History.Last().OperationTitle = defined.DecisionLabel;
 				done = new EventData { EventType = EventTypes.TaskConfirmed, InstanceId = instance.InstanceId, ActionId = task.Item.TaskId, UserId = user.UserId };
 			}
 			Publish(done);
@@ -397,7 +395,7 @@ namespace RalviVik.Bpw.WorkflowServer
 				{
 					foreach (var task in tasks.Values.Where(t => t.Item.InstanceId == id).ToList())
 						tasks.Remove(task.Item.TaskId);
-					AddStep(instances[id], Guid.Empty, null, user.UserName, ActionType.Stopped, null);
+					AddStep(instances[id], Guid.Empty, null, user.UserName, "Stopped", null);
 					stopped.Add(new EventData { EventType = EventTypes.WorkflowStopped, InstanceId = id, UserId = user.UserId });
 				}
 			}
@@ -416,7 +414,7 @@ namespace RalviVik.Bpw.WorkflowServer
 				task.Item.AssignedTo = string.Join(", ", reassignData.NextAssigned);
 				task.Item.LockedBy = null;
 				task.Item.IsRead = false;
-				AddStep(instances[task.Item.InstanceId], taskId, task.Item.ActivityName, user.UserName, ActionType.Reassigned,
+				AddStep(instances[task.Item.InstanceId], taskId, task.Item.ActivityName, user.UserName, "Reassigned",
 					new List<BaseField> { new BaseField { Label = "ReassignedTo", Value = task.Item.AssignedTo, DataType = reassignData.ReassignTo } });
 				reassigned = new EventData { EventType = EventTypes.TaskReassigned, InstanceId = task.Item.InstanceId, ActionId = taskId, UserId = user.UserId };
 			}

@@ -63,8 +63,7 @@ namespace RalviVik.Bpw.Clients.Tests
 
 			Assert.Empty(client.GetTasks(anna, workflowId, RoleType.CommonUser, new ListInfo()).Tasks);
 			var history = client.GetDocumentWorkflowHistory(anna, task.InstanceId);
-			Assert.Equal(new[] { ActionType.Started, ActionType.Confirmed }, history.Select(h => h.Operation).ToArray());
-			Assert.Equal("Approve", history[1].OperationTitle);
+			Assert.Equal(new[] { "Started", "Approve" }, history.Select(h => h.OperationTitle).ToArray());
 			Assert.Equal(12.5m, history[1].Fields.Single().Value);
 			client.Close();
 		}
@@ -81,7 +80,7 @@ namespace RalviVik.Bpw.Clients.Tests
 
 			Assert.Null(client.GetSingleTask(anna, workflowId, RoleType.CommonUser, task.TaskId));
 			Assert.Equal(benName, client.GetSingleTask(ben, workflowId, RoleType.CommonUser, task.TaskId).AssignedTo);
-			Assert.Equal(ActionType.Reassigned, client.GetDocumentWorkflowHistory(ben, task.InstanceId).Last().Operation);
+			Assert.Equal("Reassigned", client.GetDocumentWorkflowHistory(ben, task.InstanceId).Last().OperationTitle);
 			client.Close();
 		}
 

@@ -23,16 +23,6 @@ namespace RalviVik.Bpw.DataContracts.Enums
 		[EnumMember] BEND
 	}
 
-	/// <summary>What a history step did.</summary>
-	[DataContract(Namespace = ContractNamespaces.Bpw)]
-	public enum ActionType
-	{
-		[EnumMember] Started,
-		[EnumMember] Confirmed,
-		[EnumMember] Reassigned,
-		[EnumMember] Stopped
-	}
-
 	/// <summary>How the designer logs in to the settings service.</summary>
 	[DataContract(Namespace = ContractNamespaces.Bpw)]
 	public enum AuthenticationMethod

@@ -182,7 +182,6 @@ namespace RalviVik.Bpw.DataContracts.TaskList
 		[DataMember] public string ActivityName { get; set; }
 		[DataMember] public string UserName { get; set; }
 		[DataMember] public Guid TaskId { get; set; }
-		[DataMember] public ActionType Operation { get; set; }
 		[DataMember] public string OperationTitle { get; set; }
 		[DataMember] public DateTime StepDate { get; set; }
 		[DataMember] public List<BaseField> Fields { get; set; }
