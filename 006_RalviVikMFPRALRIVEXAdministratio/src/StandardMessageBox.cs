@@ -57,6 +57,16 @@ namespace RalviVik.MFP.RALRIVEX.Administration
         //PUBLIC STATIC METHODS
         //=============================================================================================
         //Show method overloading 
+        public static DialogResult Show(IWin32Window owner, string text, string caption)
+        {
+            return Show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
+
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             // The default captions always match the count that checkButtons expects; an
@@ -105,8 +115,9 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             }
 
             // A modal dialog cannot be shown in a non-interactive session such as a service, so
-            // this fails early instead.
-            if (SystemInformation.UserInteractive == false)
+            // this fails early instead. Mono reports every session as non-interactive, so the
+            // check holds on Windows only (elsewhere a missing display fails on its own).
+            if (SystemInformation.UserInteractive == false && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 throw new InvalidOperationException("Method was not invoked in user interactive mode!");
             }
