@@ -1,4 +1,4 @@
 using Xunit;
 
-// The program runs in one AppDomain at a time: WinForms and its single-instance start are per process.
+// The program runs one start at a time: its start is single-instance.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace QualaTix.Tests
@@ -21,9 +25,10 @@ namespace QualaTix.Tests
 
     /// <summary>
     /// Starts QualaTix as the desktop program does (command, sync GUID, desktop GUID, data folder,
-    /// program folder and, for the SYNC commands, max note ID, max category ID and version) in an
-    /// AppDomain of its own, whose QualaTix.exe.config points the SyncCom endpoint at the given
-    /// port on 127.0.0.1. Message boxes are answered with their default button.
+    /// program folder and, for the SYNC commands, max note ID, max category ID and version) in a
+    /// mono process of its own: this test exe, copied with the program into a temp folder whose
+    /// QualaTix.Tests.exe.config points the SyncCom endpoint at the given port on 127.0.0.1.
+    /// Message boxes are answered with their default button.
     /// </summary>
     public static class ProgramRun
     {
@@ -39,29 +44,70 @@ namespace QualaTix.Tests
         public static ProgramResult Start(int port, params string[] args)
         {
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
-            string config = Path.Combine(Path.GetTempPath(), "QualaTix.Tests." + Guid.NewGuid().ToString("N") + ".config");
-            File.WriteAllText(config, File.ReadAllText(Path.Combine(baseDir, "QualaTix.exe.config"))
-                .Replace("127.0.0.1:8731", "127.0.0.1:" + port));
-            AppDomain domain = AppDomain.CreateDomain("QualaTix", null,
-                new AppDomainSetup { ApplicationBase = baseDir, ConfigurationFile = config });
+            string dir = Path.Combine(Path.GetTempPath(), "QualaTix.Tests.run." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
             try
             {
-                ProgramRunner runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(
-                    typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
-                return runner.Run(args);
+                foreach (string file in Directory.GetFiles(baseDir))
+                {
+                    if (file.EndsWith(".dll") || file.EndsWith(".exe"))
+                    {
+                        File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+                    }
+                }
+                string exe = Path.Combine(dir, Path.GetFileName(typeof(ProgramRunner).Assembly.Location));
+                File.WriteAllText(exe + ".config", File.ReadAllText(Path.Combine(baseDir, "QualaTix.exe.config"))
+                    .Replace("127.0.0.1:8731", "127.0.0.1:" + port));
+                string resultFile = Path.Combine(dir, "result.bin");
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" \"" + resultFile + "\" \"" + string.Join("\" \"", args) + "\"")
+                {
+                    UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir
+                };
+                using (Process process = Process.Start(start))
+                {
+                    Task<string> output = process.StandardOutput.ReadToEndAsync();
+                    Task<string> error = process.StandardError.ReadToEndAsync();
+                    if (!process.WaitForExit(90000))
+                    {
+                        process.Kill();
+                        process.WaitForExit(10000);
+                        return new ProgramResult { TimedOut = true };
+                    }
+                    process.WaitForExit();
+                    if (!File.Exists(resultFile))
+                    {
+                        throw new InvalidOperationException("QualaTix ended with " + process.ExitCode + " and no result: "
+                            + output.Result + error.Result);
+                    }
+                    using (FileStream stream = File.OpenRead(resultFile))
+                    {
+                        return (ProgramResult)new BinaryFormatter().Deserialize(stream);
+                    }
+                }
             }
             finally
             {
-                AppDomain.Unload(domain);
-                File.Delete(config);
+                Directory.Delete(dir, true);
             }
         }
     }
 
-    public class ProgramRunner : MarshalByRefObject
+    /// <summary>The child process's side: args are the result file, then the program's own.</summary>
+    public class ProgramRunner
     {
         private readonly ProgramResult result = new ProgramResult();
         private Form mainForm;
+
+        public static void Main(string[] args)
+        {
+            ProgramResult result = new ProgramRunner().Run(args.Skip(1).ToArray());
+            using (FileStream stream = File.Create(args[0]))
+            {
+                new BinaryFormatter().Serialize(stream, result);
+            }
+            // A UI thread that timed out is still running: end the process anyway.
+            Environment.Exit(0);
+        }
 
         public ProgramResult Run(string[] args)
         {
