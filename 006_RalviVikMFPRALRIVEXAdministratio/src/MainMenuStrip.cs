@@ -309,6 +309,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             // Each item subscribed here must be unsubscribed in detachHandlers. Keep the two lists
             // matched when adding or removing menu items.
             m_saveTemplateMenu.Click += onRepresentatorClick;
+            m_deleteTemplateMenu.Click += onRepresentatorClick;
 
             // FolderTask
             m_saveFolderMenu.Click += onRepresentatorClick;
@@ -318,6 +319,10 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 
             // FolderTask
             m_newFolderMenu.Click += onRepresentatorClick;
+            m_deleteFolderMenu.Click += onRepresentatorClick;
+
+            // ViewTask
+            m_refreshMenu.Click += onRepresentatorClick;
 
             //OperateTask
             m_operateMenu.Click += onRepresentatorClick;
@@ -339,6 +344,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             m_newTemplateMenu.Click -= onRepresentatorClick;
             // This list mirrors attachHandlers item for item.
             m_saveTemplateMenu.Click -= onRepresentatorClick;
+            m_deleteTemplateMenu.Click -= onRepresentatorClick;
             
             // FolderTask
             m_saveFolderMenu.Click -= onRepresentatorClick;
@@ -348,6 +354,10 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 
             // FolderTask
             m_newFolderMenu.Click -= onRepresentatorClick;
+            m_deleteFolderMenu.Click -= onRepresentatorClick;
+
+            // ViewTask
+            m_refreshMenu.Click -= onRepresentatorClick;
 
             // OperateTask
             m_operateMenu.Click -= onRepresentatorClick;

@@ -12,6 +12,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
     {
         public MainToolStripFolders()
         {
+            initializeComponent();
         }
 
         protected override void Dispose(bool disposing)

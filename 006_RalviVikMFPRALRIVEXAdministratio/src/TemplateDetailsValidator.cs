@@ -46,7 +46,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
          }
          // A matching ID is allowed only when it is the edited row's own ID; any other match is a
          // duplicate.
-         if (foundRows != null && foundRows.Length > 0 && TemplateDetailsPanel.UniqueIDBox.Text != templateDataRow.TemplateUniqueID)
+         if (foundRows != null && Array.Exists(foundRows, foundRow => foundRow != templateDataRow))
          {
             ErrorProvider.SetError(TemplateDetailsPanel.UniqueIDBox, Resources.NotUniqueTemplateID);
          }

@@ -95,9 +95,9 @@ namespace RalviVik.MFP.RALRIVEX.Administration
                 // Try new user
                 try
                 {
-                    GapiWrapper.loginRalviVikAuthentication(MainForm.MainTabControl.SettingsPanel.UsernameBox.Text, password, MainForm.MainTabControl.SettingsPanel.OrganisationBox.Text);
+                    gapiWrapper.loginRalviVikAuthentication(MainForm.MainTabControl.SettingsPanel.UsernameBox.Text, password, MainForm.MainTabControl.SettingsPanel.OrganisationBox.Text);
 
-                    if (!GapiWrapper.hasValidLicense())
+                    if (!gapiWrapper.hasValidLicense())
                     {
                         StandardMessageBox.Show(MainForm,
                                                 Resources.MISSING_OPERATIVE_USER_LICENSE_MESSAGE,

@@ -177,7 +177,7 @@ namespace RalviVik.UploadService
 
                 // Non-string values are only converted to text for Varchar and Memo fields; other
                 // field types receive the value unchanged.
-                if (metaDataValue.GetType() != typeof(String))
+                if (metaDataValue != null && metaDataValue.GetType() != typeof(String))
                 {
                     if (fileCabinetField.RalviVikType == RalviVikType.Varchar || fileCabinetField.RalviVikType == RalviVikType.Memo)
                     {
@@ -272,8 +272,8 @@ namespace RalviVik.UploadService
                     }
                     else
                     {
-                        // Anything else is stored as text, so a null value would throw here.
-                        modifyMetaDataCommand.SetFieldData(field.Key, RalviVikType.Varchar, field.Value.ToString());
+                        // Anything else is stored as text; a null value as empty text.
+                        modifyMetaDataCommand.SetFieldData(field.Key, RalviVikType.Varchar, Convert.ToString(field.Value));
                     }
 
                     modifyMetaDataCommand.Execute();

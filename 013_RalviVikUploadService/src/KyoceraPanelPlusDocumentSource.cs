@@ -40,8 +40,8 @@ namespace RalviVik.UploadService
 				
 				   // gets all XML files
 				   string[] xmlFiles = Directory.GetFiles(DirectoryPath, "*.xml");
-				   // A document is keyed by its XML file; the text after the last '#' and before
-				   // ".xml" is the prefix shared by its scan files.
+				   // A document is keyed by its XML file; the text after the last '#' up to the dot
+				   // of ".xml" is the prefix shared by its scan files.
 				   Array.ForEach(xmlFiles, (xmlFile) => {
 							DateTime lastWriteTime = Directory.GetLastWriteTime(xmlFile);
 							long fileSize = new System.IO.FileInfo(xmlFile).Length;
@@ -52,9 +52,9 @@ namespace RalviVik.UploadService
 								String fileName = fileInfo.Name;
 								
 								// With no '#' in the name, LastIndexOf gives -1 and the whole name
-								// is used, e.g. "scan01.xml" gives the prefix "scan01".
+								// is used, e.g. "scan01.xml" gives the prefix "scan01.".
 								String prefix = fileName.Substring(fileName.LastIndexOf("#")+1);
-								prefix = prefix.Substring(0, prefix.IndexOf(".xml")  );
+								prefix = prefix.Substring(0, prefix.IndexOf(".xml") + 1);
 								
 								// Only the XML file's age and size are checked; the scan files are
 								// taken as they are.
@@ -83,8 +83,8 @@ namespace RalviVik.UploadService
 		
 		private List<string> GetScanFile(String prefix)
 		{
-			// Matches every file starting with the prefix, so a prefix that begins another
-			// document's prefix picks up that document's scans too.
+			// Matches every file starting with the prefix; the prefix ends with its dot, so
+			// "scan1." does not take "scan10.pdf".
 			String[] scanFile = Directory.GetFiles(DirectoryPath, prefix + "*.*");
 							
 			List<string> filenames = new List<string>();

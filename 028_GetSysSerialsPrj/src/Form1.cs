@@ -121,10 +121,10 @@ namespace GetSysSerialsPrj
 				// below can draw on it.
 				if (sHraLine.Length == 0)
 				{
-					String sTemp = "EX-" + sHddLine + sMacLine;
+					String sTemp = ("EX-" + sHddLine + sMacLine).Replace("\r\n", String.Empty);
 					// The line is capped at 44 characters plus CRLF. Fallbacks use the other lines
-					// with their CRLFs, e.g. "EX-" + 8-char serial + CRLF + 12-char MAC + CRLF is
-					// 27 characters and is kept whole.
+					// without their CRLFs, e.g. "EX-" + 8-char serial + 12-char MAC is 23
+					// characters and is kept whole.
 					if (sTemp.Length >= 45)
 					{
 						sHraLine = sTemp.Substring(0, 44) + "\r\n";
@@ -137,7 +137,7 @@ namespace GetSysSerialsPrj
 
 				if (sMacLine.Length == 0)
 				{
-					String sTemp = "EX-" + sHddLine + sHraLine;
+					String sTemp = ("EX-" + sHddLine + sHraLine).Replace("\r\n", String.Empty);
 
 					// The MAC line is cut to 12 characters, "EX-" plus the first 9 of the disk
 					// line.
@@ -153,7 +153,7 @@ namespace GetSysSerialsPrj
 
 				if (sHddLine.Length == 0)
 				{
-					String sTemp = "EX-" + sMacLine + sHraLine;
+					String sTemp = ("EX-" + sMacLine + sHraLine).Replace("\r\n", String.Empty);
 
 					if (sTemp.Length >= 45)
 					{

@@ -76,8 +76,35 @@ namespace QualaTix
 			startContactWorker.RunWorkerAsync();
 		}
 
+		/// <summary>
+		/// Links with the server: a Sync GUID with an active subscription gives the user's ID and
+		/// notebooks, then the queued notes are loaded. Any failure leaves Result null.
+		/// </summary>
 		private void startContactWorker_DoWork(Object sender, DoWorkEventArgs e)
 		{
+			BackgroundWorker workerThread = sender as BackgroundWorker;
+			e.Result = null;
+
+			try
+			{
+				SyncComServices.SyncComServiceSoapClient service = new SyncComServices.SyncComServiceSoapClient();
+				SyncComServices.SyncComValidationInfo userValidationInfo = service.ValidateUserSyncGUID(SyncerApp.UserSyncGUID, SyncerApp.SyncServicePW);
+
+				if (userValidationInfo.IsValid == SyncComServices.SyncComValidationValues.SubcriptionValid)
+				{
+					workerThread.ReportProgress(60, "Loading NoteBooks....");
+					noteBooksList = service.GetUserNoteBooks(userValidationInfo.UserDatabaseID, SyncerApp.SyncServicePW);
+					LoadNotesToUpload(workerThread);
+					userDatabaseID = userValidationInfo.UserDatabaseID;
+				}
+
+				service.Close();
+				e.Result = userValidationInfo;
+			}
+			catch (Exception)
+			{
+				e.Result = null;
+			}
 		}
 
 		private void startContactWorker_ProgressChanged(Object sender, ProgressChangedEventArgs e)
@@ -312,7 +339,22 @@ namespace QualaTix
 			for (int i = 0; i < uploadNoteList.Count; i++)
 			{
 				uploadWorker.ReportProgress(0, string.Format("Uploading Note {0} of {1}....", (i+1), uploadNoteList.Count));
+
+				NSNoteFiles.NSNote noteToUpload = uploadNoteList.TheList[i];
+				SyncComServices.SyncComNoteInfo noteInfo = new SyncComServices.SyncComNoteInfo();
+				noteInfo.CreatedDate = noteToUpload.FirstMod.ToUniversalTime();
+				noteInfo.NoteBookID = selectedNoteBookID;
+				noteInfo.NoteGUID = noteToUpload.TheGUID;
+				noteInfo.NoteHTML = noteToUpload.NoteHTML;
+				// the plain note text is not uploaded
+				noteInfo.NoteTEXT = string.Empty;
+				noteInfo.UpdateText = true;
+				noteInfo.LastTextEditUT = noteToUpload.LastMod.ToUniversalTime();
+
+				service.UploadAndUpdateNote(noteInfo, SyncerApp.SyncServicePW);
 			}
+
+			service.Close();
 
 			// notify the user that the upload is done....
 			uploadWorker.ReportProgress(0, "Upload Successful!");

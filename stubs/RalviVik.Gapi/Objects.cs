@@ -291,6 +291,9 @@ namespace RalviVik.Gapi
 
         private static object Convert(string name, RalviVikType type, object value)
         {
+            // no value: the field stays empty, whatever its type
+            if (value == null)
+                return null;
             try
             {
                 switch (type)

@@ -27,8 +27,9 @@ namespace QualaTix.Tests
     /// Starts QualaTix as the desktop program does (command, sync GUID, desktop GUID, data folder,
     /// program folder and, for the SYNC commands, max note ID, max category ID and version) in a
     /// mono process of its own: this test exe, copied with the program into a temp folder whose
-    /// QualaTix.Tests.exe.config points the SyncCom endpoint at the given port on 127.0.0.1.
-    /// Message boxes are answered with their default button.
+    /// QualaTix.Tests.exe.config points the SyncCom endpoint at the given port on 127.0.0.1, runs
+    /// SyncerApp.Main on that command line. Message boxes are answered with their default button,
+    /// UploadForm's Upload button is clicked once it is enabled.
     /// </summary>
     public static class ProgramRun
     {
@@ -59,10 +60,11 @@ namespace QualaTix.Tests
                 File.WriteAllText(exe + ".config", File.ReadAllText(Path.Combine(baseDir, "QualaTix.exe.config"))
                     .Replace("127.0.0.1:8731", "127.0.0.1:" + port));
                 string resultFile = Path.Combine(dir, "result.bin");
-                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" \"" + resultFile + "\" \"" + string.Join("\" \"", args) + "\"")
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" \"" + string.Join("\" \"", args) + "\"")
                 {
                     UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir
                 };
+                start.EnvironmentVariables[ProgramRunner.ResultFileVariable] = resultFile;
                 using (Process process = Process.Start(start))
                 {
                     Task<string> output = process.StandardOutput.ReadToEndAsync();
@@ -92,16 +94,18 @@ namespace QualaTix.Tests
         }
     }
 
-    /// <summary>The child process's side: args are the result file, then the program's own.</summary>
+    /// <summary>The child process's side: the command line is the program's own, the result file is
+    /// named by an environment variable.</summary>
     public class ProgramRunner
     {
+        public const string ResultFileVariable = "QUALATIX_TESTS_RESULT";
         private readonly ProgramResult result = new ProgramResult();
         private Form mainForm;
 
         public static void Main(string[] args)
         {
-            ProgramResult result = new ProgramRunner().Run(args.Skip(1).ToArray());
-            using (FileStream stream = File.Create(args[0]))
+            ProgramResult result = new ProgramRunner().Run();
+            using (FileStream stream = File.Create(Environment.GetEnvironmentVariable(ResultFileVariable)))
             {
                 new BinaryFormatter().Serialize(stream, result);
             }
@@ -109,9 +113,9 @@ namespace QualaTix.Tests
             Environment.Exit(0);
         }
 
-        public ProgramResult Run(string[] args)
+        public ProgramResult Run()
         {
-            Thread ui = new Thread(() => RunProgram(args));
+            Thread ui = new Thread(RunProgram);
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             if (!ui.Join(TimeSpan.FromSeconds(60)))
@@ -121,25 +125,13 @@ namespace QualaTix.Tests
             return result;
         }
 
-        // What SyncerApp.Main takes from the command line, then its single-instance start.
-        private void RunProgram(string[] args)
+        // The program's start: SyncerApp.Main reads this process's command line.
+        private void RunProgram()
         {
-            SyncerApp.CurrentCommand = args[0];
-            SyncerApp.UserSyncGUID = args[1];
-            SyncerApp.DesktopGUID = args[2];
-            SyncerApp.BravoTroDataDirectory = args[3].TrimEnd('\\', '/') + @"\";
-            SyncerApp.BravoTroDirectory = args[4].TrimEnd('\\', '/') + @"\";
-            if (args[0].IndexOf("SYNC") >= 0)
-            {
-                SyncerApp.MaxDesktopNoteID = long.Parse(args[5]);
-                SyncerApp.MaxDesktopCategoryID = long.Parse(args[6]);
-                SyncerApp.CurrentBravoTroVersion = double.Parse(args[7]);
-            }
-
             System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
             watch.Tick += (s, e) => Watch();
             watch.Start();
-            new SyncerApp.SingleInstanceController().Run(args);
+            typeof(SyncerApp).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             watch.Stop();
             if (mainForm != null)
             {
@@ -172,6 +164,16 @@ namespace QualaTix.Tests
                 else if (mainForm == null)
                 {
                     mainForm = form;
+                }
+                if (form is UploadForm)
+                {
+                    // read while it is shown: the upload's end closes it
+                    ReadLabels(form);
+                    Button upload = (Button)form.Controls.Find("btnUpload", true)[0];
+                    if (upload.Enabled)
+                    {
+                        upload.PerformClick();
+                    }
                 }
             }
         }

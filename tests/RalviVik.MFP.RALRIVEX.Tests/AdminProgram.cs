@@ -14,7 +14,8 @@ namespace RalviVik.MFP.RALRIVEX.Tests
     /// The administration program (006) from behind its logon: the logon repeats until the document
     /// server grants the licence, which its stand-in never does, so MainForm's constructor can't be
     /// passed. This builds the form as that constructor does (initializeComponent, then the actions
-    /// and their bindings of createAndBindActions) without running the logon action.
+    /// and their bindings to the menu and tool-strip items of createAndBindActions, line for line)
+    /// without running the logon action.
     /// </summary>
     internal sealed class AdminProgram : IDisposable
     {
@@ -25,6 +26,10 @@ namespace RalviVik.MFP.RALRIVEX.Tests
         public SettingsPanel Settings { get { return Tabs.SettingsPanel; } }
         public FoldersMainPanel Folders { get { return Tabs.FoldersMainPanel; } }
         public TemplatesMainPanel Templates { get { return Tabs.TemplatesMainPanel; } }
+        public MainMenuStrip Menu { get { return Field<MainMenuStrip>("m_mainMenuStrip"); } }
+        public MainToolStripFolders FoldersToolStrip { get { return Field<MainToolStripFolders>("m_mainToolStripFolders"); } }
+        public MainToolStripTemplates TemplatesToolStrip { get { return Field<MainToolStripTemplates>("m_mainToolStripTemplates"); } }
+        public MainToolStripSettings SettingsToolStrip { get { return Form.MainToolStripSettings; } }
 
         public LoadAction Load { get; private set; }
         public TestOperativeUserAction TestOperativeUser { get; private set; }
@@ -53,22 +58,44 @@ namespace RalviVik.MFP.RALRIVEX.Tests
             // createAndBindActions, less the logon at its end
             TestOperativeUser = Add("m_testOperativeUserAction", new TestOperativeUserAction(form));
             Tabs.SettingsPanel.TestConnectionAction = TestOperativeUser;
-            Add("m_logOperativeUserAction", new LogOperativeUserAction(form));
-            Add("m_saveAllAction", new SaveAllAction(form));
+            Add("m_logOperativeUserAction", new LogOperativeUserAction(form)).addRepresentator(Menu.LogOperativeUserMenu);
+            SaveAllAction saveAll = Add("m_saveAllAction", new SaveAllAction(form));
+            saveAll.addRepresentator(SettingsToolStrip.SaveItem);
+            saveAll.addRepresentator(Menu.SaveSettingsMenu);
+            saveAll.addRepresentator(FoldersToolStrip.SaveItem);
+            saveAll.addRepresentator(Menu.SaveFolderMenu);
+            saveAll.addRepresentator(TemplatesToolStrip.SaveItem);
+            saveAll.addRepresentator(Menu.SaveTemplatesMenu);
             CheckFolderAccess = Add("m_checkFolderAccessibilityAction", new CheckFolderAccessibilityAction(form));
             Tabs.FoldersMainPanel.FolderDetailsPanel.TestFolderAccessAction = CheckFolderAccess;
             ResetService = Add("m_resetServiceAction", new ResetServiceAction(form));
-            Add("m_openHelpAction", new OpenHelpAction(form));
+            ResetService.addRepresentator(SettingsToolStrip.ResetServiceItem);
+            ResetService.addRepresentator(FoldersToolStrip.ResetServiceItem);
+            ResetService.addRepresentator(TemplatesToolStrip.ResetServiceItem);
+            ResetService.addRepresentator(Menu.OperateMenu);
+            Add("m_openHelpAction", new OpenHelpAction(form)).addRepresentator(Menu.HelpMenu);
             AddFolder = Add("m_addFolderAction", new AddFolderAction(form));
+            AddFolder.addRepresentator(FoldersToolStrip.NewItem);
+            AddFolder.addRepresentator(Menu.NewFolderMenu);
             NavigateFolder = Add("m_navigateFolderAction", new NavigateFolderAction(form));
             Tabs.FoldersMainPanel.FolderGridPanel.NavigateFolderAction = NavigateFolder;
             NavigateTemplate = Add("m_navigateTemplateAction", new NavigateTemplateAction(form));
             Tabs.TemplatesMainPanel.TemplateGridPanel.NavigateTemplateAction = NavigateTemplate;
             DeleteFolder = Add("m_deleteFolderAction", new DeleteFolderAction(form));
+            DeleteFolder.addRepresentator(FoldersToolStrip.DeleteItem);
+            DeleteFolder.addRepresentator(Menu.DeleteFolderMenu);
             Add("m_exitAction", new ExitAction(form));
-            Add("m_refreshAction", new RefreshAction(form));
-            Add("m_newTemplateAction", new NewTemplateAction(form));
+            RefreshAction refresh = Add("m_refreshAction", new RefreshAction(form));
+            refresh.addRepresentator(TemplatesToolStrip.RefreshItem);
+            refresh.addRepresentator(SettingsToolStrip.RefreshItem);
+            refresh.addRepresentator(FoldersToolStrip.RefreshItem);
+            refresh.addRepresentator(Menu.RefreshMenu);
+            NewTemplateAction newTemplate = Add("m_newTemplateAction", new NewTemplateAction(form));
+            newTemplate.addRepresentator(TemplatesToolStrip.NewItem);
+            newTemplate.addRepresentator(Menu.NewTemplateMenu);
             DeleteTemplate = Add("m_deleteTemplateAction", new DeleteTemplateAction(form));
+            DeleteTemplate.addRepresentator(TemplatesToolStrip.DeleteItem);
+            DeleteTemplate.addRepresentator(Menu.DeleteTemplateMenu);
 
             // startApplication, which the logon's end starts
             form.contextChanged();
@@ -86,6 +113,11 @@ namespace RalviVik.MFP.RALRIVEX.Tests
             Tabs.SelectedIndex = -1;
             Tabs.SelectedTab = page;
             Application.DoEvents();
+        }
+
+        private T Field<T>(string field)
+        {
+            return (T)typeof(MainForm).GetField(field, Private).GetValue(Form);
         }
 
         private T Add<T>(string field, T action) where T : AbstractAction

@@ -98,7 +98,7 @@ namespace RalviVik.MFP.RALRIVEX.Tests
         }
 
         [Fact]
-        public void Settings_TestSaveAndRefreshThroughTheHost()
+        public void Settings_TestTriesTheTypedUserAndLeavesTheSessionAsItWas()
         {
             StoreOnHost(null);
             Ui.Run(() =>
@@ -109,22 +109,44 @@ namespace RalviVik.MFP.RALRIVEX.Tests
                     admin.Load.execute();
                     dialogs.Messages.Clear();
 
-                    // Test: a wrong password is refused by the document server, the right one passes
-                    // the login and stops at the licence
+                    // Test: a wrong password is refused by the document server, another user's right
+                    // one passes the login and stops at the licence
                     admin.Select(admin.Tabs.SettingsTabPage);
                     admin.Settings.PasswordBox.Text = admin.Settings.ConfirmPasswordBox.Text = "wrong";
                     admin.Settings.TestButton.PerformClick();
-                    admin.Settings.PasswordBox.Text = admin.Settings.ConfirmPasswordBox.Text = "pw123";
+                    admin.Settings.UsernameBox.Text = "anna";
+                    admin.Settings.PasswordBox.Text = admin.Settings.ConfirmPasswordBox.Text = "secret";
                     admin.Settings.TestButton.PerformClick();
                     Assert.Equal(2, dialogs.Messages.Count);
                     Assert.StartsWith(Resources.OPERATIVE_USER_NOT_AUTHORISED_MESSAGE, dialogs.Messages[0]);
                     Assert.Equal(Resources.MISSING_OPERATIVE_USER_LICENSE_MESSAGE, dialogs.Messages[1]);
 
-                    // save a new operative user
+                    // the program's own session is still the stored operative user's
+                    Assert.True(DataProvider.GapiWrapper.isLogged);
+                    Assert.Equal("op", DataProvider.GapiWrapper.LoggedUserName);
+                    Assert.Equal("pw123", DataProvider.GapiWrapper.LoggedUserPass);
+                }
+            });
+        }
+
+        [Fact]
+        public void Settings_SaveAndRefreshThroughTheMenu()
+        {
+            StoreOnHost(null);
+            Ui.Run(() =>
+            {
+                using (AdminProgram admin = new AdminProgram())
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    admin.Load.execute();
+                    dialogs.Messages.Clear();
+
+                    // Settings > Save: a new operative user
+                    admin.Select(admin.Tabs.SettingsTabPage);
                     admin.Settings.UsernameBox.Text = "anna";
                     admin.Settings.PasswordBox.Text = admin.Settings.ConfirmPasswordBox.Text = "secret";
                     admin.Settings.UniqueIDElementBox.Text = "Barcode";
-                    admin.SaveAll.execute();
+                    admin.Menu.SaveSettingsMenu.PerformClick();
                     Assert.False(admin.SaveAll.IsCancelled);
 
                     SettingDataRow stored = ReadFromHost().SettingData.getSettingDataRow();
@@ -132,9 +154,11 @@ namespace RalviVik.MFP.RALRIVEX.Tests
                     Assert.Equal("secret", stored.DWPassword);
                     Assert.Equal("Barcode", stored.UniqueIDName);
 
-                    // refresh reads the host's data back into the panel
+                    // View > Refresh (its question answered OK) reads the host's data back into the panel
                     admin.Settings.UsernameBox.Text = "edited";
-                    admin.Refresh.execute(false);
+                    admin.Menu.RefreshMenu.PerformClick();
+                    Assert.False(admin.Refresh.IsCancelled);
+                    Assert.Equal(new[] { Resources.ChangesWillBeLost }, dialogs.Messages);
                     Assert.Equal("anna", admin.Settings.UsernameBox.Text);
                     Assert.Equal("Barcode", admin.Settings.UniqueIDElementBox.Text);
                     Assert.Equal(string.Empty, admin.Settings.PasswordBox.Text);

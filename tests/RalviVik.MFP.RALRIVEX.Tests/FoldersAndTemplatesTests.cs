@@ -118,9 +118,10 @@ namespace RalviVik.MFP.RALRIVEX.Tests
                         {
                             Navigate(admin, admin.Folders.FolderGridPanel.Grid, admin.NavigateFolder, "FolderName", name);
                             Assert.Equal(name, admin.Folders.FolderDetailsPanel.FolderNameBox.Text);
+                            // Folders > Delete, then Folders > Save
                             dialogs.Answer(DialogResult.Yes);
-                            admin.DeleteFolder.execute();
-                            admin.SaveAll.execute();
+                            admin.Menu.DeleteFolderMenu.PerformClick();
+                            admin.Menu.SaveFolderMenu.PerformClick();
                             Assert.False(admin.SaveAll.IsCancelled);
                         }
                     }
@@ -288,9 +289,10 @@ namespace RalviVik.MFP.RALRIVEX.Tests
                     {
                         Navigate(admin, admin.Templates.TemplateGridPanel.Grid, admin.NavigateTemplate, "TemplateUniqueID", "invoice");
                         Assert.Equal("invoice", admin.Templates.TemplateDetailsPanel.UniqueIDBox.Text);
+                        // Templates > Delete, then Templates > Save
                         dialogs.Answer(DialogResult.Yes);
-                        admin.DeleteTemplate.execute();
-                        admin.SaveAll.execute();
+                        admin.Menu.DeleteTemplateMenu.PerformClick();
+                        admin.Menu.SaveTemplatesMenu.PerformClick();
                         Assert.False(admin.SaveAll.IsCancelled);
                     }
                 });
@@ -325,6 +327,40 @@ namespace RalviVik.MFP.RALRIVEX.Tests
                 }
             });
             Assert.Equal(0, DataFile().TemplateData.Rows.Count);
+        }
+
+        [Fact]
+        public void Templates_UniqueIdOfAnotherTemplateIsRefused()
+        {
+            AdministrationTests.StoreOnHost(d =>
+            {
+                foreach (string id in new[] { "LET", "INV" })
+                {
+                    TemplateDataRow row = d.TemplateData.newTemplateRow();
+                    row.Guid = Guid.NewGuid();
+                    row.TemplateUniqueID = id;
+                    row.FileCabinetGuid = new Guid(DocumentServer.CabinetGuid);
+                    row.StoreDialogGuid = new Guid(DocumentServer.StoreDialogGuid);
+                    row.StoreDialogName = "Store invoice [Archive]";
+                    row.SampleTemplateName = "sample.xml";
+                    row.BasketPath = Path.GetTempPath();
+                    d.TemplateData.addTemplateRow(row);
+                }
+            });
+            Ui.Run(() =>
+            {
+                using (Dialogs dialogs = new Dialogs())
+                using (AdminProgram admin = Loaded(dialogs))
+                {
+                    Navigate(admin, admin.Templates.TemplateGridPanel.Grid, admin.NavigateTemplate, "TemplateUniqueID", "LET");
+                    admin.Templates.TemplateDetailsPanel.UniqueIDBox.Text = "INV";
+                    admin.Menu.SaveTemplatesMenu.PerformClick();
+
+                    Assert.True(admin.SaveAll.IsCancelled);
+                    Assert.Equal(new[] { Resources.CannotSaveDataValidationError }, dialogs.Messages);
+                }
+            });
+            Assert.Equal(new[] { "INV", "LET" }, DataFile().TemplateData.Select().Cast<TemplateDataRow>().Select(t => t.TemplateUniqueID).OrderBy(i => i));
         }
     }
 }

@@ -22,19 +22,17 @@ namespace RalviVik.Tests
                 // Under Mono System.Management throws, so the processor and MAC lines fail. With no
                 // C:, D: or lettered drive the disk line is "NOTFOUND" and the other two are filled
                 // from it as the code defines; otherwise all three fail and the fixed markers stand.
-                string expected;
+                // Either way the file holds three lines (processor, MAC address, disk).
+                string[] expected;
                 if (string.Join("", Environment.GetLogicalDrives()).IndexOfAny(new[] { 'C', 'D', ':' }) < 0)
                 {
-                    var hdd = "NOTFOUND\r\n";
-                    var hra = "EX-" + hdd + "\r\n";
-                    var mac = ("EX-" + hdd + hra).Substring(0, 12) + "\r\n";
-                    expected = hra + mac + hdd;
+                    expected = new[] { "EX-NOTFOUND", "EX-NOTFOUNDE", "NOTFOUND" };
                 }
                 else
                 {
-                    expected = "WASHINGTON-EXCEPTION\r\nMACEXCEPTION\r\nJEFFERSON-EXECEPTION\r\n";
+                    expected = new[] { "WASHINGTON-EXCEPTION", "MACEXCEPTION", "JEFFERSON-EXECEPTION" };
                 }
-                Assert.Equal(expected, File.ReadAllText(path));
+                Assert.Equal(string.Join("\r\n", expected) + "\r\n", File.ReadAllText(path));
             }
             finally
             {

@@ -107,14 +107,13 @@ namespace RalviVik.UploadService.Tests
             dialog.WatcherSourceGuiName = "HP OXPd Directory";
             dialog.WatcherCheckIntervalTypeName = "Second(s)";
             dialog.WatcherCheckIntervalValue = "abc";
-            dialog.WatcherDestinationIsFileCabinet = true;
             var watcher = dialog.GetWatcherConfiguration();
 
             Assert.True(dialog.IsModified);
             Assert.Equal("HPOXPdSource", watcher.Source.Type);
             Assert.Equal(IntervalType.Seconds, watcher.CheckInterval.Type);
             Assert.Equal(1u, watcher.CheckInterval.Value);
-            Assert.IsType<Config.FileCabinetDestination>(watcher.Destinations.Single());
+            Assert.IsType<Config.WebBasketDestination>(watcher.Destinations.Single());
             Assert.Equal(Sandbox.Inbox, watcher.Destinations.Single().Guid);
         }
 
@@ -160,6 +159,42 @@ namespace RalviVik.UploadService.Tests
                 model.LogoutFinishedEventHandler += (s, e) => loggedOut.Set();
                 model.Logout();
                 Assert.True(loggedOut.WaitOne(10000));
+            }
+        }
+
+        [Fact]
+        public void AFileCabinetWatcherMadeInTheDialogIsStoredByTheServiceIntoThatCabinet()
+        {
+            using (var box = new Sandbox())
+            {
+                WatcherFactoryTests.RegisterPlugins();
+                var model = new Model(new RalviVikDocumentDestinationNameProvider());
+                LoginAsTheMainWindow(model, ServerConnection("secret"), out string error);
+                Assert.Null(error);
+                string scans = box.Folder("scans");
+                Sandbox.OldFile(Path.Combine(scans, "letter.txt"), "Dear customer");
+
+                var dialog = new WatcherConfigurationDialogViewModel(null, model.DocumentDestinationNameProvider);
+                dialog.WatcherName = "Letters";
+                dialog.WatcherSourceGuiName = "Directory";
+                dialog.WatcherSourcePath = scans;
+                Assert.Equal(new[] { "", "Inbox" }, dialog.WatcherDestinationNames);
+                dialog.WatcherDestinationIsFileCabinet = true;
+                Assert.Equal(new[] { "", "Invoices" }, dialog.WatcherDestinationNames);
+                dialog.WatcherDestinationName = "Invoices";
+
+                // saved as the main window saves it, then run by the service's factory
+                string path = Path.Combine(box.Root, "DWUploadService.config");
+                var file = XMLConfigurationFile.PrepareConfigFile(path);
+                var configuration = file.Read();
+                configuration.Connection = ServerConnection("secret");
+                configuration.Watchers.Add(dialog.GetWatcherConfiguration());
+                file.Write(configuration, false);
+                var watcher = (StaticWatcher)new WatcherFactory().CreateWatchers(new XMLConfigurationFile(path).Read()).Single();
+                watcher.ProcessOnce();
+
+                Assert.Equal("letter.txt", Sandbox.Field(box.Stored(Sandbox.Cabinet).Single(), "DOCNAME"));
+                Assert.Empty(box.Stored(Sandbox.Inbox));
             }
         }
 

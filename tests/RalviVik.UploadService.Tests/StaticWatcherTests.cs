@@ -125,6 +125,48 @@ namespace RalviVik.UploadService.Tests
         }
 
         [Fact]
+        public void AnHPScanWithAnEmptyDateIsStoredWithTheDateEmpty()
+        {
+            using (var box = new Sandbox())
+            {
+                string folder = box.Folder("hp");
+                Sandbox.OldFile(Path.Combine(folder, "scan_002.pdf"), "pdf");
+                Sandbox.OldFile(Path.Combine(folder, "scan_002.metadata.xml"),
+                    File.ReadAllText(Sandbox.DataFile("hp.metadata.xml")).Replace("<Value>2012-11-26</Value>", "<Value></Value>"));
+
+                Watcher("HPOXPdSource", folder, Cabinet()).ProcessOnce();
+
+                var stored = box.Stored(Sandbox.Cabinet).Single();
+                Assert.Equal("ACME Ltd", Sandbox.Field(stored, "CUSTOMER"));
+                Assert.Equal("", Sandbox.Field(stored, "INVDATE"));
+                Assert.Empty(Directory.GetFiles(folder));
+            }
+        }
+
+        [Fact]
+        public void TheScansOfJob1AndJob10AreEachStoredWithTheirOwnMetadata()
+        {
+            using (var box = new Sandbox())
+            {
+                string hp = box.Folder("hp");
+                string kyocera = box.Folder("kyocera");
+                foreach (string job in new[] { "job1", "job10" })
+                {
+                    Sandbox.OldFile(Path.Combine(hp, job + ".pdf"), "pdf");
+                    Sandbox.OldFile(Path.Combine(hp, job + ".metadata.xml"), File.ReadAllText(Sandbox.DataFile("hp.metadata.xml")));
+                    Sandbox.OldFile(Path.Combine(kyocera, job + ".pdf"), "pdf");
+                    Sandbox.OldFile(Path.Combine(kyocera, "panel#" + job + ".xml"), File.ReadAllText(Sandbox.DataFile("kyocera.xml")));
+                }
+
+                Watcher("HPOXPdSource", hp, Cabinet()).ProcessOnce();
+                Watcher("KyoceraPanelPlusSource", kyocera, Cabinet()).ProcessOnce();
+
+                var files = box.Stored(Sandbox.Cabinet).Select(d => string.Join(",", d.Elements("File").Select(f => f.Value))).OrderBy(f => f);
+                Assert.Equal(new[] { "job1.pdf", "job1.pdf", "job10.pdf", "job10.pdf" }, files);
+            }
+        }
+
+        [Fact]
         public void AKyoceraScanIsStoredWithTheFieldsOfItsMetadata()
         {
             using (var box = new Sandbox())

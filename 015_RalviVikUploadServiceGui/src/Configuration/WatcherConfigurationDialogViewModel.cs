@@ -366,11 +366,13 @@ namespace RalviVik.UploadService.Gui.Configuration
                 if (_watcherDestinationIsWebBasket != value)
                 {
                     _watcherDestinationIsWebBasket = value;
+                    _watcherDestinations = null;
                     IsModified = true;
                     SendPropertyChangedEvent("WatcherDestinationIsWebBasket");
                     // WatcherDestinationIsFileCabinet is derived from this flag, so both bindings
                     // are told.
                     SendPropertyChangedEvent("WatcherDestinationIsFileCabinet");
+                    SendPropertyChangedEvent("WatcherDestinationNames");
                 }
             }
         }
@@ -382,14 +384,15 @@ namespace RalviVik.UploadService.Gui.Configuration
         }
 
         /// <summary>
-        /// This is loaded on first use and kept for the life of the model, so later changes in the
-        /// provider are not seen. Only GetWebBasketNames is queried.
+        /// The web baskets or, when the choice is File cabinet, the file cabinets. Loaded on first use
+        /// and kept until the choice changes, so later changes in the provider are not seen.
         /// </summary>
         private List<Tuple<Guid, String>> WatcherDestinations()
         {
             if (_watcherDestinations == null)
             {
-                _watcherDestinations = DocumentDestinationNameProvider.GetWebBasketNames().ToList();
+                _watcherDestinations = (WatcherDestinationIsWebBasket ? DocumentDestinationNameProvider.GetWebBasketNames()
+                                                                      : DocumentDestinationNameProvider.GetFileCabinetNames()).ToList();
             }
             return _watcherDestinations;
         }
