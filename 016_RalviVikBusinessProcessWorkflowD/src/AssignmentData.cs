@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Data;
 
 using RalviVik.BPW.Infrastructure;
@@ -323,6 +324,17 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 			{
 				return true;
 			}
+		}
+
+		/// <summary>
+		/// The variable of that name among ExpressionVariables (the row's destination is kept by
+		/// name); an empty variable when there is none.
+		/// </summary>
+		public DWVariable FindVariable(string name)
+		{
+			var variables = (this.ExpressionVariables ?? new CompositeCollection()).OfType<CollectionContainer>()
+				.SelectMany(c => c.Collection.OfType<DWVariable>());
+			return variables.FirstOrDefault(v => v.Name == name);
 		}
 
 		public event PropertyChangedEventHandler PropertyChanged;

@@ -57,9 +57,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // GlobalVariable or SystemVariable still have an object to read from.
                 RalviVik.BPW.Infrastructure.DWVariable field = new RalviVik.BPW.Infrastructure.DWVariable();
                 if(assignmentData.Destination == AssignmentDestinationType.Field)
-                    field = assignmentData.Field;
+                    field = assignmentData.FindVariable(assignmentData.DestinationDocumentField);
                 else if(assignmentData.Destination == AssignmentDestinationType.GlobalVariable || assignmentData.Destination == AssignmentDestinationType.SystemVariable)
-                    field = assignmentData.DestinationGlobalVariable;
+                    field = assignmentData.FindVariable(assignmentData.DestinationGlobalVariable);
 
                 if (field.AdditionalParameter != null)
                 {

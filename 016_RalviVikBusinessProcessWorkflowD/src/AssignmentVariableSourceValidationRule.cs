@@ -62,9 +62,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 RalviVik.BPW.Infrastructure.DWVariable field = new RalviVik.BPW.Infrastructure.DWVariable();
                 if (assignmentData.Destination == AssignmentDestinationType.Field)
-                    field = assignmentData.Field;
+                    field = assignmentData.FindVariable(assignmentData.DestinationDocumentField);
                 else if (assignmentData.Destination == AssignmentDestinationType.GlobalVariable || assignmentData.Destination == AssignmentDestinationType.SystemVariable)
-                    field = assignmentData.DestinationGlobalVariable;
+                    field = assignmentData.FindVariable(assignmentData.DestinationGlobalVariable);
 
                 isValid = ValidationHelper.AreTypesCompatible(field, variable);
             }
@@ -80,9 +80,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 RalviVik.BPW.Infrastructure.DWVariable field = new RalviVik.BPW.Infrastructure.DWVariable();
                 if (assignmentData.Destination == AssignmentDestinationType.Field)
-                    field = assignmentData.Field;
+                    field = assignmentData.FindVariable(assignmentData.DestinationDocumentField);
                 else if (assignmentData.Destination == AssignmentDestinationType.GlobalVariable || assignmentData.Destination == AssignmentDestinationType.SystemVariable)
-                    field = assignmentData.DestinationGlobalVariable;
+                    field = assignmentData.FindVariable(assignmentData.DestinationGlobalVariable);
 
                 // The form field's type and parameter are copied into a DWVariable, because the
                 // compatibility helper compares two variables.

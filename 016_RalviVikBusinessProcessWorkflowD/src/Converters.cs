@@ -1,4 +1,5 @@
 using RalviVik.BPW.DesignerResources;
+using Resources = RalviVik.BPW.DesignerResources.Resources;
 using RalviVik.WAFServices.DataContracts.BpwDesignService;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;

@@ -329,7 +329,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             }
 
             // Settings are saved even when closing is cancelled.
-            Settings.Default.Save();
+            Properties.Settings.Default.Save();
 
         }
 

@@ -215,10 +215,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
       EscalationControl.sTimeKindTemp = this.sCommonTimeKind;
       // Each combo box gets its own dictionary instance, and the keys match the enum values bound
       // through SelectedValuePath.
-      this.cmbOverdueTimeKind.ItemsSource = (object) this.GetTimeKindDictionary();
-      this.cmbOverdueTimePeriod.ItemsSource = (object) this.GetTimePeriodDictionary();
-      this.cmbExpirationTimeKind.ItemsSource = (object) this.GetTimeKindDictionary();
-      this.cmbExpirationTimePeriod.ItemsSource = (object) this.GetTimePeriodDictionary();
+      this.cmbOverdueTimeKind.ItemsSource = this.GetTimeKindDictionary();
+      this.cmbOverdueTimePeriod.ItemsSource = this.GetTimePeriodDictionary();
+      this.cmbExpirationTimeKind.ItemsSource = this.GetTimeKindDictionary();
+      this.cmbExpirationTimePeriod.ItemsSource = this.GetTimePeriodDictionary();
       this.cmbExpirationColor.SetBinding(ItemsControl.ItemsSourceProperty, (BindingBase) new Binding()
       {
         Source = (object) this.Colors

@@ -1,7 +1,7 @@
 namespace RalviVik.BusinessProcessWorkflow.Designer
 {
     using Activities;
-    using Common.Logging;
+    using RalviVik.Common.Logging;
     using RalviVik.BPW.DesignerResources.Resources;
     using FileCabinet.Settings;
     using Microsoft.Practices.Prism.Regions;

@@ -870,7 +870,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // The list is null until the reload succeeds. If the reload throws, it stays null
                 // because the exception is swallowed.
                 CurrentWorkflowActiveInstances = null;
-                var activeInstances = BpWfServer.GetWorkflowActiveInstances(this.CurrentWorkflow.Id, this.CurrentVersion.Id);
+                var activeInstances = BpWfServer.GetWorkflowActiveInstances(this.CurrentWorkflow.Id, this.CurrentWorkflow.FileCabinet.ID);
                 CurrentWorkflowActiveInstances = new ObservableCollection<Instance>(activeInstances);
                 int activeCount = this.CurrentWorkflowActiveInstances.Count;
                 this.CurrentWorkflow.ActiveInstances = activeCount;

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using RalviVik.BPW.DesignerResources.Resources;
+using Resources = RalviVik.BPW.DesignerResources.Resources;
 using RalviVik.BusinessProcessWorkflow.Infrastructure;
 using RalviVik.BPW.Infrastructure;
 

@@ -697,7 +697,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         }
         else if (messageBoxResult == MessageBoxResult.Cancel)
         {
-          (this.View.WorkflowDesigner.View.Children[0] as DesignerView).RootDesigner.Focus();
+          (((System.Windows.Controls.Panel)this.View.WorkflowDesigner.View).Children[0] as DesignerView).RootDesigner.Focus();
         }
         else
         {

@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Drabetia.Dictation.Core.Mail;
 
 using Drabetia.Dictation.Data;
 using Drabetia.Dictation.Client.Shared;
-using Enums = Drabetia.Dictation.Core.Enums;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DrabeTia.Client.OptionControls;

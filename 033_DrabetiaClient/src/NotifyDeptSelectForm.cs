@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Drabetia.Dictation.Core.Mail;
 
 using Drabetia.Dictation.Data;
 using Drabetia.Dictation.Client.Shared;
-using Enums = Drabetia.Dictation.Core.Enums;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DrabeTia.Client.OptionControls;

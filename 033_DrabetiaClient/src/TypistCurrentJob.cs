@@ -28,23 +28,6 @@ using DrabeTia.Libraries.Diagnostics;
 
 namespace DrabeTia.Client
 {
-    public delegate void JobCompletedEventHandler(object sender, JobCompletedEventArgs e);
-
-    public delegate void JobStartedEventHandler(object sender, JobStartedEventArgs e);
-
-    public delegate void AudioPlayStartedEventHandler(object sender, System.EventArgs e);
-
-    public delegate void AudioPlayStoppedEventHandler(object sender, System.EventArgs e);
-
-    public delegate void AudioPositionChangedEventHandler(object sender, System.EventArgs e);
-
-    public delegate void AudioWindStartedEventHandler(object sender, System.EventArgs e);
-
-    public delegate void AudioWindStoppedEventHandler(object sender, System.EventArgs e);
-
-    public delegate void SRPositionChangedEventHandler(object sender, SRPositionChangedEventArgs e);
-
-    internal delegate void DragonPlayingNowPlayingEventHandler(int start, int length);
 
     public partial class TypistCurrentJob : IDisposable
     {

@@ -1,7 +1,10 @@
 // Stand-in for the maker's settings, design and platform servers as a program: runs them on 127.0.0.1 with
-// the ports, version, account and first workflow from App.config, until Enter is pressed.
+// the ports, version, account (a workflow designer), file cabinet and first workflow from App.config, until
+// Enter is pressed.
 using System;
 using System.Configuration;
+using RalviVik.WAFServices.DataContracts.FileCabinet;
+using static RalviVik.WAFServices.DataContracts.Common.DWFunctionalRights;
 
 namespace RalviVik.WAFServices.StandIn
 {
@@ -12,7 +15,13 @@ namespace RalviVik.WAFServices.StandIn
 			var settings = ConfigurationManager.AppSettings;
 			using (var server = new StandInServer(int.Parse(settings["SettingsPort"]), int.Parse(settings["PlatformPort"]), settings["ServerVersion"]))
 			{
-				server.Settings.AddAccount(settings["UserName"], settings["Password"], settings["Organization"]);
+				var user = server.Settings.AddAccount(settings["UserName"], settings["Password"], settings["Organization"]);
+				server.Settings.Organization.Grant(user, WFA_WorkflowDesigner);
+				server.Settings.Organization.FileCabinets.Add(new FileCabinetDefinition
+				{
+					Guid = Guid.NewGuid(),
+					Header = { Name = settings["FileCabinet"] }
+				});
 				var workflow = server.Platform.AddWorkflow(settings["SampleWorkflow"]);
 				workflow.Controllers.Add(settings["UserName"]);
 				workflow.HasCredentialActivities = true;

@@ -1,10 +1,12 @@
 // Stand-in for the maker's settings service and workflow design service (WCF, BasicHttp): logs users in
 // against the accounts it was given, hands out login tokens, reports its version and the web connection
-// that points at the stand-in platform REST service.
+// that points at the stand-in platform REST service. The organization's data and the design service's
+// operations are in OrganizationService.cs and DesignService.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using RalviVik.WAFServices.DataContracts.UserManagement;
 using RalviVik.WAFServices.DataContracts.Web;
 using RalviVik.WAFServices.Interface;
 using RalviVik.WAFServices.Interfaces.BpwDesignService;
@@ -12,7 +14,7 @@ using RalviVik.WAFServices.Interfaces.BpwDesignService;
 namespace RalviVik.WAFServices.StandIn
 {
 	[ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
-	public class SettingsService : ISettingsService, IBpwDesignService
+	public partial class SettingsService : ISettingsService, IBpwDesignService
 	{
 		private class Account
 		{
@@ -20,6 +22,7 @@ namespace RalviVik.WAFServices.StandIn
 			public string Password;
 			public string Organization;
 			public Guid OrganizationGuid;
+			public Guid UserGuid;
 		}
 
 		private readonly object sync = new object();
@@ -40,10 +43,16 @@ namespace RalviVik.WAFServices.StandIn
 		/// <summary>The platform address the web connection names.</summary>
 		public string PlatformUrl { get; set; }
 
-		public void AddAccount(string userName, string password, string organization)
+		/// <summary>Adds an account and its user (active) to the organization's users; returns the user's id.</summary>
+		public Guid AddAccount(string userName, string password, string organization)
 		{
 			lock (sync)
-				accounts.Add(new Account { UserName = userName, Password = password, Organization = organization, OrganizationGuid = Guid.NewGuid() });
+			{
+				var account = new Account { UserName = userName, Password = password, Organization = organization, OrganizationGuid = Guid.NewGuid(), UserGuid = Guid.NewGuid() };
+				accounts.Add(account);
+				Organization.Users.Add(new UserHeader { Guid = account.UserGuid, Name = userName, Active = true });
+				return account.UserGuid;
+			}
 		}
 
 		public void AddWorkflowName(string name)
@@ -70,7 +79,8 @@ namespace RalviVik.WAFServices.StandIn
 			var session = new ClientServiceSession
 			{
 				SessionId = Guid.NewGuid(),
-				UserName = account.UserName,
+				User = account.UserName,
+				UserGuid = account.UserGuid,
 				Organization = account.Organization,
 				OrganizationGuid = account.OrganizationGuid
 			};
@@ -132,15 +142,6 @@ namespace RalviVik.WAFServices.StandIn
 					ModuleURLs = new Dictionary<WebConnectionModules, string> { { WebConnectionModules.Platform, PlatformUrl } }
 				}
 			};
-		}
-
-		public bool WorkflowNameExists(ClientServiceSession session, string name)
-		{
-			lock (sync)
-			{
-				Check(session);
-				return workflowNames.Contains(name, StringComparer.OrdinalIgnoreCase);
-			}
 		}
 	}
 }

@@ -1,6 +1,4 @@
 using System.Data;
-using DrabeTia.Client.Core.Core;
-using DrabeTia.Client.Helpers;
 
 namespace DrabeTia.Client.Models
 {
@@ -25,7 +23,7 @@ namespace DrabeTia.Client.Models
             // JobSplit is never null after this constructor.
             if (row["J_SPLIT"] == System.DBNull.Value) JobSplit = "";
             else JobSplit = (string)row["J_SPLIT"];
-            JobSrStatus = (Constants.JobSrStatus)row["J_SRSTATUS"];
+            JobSrStatus = (Constants.JobSRStatus)row["J_SRSTATUS"];
             POReview = (bool)row["J_POREVIEW"];
             JobPlayPosition = (int)row["J_CURPOS"];
 		}
@@ -50,7 +48,7 @@ namespace DrabeTia.Client.Models
         public int JobLength { get; set; }
         public int JobPlayPosition { get; set; }
         public int AuthorId { get; set; }
-        public Constants.JobSrStatus JobSrStatus { get; set; }
+        public Constants.JobSRStatus JobSrStatus { get; set; }
         public string JobSplit { get; set; }
 	}
 }

@@ -23,7 +23,6 @@ namespace DrabeTia.Client.OptionControls
 {
     using Action = DrabeTia.Client.InputDevice.Action;
     using Drabetia.Client.Services.InputDevice;
-    using Drabetia.Client.Delegates;
 
     /// <summary>
     /// Buttons can have many behaviours, they can be of a type that is

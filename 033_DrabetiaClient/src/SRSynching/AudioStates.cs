@@ -10,5 +10,6 @@ namespace DrabeTia.Client.SRSynching
         playing,
         winding,
         recording,
+        paused,
     }
 }

@@ -136,7 +136,7 @@ namespace DrabeTia.Client.SRSynching
         /// </summary>
         internal bool IsInitialised()
         {
-            return AudioState != AudioStates.uninitialised;
+            return AudioState != AudioStates.Uninitialised;
         }
 
         internal bool IsStopped()

@@ -337,7 +337,9 @@ namespace DrabeTia.Client.SRSynching
             Logger.Debug("ClsVoxWrapper Dispose(2)");
             // Runs from both Dispose and the finalizer; SuppressFinalize in Dispose stops a second
             // release.
-            Marshal.FinalReleaseComObject(clsVox);
+            // The engine's stand-in (stubs/MelteMex) is a managed object, not a COM one.
+            if (Marshal.IsComObject(clsVox))
+                Marshal.FinalReleaseComObject(clsVox);
         }
 
         ~ClsVoxWrapper()

@@ -20,17 +20,20 @@ namespace RalviVik.Bpw.DataContracts.Enums
 	{
 		[EnumMember] Independent,
 		[EnumMember] Sidecar,
-		[EnumMember] BEND
+		[EnumMember] BEND_STAMP
 	}
 
-	/// <summary>How the designer logs in to the settings service.</summary>
+	/// <summary>
+	/// How the designer logs in to the settings service: with the product's own user database (named
+	/// AuthDb, RalviVik and DO2AUTH by its callers) or with the Windows account.
+	/// </summary>
 	[DataContract(Namespace = ContractNamespaces.Bpw)]
 	public enum AuthenticationMethod
 	{
 		[EnumMember] AuthDb,
-		[EnumMember] RalviVik,
-		[EnumMember] Windows,
-		[EnumMember] DO2AUTH
+		RalviVik = AuthDb,
+		DO2AUTH = AuthDb,
+		[EnumMember] Windows
 	}
 
 	/// <summary>Where a workflow task stands.</summary>
@@ -40,5 +43,14 @@ namespace RalviVik.Bpw.DataContracts.Enums
 		[EnumMember] Active,
 		[EnumMember] Completed,
 		[EnumMember] Cancelled
+	}
+
+	/// <summary>How a task's document is attached when it is sent or exported (None: not at all).</summary>
+	[DataContract(Namespace = ContractNamespaces.Bpw)]
+	public enum DocumentExportType
+	{
+		[EnumMember] None,
+		[EnumMember] Original,
+		[EnumMember] Pdf
 	}
 }

@@ -2,6 +2,7 @@
 // decision, field, stamp and history data that the task-list service passes.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Runtime.Serialization;
 using RalviVik.Bpw.DataContracts.Enums;
 using RalviVik.Bpw.DataContracts.Properties;
@@ -63,6 +64,8 @@ namespace RalviVik.Bpw.DataContracts.TaskList
 		[DataMember] public string Name { get; set; }
 		[DataMember] public string ErrorText { get; set; }
 		[DataMember] public string RegularExpression { get; set; }
+		/// <summary>An example of a text the mask accepts.</summary>
+		[DataMember] public string SampleEditText { get; set; }
 	}
 
 	[DataContract(Namespace = ContractNamespaces.Bpw)]
@@ -78,8 +81,43 @@ namespace RalviVik.Bpw.DataContracts.TaskList
 	}
 
 	[DataContract(Namespace = ContractNamespaces.Bpw)]
-	public class Field : BaseField
+	public class Field : BaseField, INotifyPropertyChanged
 	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		protected void NotifyPropertyChanged(string propertyName)
+		{
+			var handler = PropertyChanged;
+			if (handler != null)
+				handler(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>The kind of entity the field's values name, after its data type.</summary>
+		public ExternalEntityType ValueExternalEntityType
+		{
+			get
+			{
+				switch (DataType)
+				{
+					case DataTypeEnum.User:
+					case DataTypeEnum.SingleUser:
+					case DataTypeEnum.UserOfGroup:
+					case DataTypeEnum.UsersFromGroup:
+						return ExternalEntityType.RalviVikUser;
+					case DataTypeEnum.Role:
+					case DataTypeEnum.Roles:
+					case DataTypeEnum.SingleRole:
+						return ExternalEntityType.Role;
+					case DataTypeEnum.Rule:
+					case DataTypeEnum.SubstitutionRule:
+					case DataTypeEnum.SubstitutionRules:
+						return ExternalEntityType.SubstitutionRule;
+					default:
+						return ExternalEntityType.ExternalList;
+				}
+			}
+		}
+
 		[DataMember] public int FieldId { get; set; }
 		[DataMember] public string Description { get; set; }
 		[DataMember] public FieldEntryMask FieldMask { get; set; }

@@ -42,6 +42,18 @@ namespace RalviVik.WAFServices.DataContracts.BpwDesignService
 			EntityType = current.EntityType;
 		}
 
+		/// <summary>True for an entity that points at nothing (no id and no name).</summary>
+		public bool IsEmpty
+		{
+			get { return Guid == Guid.Empty && string.IsNullOrEmpty(Name); }
+		}
+
+		public void Clear()
+		{
+			Guid = Guid.Empty;
+			Name = null;
+		}
+
 		public override string ToString()
 		{
 			return Name;

@@ -31,7 +31,7 @@ namespace RalviVik.WAFServices.DataContracts.BpwDesignService
 	[DataContract]
 	public class RalviVikFileCabinet
 	{
-		[DataMember] public Guid Guid { get; set; }
+		[DataMember] public Guid ID { get; set; }
 		[DataMember] public string Name { get; set; }
 	}
 

@@ -9,16 +9,27 @@ namespace RalviVik.WAFServices
 	public class ClientServiceSession
 	{
 		[DataMember] public Guid SessionId { get; set; }
-		[DataMember] public string UserName { get; set; }
+		/// <summary>The logged-in user's name.</summary>
+		[DataMember] public string User { get; set; }
+		[DataMember] public Guid UserGuid { get; set; }
 		[DataMember] public string Organization { get; set; }
 		[DataMember] public Guid OrganizationGuid { get; set; }
+
+		/// <summary>The same as User.</summary>
+		public string UserName
+		{
+			get { return User; }
+			set { User = value; }
+		}
 	}
 
 	[DataContract]
 	public enum TokenType
 	{
 		[EnumMember] LogIn,
-		[EnumMember] ReLogin
+		[EnumMember] ReLogin,
+		/// <summary>A token for the platform's REST services.</summary>
+		[EnumMember] REST
 	}
 
 	[DataContract]

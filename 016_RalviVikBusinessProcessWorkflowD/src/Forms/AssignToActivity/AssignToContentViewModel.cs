@@ -390,7 +390,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Forms.AssignToActivity
         return;
       }
 
-      AssignToWizzard assignToView = designerDialog.FindParentControl<DWDesignerDialog>() as AssignToWizzard;
+      AssignToWizzard assignToView = VisualElementHelper.FindParentControl<DWDesignerDialog>(designerDialog) as AssignToWizzard;
       if (assignToView == null)
       {
         return;

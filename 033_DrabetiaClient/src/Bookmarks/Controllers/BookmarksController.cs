@@ -1,26 +1,16 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
-using Drabetia.Client.Bookmarks.Events;
 using Drabetia.Client.Bookmarks.Models;
 using Drabetia.Client.Bookmarks.views;
 using Drabetia.Client.Bookmarks.Views;
-using Drabetia.Client.Bookmarks.Views.Interfaces;
 using Microsoft.Practices.Prism.Events;
 using DrabeTia.Client;
 using DrabeTia.Client.Bookmarks;
 using Drabetia.Client.Bookmarks.IO;
-using DrabeTia.Client.Bookmarks.Views.Interfaces;
 using DrabeTia.Client.ControllerIndependent;
-using DrabeTia.Client.Interfaces;
-using DrabeTia.Client.Playbar.Properties.Events;
 using DrabeTia.Client.Playbar.Properties.Views;
-using DrabeTia.Client.Playbar.Properties.Views.Interfaces;
-using DrabeTia.Client.Playbar.VoiceNotes.Events;
-using DrabeTia.Client.Playbar.VoiceNotes.Views.Interfaces;
-using DrabeTia.Client.Presenters;
 using DrabeTia.Client.SRSynching;
-using DrabeTia.Client.Utilities;
 using DrabeTia.Libraries.Diagnostics;
 
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using Drabetia.Client.Bookmarks.Models;
-using Drabetia.Client.Bookmarks.Models.ViewModels;
 using DrabeTia.Client.HelperMethods;
 
 namespace Drabetia.Client.Bookmarks.Models

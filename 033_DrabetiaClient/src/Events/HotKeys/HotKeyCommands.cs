@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Practices.Prism.Events;
-using DrabeTia.Client.Events.HotKeys.Native;
 using DrabeTia.Client.Properties;
 using Drabetia.Dictation.Core.Commands;
 using DrabeTia.Libraries.Diagnostics;

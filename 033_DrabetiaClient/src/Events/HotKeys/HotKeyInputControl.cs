@@ -25,7 +25,7 @@ namespace DrabeTia.Client.Events.HotKeys
 			this.ContextMenu = this.dummy;
 			this.Text = "None";
 
-			KeyPress += this.HotkeyControl_KeyPress;
+			KeyPress += HotkeyControl_KeyPress;
 			KeyUp += this.OnKeyUp;
 
 			this.hotKeyTranslator = new HotKeyTranslator();

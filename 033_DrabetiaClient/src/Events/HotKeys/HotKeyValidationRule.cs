@@ -36,7 +36,7 @@ namespace DrabeTia.Client.Events.HotKeys
 			switch(thisHotKeyInputControl.Validate(thisHotKeyInputControl.HotKey))
 			{
 				case HotKeyValidity.Invalid:
-					this.ErrorText = Resources.HotKeyValidationInvalid;
+					this.ErrorText = Properties.Resources.HotKeyValidationInvalid;
 					return false;
 				case HotKeyValidity.Valid:
 				case HotKeyValidity.RegisteredInThisApplication:
@@ -44,17 +44,17 @@ namespace DrabeTia.Client.Events.HotKeys
 					// other control in the group holds the same combination.
 					if(this.controls.Any(inputControl => !inputControl.Equals(thisHotKeyInputControl) && inputControl.HotKey.Equals(thisHotKeyInputControl.HotKey)))
 					{
-						this.ErrorText = Resources.HotKeyValidationClashes;
+						this.ErrorText = Properties.Resources.HotKeyValidationClashes;
 						return false;
 					}
 					return true;
 
 				case HotKeyValidity.RegisteredInAnotherApplication:
-					this.ErrorText = Resources.HotKeyValidationAlreadyRegistered;
+					this.ErrorText = Properties.Resources.HotKeyValidationAlreadyRegistered;
 					return false;
 
 				case HotKeyValidity.InvalidCombination:
-					this.ErrorText = Resources.HotKeyValidationInvalidCombination;
+					this.ErrorText = Properties.Resources.HotKeyValidationInvalidCombination;
 					return false;
 				default:
 					throw new ArgumentOutOfRangeException();

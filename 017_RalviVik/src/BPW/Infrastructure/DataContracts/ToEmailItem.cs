@@ -9,10 +9,16 @@ namespace RalviVik.BPW.Infrastructure.DataContracts
     [Serializable]
     public class ToEmailItem
     {
+        public Guid ID { get; set; }
+
         public string Name { get; set; }
 
         public Type Type { get; set; }
 
         public string Email { get; set; }
+
+        /// <summary>Whether the designer's recipient list shows the item as chosen.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsSelected { get; set; }
     }
 }

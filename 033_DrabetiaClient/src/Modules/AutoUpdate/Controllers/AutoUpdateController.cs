@@ -10,10 +10,7 @@ using Drabetia.Dictation.Core.Views;
 using Drabetia.Dictation.Core.Windows;
 using DrabeTia.Client.Modules.AutoUpdate.Models;
 using DrabeTia.Client.Modules.AutoUpdate.Views;
-using DrabeTia.Client.Services;
-using DrabeTia.Client.Views;
 using DrabeTia.Libraries.Diagnostics;
-using DrabeTia.Client.Views.Splash;
 
 namespace DrabeTia.Client.Modules.AutoUpdate.Controllers
 {

@@ -1,8 +1,6 @@
 using DrabeTia.Client.Modules.Logon.Controllers;
 using DrabeTia.Client.Modules.Logon.Models;
-using Drabetia.Client.Modules.Logon.Controllers;
-using Drabetia.Client.Modules.Logon.Models;
-using Drabetia.Client.Modules.Logon.Views;
+using DrabeTia.Client.Modules.Logon.Views;
 using Drabetia.Dictation.Core.Controllers;
 using Drabetia.Dictation.Core.Views;
 

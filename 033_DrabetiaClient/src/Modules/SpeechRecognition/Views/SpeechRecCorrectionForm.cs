@@ -26,9 +26,6 @@ using DrabeTia.Client.SRSynching;
 using Drabetia.Dictation.Client.Client2;
 using Drabetia.Dictation.Client.Shared;
 using DrabeTia.Client.Properties;
-using Drabetia.Dictation.Core.Metrics;
-using Drabetia.Dictation.Core.Services.Security;
-using Drabetia.Dictation.Core.Base.Models;
 using Drabetia.Dictation.Data;
 #endregion
 

@@ -25,7 +25,7 @@ namespace DrabeTia.Client.Modules.SplitAudio.Controllers
     /// Exported through MEF as ISplitAudioController.
     /// </summary>
     [Export(typeof(ISplitAudioController))]
-    [ContractVerification(Assembly.ContractVerificationSetting)]
+    [ContractVerification(true)]
     public class SplitAudioController : ISplitAudioController
     {
         #region Governing variables definitions

@@ -43,12 +43,12 @@ namespace DrabeTia.Client.Modules.SplitAudio.Services
                                     : Constants.JobStatus.Dictation;
 
             // Splitting from the start always sends 0, whatever start position was typed.
-            var splitPositionSecs = model.SplittingPosition == SplittingPositionEnum.FromStart
+            var splitPositionSecs = model.SplittingPosition == SplittingPositionEnum.WholeJob
                                         ? 0
                                         : TimeHelperMethods.GetSecondsFromDateTime(model.NewStartSplitPositionDateTimeFormat);
             // A child length of 0 goes with the number-of-jobs method. Under the length method,
             // the child count is sent as well.
-            var childLen = model.SplittingMethod == SplittingMethodEnum.NumberOfJobs
+            var childLen = model.SplittingMethod == SplittingMethodEnum.NumberOfChildren
                                ? 0
                                : model.ChildLength;
             Logger.Debug("Parameters used to set values sent to mobile web service:");

@@ -32,23 +32,23 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
                 if (childLength < 0)
                 {
                     isValidated = false;
-                    ErrorText = Resources.TimeTextIncorrectFormat;
+                    ErrorText = Properties.Resources.TimeTextIncorrectFormat;
                 }
                 else if (childLength < 1)
                 {
                     isValidated = false;
-                    ErrorText = Resources.ChildLengthLessThanOne;
+                    ErrorText = Properties.Resources.ChildLengthLessThanOne;
                 }
                 else if (childLength > (jobLength - 2))
                 {
                     isValidated = false;
-                    ErrorText = Resources.ValueTooHigh;
+                    ErrorText = Properties.Resources.ValueTooHigh;
                 }
                 return isValidated;
             }
             catch (FormatException)
             {             
-                ErrorText = Resources.TimeTextIncorrectFormat;
+                ErrorText = Properties.Resources.TimeTextIncorrectFormat;
                 return false;
             }           
         }

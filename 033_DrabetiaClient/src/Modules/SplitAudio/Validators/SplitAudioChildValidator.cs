@@ -28,18 +28,18 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
                 if (val < 2)
                 {
                     isValidated = false;
-                    ErrorText = Resources.ValueLessThanTwo;
+                    ErrorText = Properties.Resources.ValueLessThanTwo;
                 }
                 else if (val > (jobLength-2))
                 {
                     isValidated = false;
-                    ErrorText = Resources.NumberOfChildrenTooManyForLength;
+                    ErrorText = Properties.Resources.NumberOfChildrenTooManyForLength;
                 }
                 return isValidated;
             }
             catch (FormatException)
             {
-                ErrorText = Resources.TextIncorrectFormat;
+                ErrorText = Properties.Resources.TextIncorrectFormat;
                 return false;
             }           
         }

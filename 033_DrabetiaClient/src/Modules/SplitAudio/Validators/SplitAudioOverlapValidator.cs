@@ -27,23 +27,23 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
                 if (val < 0)
                 {
                     isValidated = false;
-                    ErrorText = Resources.ValueNotNegative;
+                    ErrorText = Properties.Resources.ValueNotNegative;
                 }
                 else if (val > 30)
                 {
                     isValidated = false;
-                    ErrorText = Resources.ValueNotGreaterThan30;
+                    ErrorText = Properties.Resources.ValueNotGreaterThan30;
                 }
                 else if (val > (jobLength - 1))
                 {
                     isValidated = false;
-                    ErrorText = Resources.ValueNotGreaterThanJobLength;
+                    ErrorText = Properties.Resources.ValueNotGreaterThanJobLength;
                 }
                 return isValidated;
             }
             catch (FormatException)
             {
-                ErrorText = Resources.TextIncorrectFormat;
+                ErrorText = Properties.Resources.TextIncorrectFormat;
                 return false;
             }           
         }

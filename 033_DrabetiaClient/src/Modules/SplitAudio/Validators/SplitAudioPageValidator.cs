@@ -44,7 +44,7 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
                     // pieces in a 60 second job gives 60 >= 60, so it fails.
                     if ((splitAudioModel.NewStartSplitPosition + splitAudioModel.ChildLength) >= splitAudioModel.JobLength)
                     {
-                        ErrorText = Resources.SplitJobOnlyOneJobCreatedError;
+                        ErrorText = Properties.Resources.SplitJobOnlyOneJobCreatedError;
                         return false;
                     }
                 }
@@ -54,7 +54,7 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
                     // children in a 60 second job fails.
                     if ((splitAudioModel.NewStartSplitPosition + splitAudioModel.NumberOfChildren) >= splitAudioModel.JobLength)
                     {
-                        ErrorText = Resources.NumberOfChildrenTooManyForLength;
+                        ErrorText = Properties.Resources.NumberOfChildrenTooManyForLength;
                         return false;
                     }
                 }
@@ -62,7 +62,7 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
             }
             catch (FormatException)
             {
-                ErrorText = Resources.TextIncorrectFormat;
+                ErrorText = Properties.Resources.TextIncorrectFormat;
                 return false;
             }           
         }

@@ -32,36 +32,36 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
             if (jobData.JobSrStatus > Constants.JobSRStatus.SRStatusNone &&
                 jobData.JobSrStatus < Constants.JobSRStatus.SRStatusPaused)
             {
-                ErrorText = Resources.CantSplitSpeechRecJob;
+                ErrorText = Properties.Resources.CantSplitSpeechRecJob;
             }
 
             //can't split child jobs - can't create grandchilden!
             if (jobData.JobSplit.Length != 0)
             {
-                ErrorText = Resources.ParentChildCantSplit;
+                ErrorText = Properties.Resources.ParentChildCantSplit;
             }
 
             // Only jobs in the dictation queue or in shared jobs can be split.
             if (jobData.JobStatus != Constants.JobStatus.Dictation
                 && jobData.JobStatus != Constants.JobStatus.MyJobs)
             {
-                ErrorText = Resources.JobNotInQueueOrWaitingTypist;
+                ErrorText = Properties.Resources.JobNotInQueueOrWaitingTypist;
             }
 
             //if jobstatus == jsMyJobs  (this shouldn't happen since user can only see non assigned jobs, but still need to check!)
             if (jobData.TypistId != null && (jobData.TypistId != userId || jobData.TypistId == null))
             {
-                ErrorText = Resources.JobNotInQueueOrWaitingTypist;
+                ErrorText = Properties.Resources.JobNotInQueueOrWaitingTypist;
             }
 
             if (jobData.JobLength < 10)
             {
-                ErrorText = Resources.JobLessThan10Seconds;
+                ErrorText = Properties.Resources.JobLessThan10Seconds;
             }
 
             if (jobData.Password > 1)
             {
-                ErrorText = Resources.ConfidentialJobSplitError;
+                ErrorText = Properties.Resources.ConfidentialJobSplitError;
             }
 
             // Any message set above means at least one rule failed.

@@ -29,18 +29,18 @@ namespace DrabeTia.Client.Modules.SplitAudio.Validators
                 if (startPosition < 0)
                 {
                     isValidated = false;
-                    ErrorText = Resources.TimeTextIncorrectFormat;
+                    ErrorText = Properties.Resources.TimeTextIncorrectFormat;
                 }
                 else if (startPosition > (jobLength - 2))
                 {
                     isValidated = false;
-                    ErrorText = Resources.ValueTooHigh;
+                    ErrorText = Properties.Resources.ValueTooHigh;
                 }
                 return isValidated;
             }
             catch (FormatException)
             {
-                ErrorText = Resources.TimeTextIncorrectFormat;
+                ErrorText = Properties.Resources.TimeTextIncorrectFormat;
                 return false;
             }           
         }

@@ -173,8 +173,8 @@ namespace DrabeTia.Client.Modules.SplitAudio.Views
         internal void SplitAudioView_Load(object sender, System.EventArgs e)
         {
             Height = SimpleUIHeight;
-            wizardView.NextText = Resources.Split;
-            wizardView.HelpText = Resources.Advanced;
+            wizardView.NextText = Properties.Resources.Split;
+            wizardView.HelpText = Properties.Resources.Advanced;
         }
 
         internal void wizardControl1_PrevClick(object sender, WizardCommandButtonClickEventArgs e)
@@ -183,11 +183,11 @@ namespace DrabeTia.Client.Modules.SplitAudio.Views
             // changed.
             if (wizardView.SelectedPageIndex == 1)
             {
-                wizardView.NextText = Resources.Split;
-                wizardView.HelpText = Resources.Advanced;
+                wizardView.NextText = Properties.Resources.Split;
+                wizardView.HelpText = Properties.Resources.Advanced;
                 wizardView.HelpVisible = true;
                 Height = SimpleUIHeight;
-                wizardControl1.Text = Resources.SplitAudioTitle;
+                wizardControl1.Text = Properties.Resources.SplitAudioTitle;
             }
             wizardView.PrevPage(e.Handled);
         }
@@ -198,10 +198,10 @@ namespace DrabeTia.Client.Modules.SplitAudio.Views
             // page.
             Model.NumberOfChildren = SimpleSplitRadio.SelectedIndex == 0 ? TwoChildren : ThreeChildren;
             wizardView.SelectedPageIndex = 1;
-            wizardView.NextText = Resources.Next;
+            wizardView.NextText = Properties.Resources.Next;
             wizardView.HelpVisible = false;
             Height = AdvancedUIHeight;
-            wizardControl1.Text = Resources.SplitAudioTitleAdvanced;
+            wizardControl1.Text = Properties.Resources.SplitAudioTitleAdvanced;
         }
         #endregion
 

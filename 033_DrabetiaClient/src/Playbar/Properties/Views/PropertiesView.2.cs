@@ -1,15 +1,12 @@
 using System;
 using System.Windows.Forms;
 using DrabeTia.Client.Bookmarks;
-using DrabeTia.Client.Properties.Properties.Views;
 using DrabeTia.Client.Resources;
 using Drabetia.Client.Bookmarks;
 using Drabetia.Client.Bookmarks.Models;
-using DrabeTia.Client.Bookmarks.views;
+using Drabetia.Client.Bookmarks.views;
 using DrabeTia.Client.Models;
-using DrabeTia.Client.ViewModels;
 using DrabeTia.Libraries.Diagnostics;
-using DrabeTia.Properties;
 
 namespace DrabeTia.Client.Playbar.Properties.Views
 {

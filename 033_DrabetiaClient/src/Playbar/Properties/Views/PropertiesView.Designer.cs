@@ -409,7 +409,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
                     {
                         case "FileTypeImage":
                             {
-                                DrabeTia.Client.Server.ZipFile zf = (DrabeTia.Client.Server.ZipFile)currentJob.ZipFiles[e.ListSourceRowIndex];
+                                DrabeTia.Client.ZipFile zf = (DrabeTia.Client.ZipFile)currentJob.ZipFiles[e.ListSourceRowIndex];
                                 int icon = this.zipGetFileTypeImage(zf.PathAndFileName);
                                 if (icon >= 0 && icon < this.imageList1.Images.Count)
                                 {
@@ -443,7 +443,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
                     return;
                 }
 
-                DrabeTia.Client.Server.ZipFile zf = (DrabeTia.Client.Server.ZipFile)gridViewZipFiles.GetRow(e.RowHandle);
+                DrabeTia.Client.ZipFile zf = (DrabeTia.Client.ZipFile)gridViewZipFiles.GetRow(e.RowHandle);
  
                 if (zf.HiddenFile)
                 {
@@ -554,7 +554,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
                 System.Drawing.Rectangle dragRect = new System.Drawing.Rectangle(new System.Drawing.Point(StaticClassMembers.hitInfo.HitPoint.X - System.Windows.Forms.SystemInformation.DragSize.Width / 2, StaticClassMembers.hitInfo.HitPoint.Y - System.Windows.Forms.SystemInformation.DragSize.Height / 2), System.Windows.Forms.SystemInformation.DragSize);
                 if (!dragRect.Contains(new System.Drawing.Point(e.X, e.Y)) && gridViewZipFiles.IsValidRowHandle(StaticClassMembers.hitInfo.RowHandle))
                 {
-                    DrabeTia.Client.Server.ZipFile zf = (DrabeTia.Client.Server.ZipFile)gridViewZipFiles.GetRow(StaticClassMembers.hitInfo.RowHandle);
+                    DrabeTia.Client.ZipFile zf = (DrabeTia.Client.ZipFile)gridViewZipFiles.GetRow(StaticClassMembers.hitInfo.RowHandle);
                     if (!zf.HiddenFile)
                     {
                         string[] dragFilelist = { zf.PathAndFileName };
@@ -748,7 +748,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
                     return;
                 }
 
-                DrabeTia.Client.Server.ZipFile zf = (DrabeTia.Client.Server.ZipFile)gridViewZipFiles.GetRow(Index[0]);
+                DrabeTia.Client.ZipFile zf = (DrabeTia.Client.ZipFile)gridViewZipFiles.GetRow(Index[0]);
                 string pathandfilename = zf.PathAndFileName;
 
                 // Find and open file
@@ -802,7 +802,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
             }
             else
             {
-                DrabeTia.Client.Server.ZipFile zf = (DrabeTia.Client.Server.ZipFile)gridViewZipFiles.GetRow(Index[0]);
+                DrabeTia.Client.ZipFile zf = (DrabeTia.Client.ZipFile)gridViewZipFiles.GetRow(Index[0]);
                 if (!currentJob.zipDeleteFile(zf.PathAndFileName))
                 {
                     currentJob.MainForm.ShowErrorMessage(DrabeTia.Client.Resources.LangStrings.CouldNotDeleteAttachmentError, System.Windows.Forms.MessageBoxButtons.OK, null);

@@ -28,19 +28,9 @@ using Drabetia.Client.Bookmarks.views;
 using DrabeTia.Client.Resources;
 using DrabeTia.Client.SRSynching;
 using DrabeTia.Libraries.Diagnostics;
-using Drabetia.Dictation.Client.InputDevice.Interfaces;
 using Drabetia.Dictation.Data;
-using DrabeTia.Client.Properties.Models;
-using Drabetia.Client.Interfaces;
-using DrabeTia.Client.Playbar.Properties.Models;
-using DrabeTia.Client.Scripts;
-using DrabeTia.Client.Properties.Constants;
-using DrabeTia.Client.WAI.Client;
-using DrabeTia.Client.PlayBar.Bookmarks;
 
-using UpgradeHelpers.FileSystemHelpers;
 using DevExpress.XtraBars;
-using DrabeTia.Client.Classes.MetaData;
 
 using Drabetia.Dictation.Client.Client2;
 #endregion
