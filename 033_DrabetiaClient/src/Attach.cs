@@ -21,7 +21,8 @@ namespace DrabeTia.Client
             try
             {
                 Logger.Debug("Getting the custom-registered type for wsiAttach.Attachments. A custom Attach assembly must be com-visible.");
-                this.attachType = Type.GetTypeFromProgID("wsiAttach.Attachments");
+                // Where there is no COM (Mono) this throws NotImplementedException instead of answering null: take the fallback below.
+                try { this.attachType = Type.GetTypeFromProgID("wsiAttach.Attachments"); } catch (NotImplementedException) { }
                 if (this.attachType == null)
                 {
                     Logger.Debug("We could not find a registered com library with a progId wsiAttach.Attachments.");

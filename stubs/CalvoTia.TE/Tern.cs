@@ -1,7 +1,7 @@
 // Stand-in for CalvoTia.TE.Tern, the rich-text editor control and RTF engine of the CalvoTia TE library
 // (outside code, not to be had; no served package does its work). A Windows Forms RichTextBox underneath
 // does the editing and the RTF reading and writing; a .docx is read as its paragraphs' text. Only the
-// members that 018 (Drn), 024 (AYTTern) and 032's two files call are here. Pictures, tables, lists,
+// members that 018 (Drn), 024 (AYTTern), 032's two files and 033's word expander call are here. Pictures, tables, lists,
 // fields, pagination, toolbars, a status bar and print preview are not rebuilt: the flags and calls that
 // ask for them are kept and change nothing. The licence key it is given is kept; it checks none.
 using System;
@@ -59,7 +59,8 @@ namespace CalvoTia.TE
         private PaperKind PprKind = PaperKind.Letter;
         private int PaperWidth, PaperHeight;
         private bool PaperIsPortrait = true;
-        private bool vertScrollBar = true, horzScrollBar;
+        private bool vertScrollBar = true, horzScrollBar, wordWrap = true;
+        private int command;
 
         /// <summary>True when the editor works as a converter in a server folder (see TerSetWebFolder).</summary>
         public bool InServer;
@@ -68,6 +69,21 @@ namespace CalvoTia.TE
         public bool UseWindow { get; set; } = true;
 
         public bool ShowStatusBar { get; set; }
+
+        // View and add-on settings of the designer (033's FormEditDictionary): kept; the stand-in
+        // shows one plain editing view without rulers or toolbar and spell-checks nothing.
+        public bool PageMode { get; set; }
+        public bool PrintViewMode { get; set; }
+        public bool FittedView { get; set; }
+        public bool InWebPage { get; set; }
+        public bool ShowRuler { get; set; }
+        public bool ShowVertRuler { get; set; }
+        public bool ShowToolBar { get; set; }
+        public bool DoClassCleanup { get; set; }
+        public string DictPath { get; set; } = "";
+        public string HtmlAddOnKey { get; set; } = "";
+        public string SpellTimeKey { get; set; } = "";
+        public object DocX { get; set; }
 
         // Print preview pieces (032's PvTlbControl and SpoolPrintController).
         internal int TotalPreviewPages = 1;
@@ -116,10 +132,44 @@ namespace CalvoTia.TE
             set { box.Text = value == null ? "" : value.Replace("\r\n", "\n"); }
         }
 
-        /// <summary>The document in the current output format (TerSetOutputFormat).</summary>
+        /// <summary>The document in the current output format (TerSetOutputFormat); set: RTF or text read in.</summary>
         public string Data
         {
             get { return GetTerBuffer(); }
+            set { SetTerBuffer(value, ""); }
+        }
+
+        /// <summary>The licence key (as TerSetLicenseKey).</summary>
+        public string TernKey
+        {
+            get { return LicenseKey; }
+            set { TerSetLicenseKey(value); }
+        }
+
+        /// <summary>True: the output format is RTF; false: plain text.</summary>
+        public bool RTFOutput
+        {
+            get { return OutputFormat != SAVE_TEXT; }
+            set { OutputFormat = value ? SAVE_RTF : SAVE_TEXT; }
+        }
+
+        /// <summary>Setting a command (TerCommand's ID_ values) carries it out; 0 does nothing.</summary>
+        public int Command
+        {
+            get { return command; }
+            set
+            {
+                command = value;
+                if (value != 0)
+                    TerCommand(value);
+            }
+        }
+
+        /// <summary>Lines wrap at the window's edge (never with a horizontal scroll bar).</summary>
+        public bool WordWrap
+        {
+            get { return wordWrap; }
+            set { wordWrap = value; UpdateScrollBars(); }
         }
 
         public bool ReadOnlyMode
@@ -152,7 +202,7 @@ namespace CalvoTia.TE
             box.ScrollBars = vertScrollBar
                 ? (horzScrollBar ? RichTextBoxScrollBars.Both : RichTextBoxScrollBars.Vertical)
                 : (horzScrollBar ? RichTextBoxScrollBars.Horizontal : RichTextBoxScrollBars.None);
-            box.WordWrap = !horzScrollBar;
+            box.WordWrap = wordWrap && !horzScrollBar;
         }
 
         protected override void OnContextMenuStripChanged(EventArgs e)
@@ -287,16 +337,27 @@ namespace CalvoTia.TE
                 if (data.Length > 1 && data[0] == 'P' && data[1] == 'K')
                     box.Text = ReadDocx(data);
                 else
-                {
-                    string text = Encoding.Default.GetString(data);
-                    if (text.StartsWith("{\\rtf"))
-                        box.Rtf = text;
-                    else
-                        box.Text = text.Replace("\r\n", "\n");
-                }
+                    return SetTerBuffer(Encoding.Default.GetString(data), name);
                 return true;
             }
             catch (Exception ex) when (ex is InvalidDataException || ex is XmlException || ex is ArgumentException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>Reads a document held in a string: RTF, or else plain text.</summary>
+        public bool SetTerBuffer(string data, string name)
+        {
+            try
+            {
+                if (data != null && data.StartsWith("{\\rtf"))
+                    box.Rtf = data;
+                else
+                    box.Text = data == null ? "" : data.Replace("\r\n", "\n");
+                return true;
+            }
+            catch (ArgumentException)
             {
                 return false;
             }

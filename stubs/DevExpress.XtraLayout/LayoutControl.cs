@@ -66,7 +66,7 @@ namespace DevExpress.XtraLayout
 	}
 
 	[ToolboxItem(false)]
-	public abstract class BaseLayoutItem : Component
+	public abstract class BaseLayoutItem : Component, ISupportInitialize
 	{
 		private LayoutVisibility visibility = LayoutVisibility.Always;
 		private string text = string.Empty;
@@ -108,6 +108,10 @@ namespace DevExpress.XtraLayout
 		}
 
 		internal LayoutControl Owner { get; set; }
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
 
 		internal bool IsShown
 		{
@@ -223,7 +227,7 @@ namespace DevExpress.XtraLayout
 	}
 
 	/// <summary>Also the style controller of the editors on it.</summary>
-	public class LayoutControl : Panel, DevExpress.XtraEditors.IStyleController
+	public class LayoutControl : Panel, DevExpress.XtraEditors.IStyleController, ISupportInitialize
 	{
 		private LayoutControlGroup root;
 		private readonly AppearanceObject styleAppearance = new AppearanceObject();
@@ -232,6 +236,10 @@ namespace DevExpress.XtraLayout
 		{
 			get { return styleAppearance; }
 		}
+
+		void ISupportInitialize.BeginInit() { }
+
+		void ISupportInitialize.EndInit() { }
 
 		public LayoutControl()
 		{

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using DrabeTia.Client.Models;
 using DrabeTia.Client.Services.DocumentManagement;
+using DrabeTia.Client.Shared.AddIns;
 using Xunit;
 
 namespace jalviNor.Tests
@@ -19,6 +20,17 @@ namespace jalviNor.Tests
         public void Dispose()
         {
             Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AddInsManagerFindsTheDocumentAddInInTheProgramsFolder()
+        {
+            var programFolder = Path.GetDirectoryName(typeof(AddInsManager).Assembly.Location);
+
+            var addIns = new AddInsManager(programFolder).FindAddIns<IDocumentManager>().ToList();
+
+            var addIn = Assert.Single(addIns, a => a.Metadata.Name == RtfEditorDocumentManager.AddInName);
+            Assert.IsType<RtfEditorDocumentManager>(addIn.Value);
         }
 
         [Fact]

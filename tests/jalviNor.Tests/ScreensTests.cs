@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DrabeTia.Client;
+using DrabeTia.Client.Chat;
 using DrabeTia.Client.Modules.Logon.Controllers;
 using DrabeTia.Client.Modules.Logon.Models;
 using DrabeTia.Client.Modules.Logon.Views;
@@ -118,6 +120,24 @@ namespace jalviNor.Tests
 
                 Assert.Equal(2, list.Items.Count);
             }
+        }
+
+        [Fact]
+        public void ChatWindowShowsReceivedMessagesAndOnlyHidesUntilTheChatIsDisposed()
+        {
+            var chat = new Chat();
+            chat.Initialize(Chat.ServerStatus.Unavailable, new SortedList<string, string> { { "Anna", "pc-anna" } }, "typist1", "Blue");
+            chat.Show();
+            FormChat window = Application.OpenForms.OfType<FormChat>().Single();
+
+            chat.Message("Please type job 1042 first.", "Anna", "pc-anna");
+            window.Close();
+
+            Assert.Contains("Anna: Please type job 1042 first.", Find<MemoEdit>(window, "memoEditConversation").Text);
+            Assert.False(window.Visible);
+            Assert.False(window.IsDisposed);
+            chat.Dispose();
+            Assert.True(window.IsDisposed);
         }
 
         private static XtraOptionsPane Pane(string label)

@@ -226,7 +226,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			get { return order.Count; }
 		}
 
-		public IEnumerable<GridColumn> VisibleColumns
+		public IList<GridColumn> VisibleColumns
 		{
 			get { return Columns.Where(column => column.Visible).OrderBy(column => column.VisibleIndex).ToList(); }
 		}

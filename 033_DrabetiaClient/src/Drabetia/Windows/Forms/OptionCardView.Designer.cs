@@ -60,6 +60,7 @@ namespace DrabeTia.Windows.Forms
             this.panelControlView.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             resources.ApplyResources(this.panelControlView, "panelControlView");
             this.panelControlView.Name = "panelControlView";
+            this.panelControlView.HandleCreated += new System.EventHandler(this.panelControlView_HandleCreated);
             // 
             // labelControlDescription
             // 

@@ -124,6 +124,19 @@ namespace DrabeTia.Windows.Forms
             this.SelectedCard = first;
         }
 
+        /// <summary>
+        /// A view whose handle was made before this panel had one (the options dialog makes one early) is put
+        /// into the panel again, so that its window is a child of the panel's.
+        /// </summary>
+        private void panelControlView_HandleCreated(object sender, EventArgs e)
+        {
+            foreach (Control view in this.panelControlView.Controls.Cast<Control>().Where(view => view.IsHandleCreated).ToList())
+            {
+                this.panelControlView.Controls.Remove(view);
+                this.panelControlView.Controls.Add(view);
+            }
+        }
+
         private void listBoxControlCards_SelectedIndexChanged(object sender, EventArgs e)
         {
             OptionView card = this.listBoxControlCards.SelectedItem as OptionView;
