@@ -79,8 +79,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             ListFillingTypes[DataHandlerType.GlobalVariable] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_ENUM_AssignmentDestinationType_GlobalVariable;
             ListFillingTypes[DataHandlerType.Expression] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_ENUM_AssignmentFillingType_ArithmeticExpression;
             ListFillingTypes[DataHandlerType.FileCabinetMetadata] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_ENUM_AssignmentFillingType_DocumentIndexEntry;
-            ListFillingTypes[DataHandlerType.FileCabinetField] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_ENUM_AssignmentDestinationType_ExtData;
-            ListFillingTypes[DataHandlerType.Database] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_LBL_FileCabinetCaps;
+            ListFillingTypes[DataHandlerType.Database] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_ENUM_AssignmentDestinationType_ExtData;
+            ListFillingTypes[DataHandlerType.FileCabinetField] = RalviVik.BPW.DesignerResources.Resources.WfDesignerLanguages.DWBPW_LBL_FileCabinetCaps;
 
             // Kept as the unfiltered master. ListFillingTypes is rebuilt from it each time a
             // destination changes.

@@ -97,7 +97,6 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 switch (row.Destination)
                 {
                     case DataHandlerType.FileCabinetMetadata:
-                    case DataHandlerType.DocumentIndexEntry:
                         assignment.Destination = new DocumentDataHandler { FieldName = row.DestinationDocumentField };
                         break;
                     case DataHandlerType.GlobalVariable:
@@ -114,7 +113,6 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 switch (row.Source)
                 {
                     case DataHandlerType.Constant:
-                    case DataHandlerType.FixedValue:
                         assignment.Source = new FixedValueDataHandler { FixedValue = row.FreeText };
                         break;
                     case DataHandlerType.FormField:
@@ -130,16 +128,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                         assignment.Source = new ExpressionDataHandler { Expression = row.ExpressionT };
                         break;
                     case DataHandlerType.FileCabinetMetadata:
-                    case DataHandlerType.DocumentIndexEntry:
                         assignment.Source = new DocumentDataHandler { FieldName = row.SourceIndexEntry };
                         break;
                     case DataHandlerType.FileCabinetField:
-                    case DataHandlerType.ExternalFileCabinet:
-                    case DataHandlerType.FileCabinet:
                         assignment.Source = new FileCabinetDataHandler { FileCabinetID = row.FileCabinetGuid, FieldName = row.SourceFileCabinetField, WhereClause = row.WhereClause };
                         break;
                     case DataHandlerType.Database:
-                    case DataHandlerType.ExternalData:
                         assignment.Source = new ExternalDataHandler { DatabaseConnectionGuid = row.DatabaseConnectionGuid, TableName = row.DatabaseTableName, ColumnName = row.DatabaseColumnName, WhereClause = row.WhereClauseDB };
                         break;
                     default:

@@ -246,7 +246,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
           WfDesignerLanguages.DWBPW_Elapsed
         },
         {
-          TimeKindEnum.WorkingTime,
+          TimeKindEnum.Working,
           WfDesignerLanguages.DWBPW_Working
         }
       };

@@ -78,6 +78,13 @@ namespace DevExpress.XtraEditors
 		/// <summary>Whether the item under the mouse is highlighted (selected) as the mouse moves.</summary>
 		public bool HotTrackItems { get; set; }
 
+		/// <summary>
+		/// The selection mode as set (the report wizard sets MultiExtended). A Windows Forms CheckedListBox refuses
+		/// anything but One/None, so the mode is kept here and the list underneath selects one item at a time;
+		/// the items chosen are the checked ones.
+		/// </summary>
+		public new SelectionMode SelectionMode { get; set; } = SelectionMode.One;
+
 		public int ItemCount
 		{
 			get { return base.Items.Count; }

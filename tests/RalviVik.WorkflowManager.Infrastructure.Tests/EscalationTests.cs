@@ -46,9 +46,12 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 		}
 
 		[Fact]
-		public void AKindWithoutItsOwnTimeTypeReadsAsWorkingDays()
+		public void EveryKindJoinsEveryPeriodToTheTimeTypeOfThatName()
 		{
-			Assert.Equal(TimeTypeEnum.WorkingDays, new EscalationTimeSettings { TimeKind = TimeKindEnum.WorkingTime, TimePeriod = TimePeriodEnum.Hours }.TimeType);
+			// As the designer's TimeKindRewindConverter parses the kind's name plus the period's name.
+			foreach (TimeKindEnum kind in Enum.GetValues(typeof(TimeKindEnum)))
+				foreach (TimePeriodEnum period in Enum.GetValues(typeof(TimePeriodEnum)))
+					Assert.Equal(Enum.Parse(typeof(TimeTypeEnum), kind.ToString() + period), new EscalationTimeSettings { TimeKind = kind, TimePeriod = period }.TimeType);
 		}
 
 		[Fact]

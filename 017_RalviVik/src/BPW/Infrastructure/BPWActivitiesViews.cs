@@ -44,10 +44,7 @@ namespace RalviVik.BPW.Infrastructure
         [EnumMember]
         Working,
         [EnumMember]
-        Elapsed,
-        // Name the designer (016) uses.
-        [EnumMember]
-        WorkingTime
+        Elapsed
     }
 
     /// <summary>

@@ -14,14 +14,15 @@ namespace RalviVik.BPW.Infrastructure
         DocumentIndexEntry,
         ExternalData,
         FileCabinet,
-        // Names the designer (016) uses for the same kinds of source.
+        // Names the designer (016) uses: the same kinds under its names (same values), and Auto, its
+        // source not chosen yet.
         Auto,
-        Constant,
-        Database,
-        ExternalFileCabinet,
-        FileCabinetData,
-        FileCabinetField,
-        FileCabinetMetadata,
-        FormFieldValue
+        Constant = FixedValue,
+        Database = ExternalData,
+        ExternalFileCabinet = FileCabinet,
+        FileCabinetData = FileCabinet,
+        FileCabinetField = FileCabinet,
+        FileCabinetMetadata = DocumentIndexEntry,
+        FormFieldValue = FormField
     }
 }

@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DrabeTia.Client;
+using DrabeTia.Client.Modules.Logon.Views;
+using DrabeTia.Client.Modules.WaitForAction.View;
+using DrabeTia.Client.Shared.AddIns;
+using Drabetia.Dictation.Client.Client2;
+using Drabetia.Dictation.Core.Services.Media.Vox;
+using Xunit;
+
+namespace jalviNor.Tests
+{
+    /// <summary>
+    /// Jobs started from the main window as the typist starts them, against the server stand-in's store.
+    /// </summary>
+    [Collection("Windows Forms")]
+    public class JobFlowTests : IDisposable
+    {
+        private const int Ann = 7, Bob = 8, Pool = 1, Seconds = 20, BytesPerSecond = 4000;
+        private const int Own = 101, Shared = 103, Protected = 105, JobPassword = 4321;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "e11-store-" + Guid.NewGuid().ToString("N"));
+        private readonly Dictionary<string, string> previous = new Dictionary<string, string>();
+        private readonly JobStore store;
+
+        public JobFlowTests()
+        {
+            SetVariable(JobStore.FolderVariable, folder);
+            SetVariable("XDG_DATA_HOME", Path.Combine(folder, "home", "data"));
+            SetVariable("XDG_CONFIG_HOME", Path.Combine(folder, "home", "config"));
+            // The typist's configuration writes to the registry, which Mono keeps in files.
+            SetVariable("HOME", Path.Combine(folder, "home"));
+            SetVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "home", "registry"));
+
+            var data = JobStore.NewDataSet();
+            data.Tables["SERVER"].Rows.Add("North");
+            AddTypist(data, Ann, "ann");
+            AddTypist(data, Bob, "bob");
+            data.Tables["TRANGRP"].Rows.Add(Pool, "Typing pool");
+            data.Tables["TGM"].Rows.Add(Ann, Pool);
+            data.Tables["TGM"].Rows.Add(Bob, Pool);
+            data.Tables["AUTHOR"].Rows.Add(1, "Dr Grey");
+            data.Tables["DEPT"].Rows.Add(1, "Clinic");
+            var jobType = data.Tables["JOBTYPE"].NewRow();
+            jobType["JT_ID"] = 1;
+            jobType["JT_DESC"] = "Letter";
+            data.Tables["JOBTYPE"].Rows.Add(jobType);
+            AddJob(data, Own, Ann, (int)Constants.JobStatus.MyJobs, 0);
+            AddJob(data, Shared, null, (int)Constants.JobStatus.Dictation, 0);
+            AddJob(data, Protected, Ann, (int)Constants.JobStatus.MyJobs, 1);
+            store = new JobStore(folder);
+            store.Save(data);
+            Directory.CreateDirectory(Path.GetDirectoryName(store.JobFile(Own, ".vox")));
+            var audio = new byte[Seconds * BytesPerSecond];
+            new Random(11).NextBytes(audio);
+            File.WriteAllBytes(store.JobFile(Own, ".vox"), VoxFile(audio, 0));
+            File.WriteAllBytes(store.JobFile(Shared, ".vox"), VoxFile(audio, 0));
+            File.WriteAllBytes(store.JobFile(Protected, ".vox"), VoxFile(audio, JobPassword));
+        }
+
+        public void Dispose()
+        {
+            foreach (var variable in previous)
+                Environment.SetEnvironmentVariable(variable.Key, variable.Value);
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void StartingAJobFetchesItsAudioAndOpensItForTheTypist()
+        {
+            bool started = false;
+            string audioFile = null;
+            RunMainWindow(mainForm =>
+            {
+                if (!started)
+                {
+                    started = true;
+                    audioFile = mainForm.AudioFileName(Own);
+                    Start(mainForm, Own);
+                    return false;
+                }
+                return !Application.OpenForms.OfType<WaitForActionForm>().Any(form => form.Visible) && JobState(Own).Item1 == (int)Constants.JobStatus.Typing;
+            }, null);
+
+            // The server's pre-type check passed, the audio came down into the working folder and the current job
+            // opened the job on the server: it is being typed by ann.
+            Assert.Equal(File.ReadAllBytes(store.JobFile(Own, ".vox")), File.ReadAllBytes(audioFile));
+            Assert.Equal(Tuple.Create((int)Constants.JobStatus.Typing, (object)Ann), JobState(Own));
+        }
+
+        [Fact]
+        public void AJobAnotherTypistOpenedMeanwhileIsNotStarted()
+        {
+            bool started = false;
+            string audioFile = null;
+            var shown = new List<string>();
+            RunMainWindow(mainForm =>
+            {
+                if (!started)
+                {
+                    started = true;
+                    audioFile = mainForm.AudioFileName(Shared);
+                    Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonSharedJobs"].PerformClick();
+                    // The job is in ann's shared list; bob opens it before she starts it.
+                    int code;
+                    var bob = new clsWsiServerRequests();
+                    bob.Logon("bob", "pw", out code);
+                    Assert.True(bob.CompleteTyping(Shared, 0, -2));
+                    Start(mainForm, Shared);
+                    return false;
+                }
+                return shown.Count > 0 && !Application.OpenForms.OfType<WaitForActionForm>().Any(form => form.Visible);
+            }, shown);
+
+            // The server's check refuses it (not in her queue any more): the wait form's error box, no download,
+            // the job stays bob's.
+            Assert.Equal(new[] { DrabeTia.Client.Resources.LangStrings.Notification }, shown);
+            Assert.False(File.Exists(audioFile));
+            Assert.Equal(Tuple.Create((int)Constants.JobStatus.Typing, (object)Bob), JobState(Shared));
+        }
+
+        [Fact]
+        public void AWrongJobPasswordKeepsTheJobClosed()
+        {
+            bool? previewed = null;
+            bool refusedOnce = false;
+            RunMainWindow(mainForm =>
+            {
+                var passwordForm = Application.OpenForms.OfType<JobPasswordForm>().FirstOrDefault(form => form.Visible);
+                if (passwordForm != null)
+                {
+                    if (!refusedOnce)
+                    {
+                        Find<TextEdit>(passwordForm, "textEditPassword").Text = "1234";
+                        Find<SimpleButton>(passwordForm, "simpleButtonOK").PerformClick();
+                        refusedOnce = passwordForm.Visible && Find<LabelControl>(passwordForm, "labelControlWrongPassword").Visible;
+                    }
+                    else
+                    {
+                        Find<SimpleButton>(passwordForm, "simpleButtonCancel").PerformClick();
+                    }
+                    return false;
+                }
+                if (previewed == null)
+                {
+                    previewed = false;
+                    // The job's audio fetched into the working folder as a start fetches it, then the current job
+                    // (made as the main window makes it) asked to play it.
+                    var requests = new clsWsiServerRequests();
+                    Assert.Equal(0, requests.DownloadFile(Protected, ".vox", mainForm.AudioFileName(Protected)));
+                    var currentJob = new TypistCurrentJob(mainForm.clsTypistSettings, requests, mainForm, new AddInsManager());
+                    previewed = currentJob.PreviewJob(Protected);
+                    return true;
+                }
+                return false;
+            }, null);
+
+            // The password in the job's audio header is asked for; a wrong number is refused and the job not played.
+            Assert.True(refusedOnce);
+            Assert.False(previewed);
+        }
+
+        /// <summary>
+        /// Program.Main's way: the main window run, the logon answered as ann; then <paramref name="step"/> on each
+        /// tick until it answers true, and the window closed. Message boxes are closed, their captions kept.
+        /// </summary>
+        private static void RunMainWindow(Func<FormMain, bool> step, List<string> messageBoxes)
+        {
+            var mainForm = new FormMain();
+            var deadline = DateTime.Now.AddSeconds(60);
+            bool busy = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var logon = Application.OpenForms.OfType<LogonView>().FirstOrDefault(view => view.Visible);
+                if (logon != null)
+                {
+                    Find<TextEdit>(logon, "textEditUsername").Text = "ann";
+                    Find<TextEdit>(logon, "textEditPassword").Text = "pw";
+                    Find<SimpleButton>(logon, "simpleButtonOK").PerformClick();
+                    return;
+                }
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.GetType().Name == "MessageBoxForm");
+                if (box != null && messageBoxes != null)
+                {
+                    messageBoxes.Add(box.Text);
+                    box.Close();
+                    return;
+                }
+                if (DateTime.Now > deadline)
+                {
+                    timer.Stop();
+                    mainForm.Close();
+                    return;
+                }
+                if (busy && !Application.OpenForms.OfType<JobPasswordForm>().Any(form => form.Visible))
+                    return;
+                if (mainForm.Visible && mainForm.hasLogonSucceeded())
+                {
+                    busy = true;
+                    bool done = step(mainForm);
+                    busy = false;
+                    if (done)
+                    {
+                        timer.Stop();
+                        mainForm.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                Application.Run(mainForm);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        private static void Start(FormMain mainForm, int jobNumber)
+        {
+            var view = (GridView)Find<GridControl>(mainForm, "gridControlJobs").MainView;
+            for (int row = 0; view.GetRow(row) != null; row++)
+                if ((int)((DataRowView)view.GetRow(row))["J_JNUMBER"] == jobNumber)
+                    view.FocusedRowHandle = row;
+            Assert.Equal(jobNumber, (int)((DataRowView)view.GetRow(view.FocusedRowHandle))["J_JNUMBER"]);
+            Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonStart"].PerformClick();
+        }
+
+        private Tuple<int, object> JobState(int jobNumber)
+        {
+            var job = store.Load().Tables["JOBS"].Select("J_JNUMBER = " + jobNumber)[0];
+            return Tuple.Create((int)job["J_STATUS"], job["J_TRANS"]);
+        }
+
+        private void SetVariable(string name, string value)
+        {
+            previous[name] = Environment.GetEnvironmentVariable(name);
+            Environment.SetEnvironmentVariable(name, value);
+        }
+
+        private static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        private static void AddTypist(DataSet data, int id, string logon)
+        {
+            var typist = data.Tables["TRANS"].NewRow();
+            typist["T_ID"] = id;
+            typist["FU_USERNAME"] = logon;
+            typist["T_SECCODE"] = "pw";
+            data.Tables["TRANS"].Rows.Add(typist);
+        }
+
+        private static void AddJob(DataSet data, int number, int? typist, int state, int password)
+        {
+            var job = data.Tables["JOBS"].NewRow();
+            job["J_JNUMBER"] = number;
+            job["J_AUTHOR"] = 1;
+            job["J_DEPT"] = 1;
+            job["J_JOBTYPE"] = 1;
+            job["J_STATUS"] = state;
+            job["J_PASSWORD"] = password;
+            job["J_TRANS"] = (object)typist ?? DBNull.Value;
+            job["J_TGROUP"] = Pool;
+            job["J_LENGTH"] = Seconds;
+            data.Tables["JOBS"].Rows.Add(job);
+        }
+
+        /// <summary>An audio file in the Vox layout: the header (one segment, the job password at 10060), then the data.</summary>
+        private static byte[] VoxFile(byte[] data, int password)
+        {
+            var file = new byte[AudioFileHeader.headerLength + data.Length];
+            BitConverter.GetBytes(data.Length).CopyTo(file, 0);
+            BitConverter.GetBytes(1).CopyTo(file, 8);
+            BitConverter.GetBytes(AudioFileHeader.headerLength).CopyTo(file, 12);
+            BitConverter.GetBytes(password).CopyTo(file, 10060);
+            data.CopyTo(file, AudioFileHeader.headerLength);
+            return file;
+        }
+    }
+}
