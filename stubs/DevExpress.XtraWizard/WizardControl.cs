@@ -222,6 +222,16 @@ namespace DevExpress.XtraWizard
 			ShowSelected();
 		}
 
+		/// <summary>
+		/// The designer sizes the wizard while its layout is suspended and resumes it without a layout pass (Mono then
+		/// keeps the title and buttons at their first size): lay them out once the window exists.
+		/// </summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			PerformLayout();
+		}
+
 		/// <summary>Next: NextClick, then (unless handled) the next page, or FinishClick on the last page.</summary>
 		private void OnNextClick()
 		{

@@ -11,7 +11,9 @@
 //                       SCOPE, SCOPEVALUE, NAME, VALUE), TYPISTLOG (the typist log)
 //   files/<job><ext>    the jobs' files: <job>.vox the audio, <job>.rtf/.zip/.xml/.xaml what the typist uploads
 //   mail/               the e-mails the server was asked to send, one text file each
-//   Setup/Typist/Version.txt  the update site's version (the server address is then the folder's file: URL)
+//   Setup/Typist/Version.txt  the update site's version, read at <server address>/Setup/Typist/Version.txt; the
+//                       server's address is the setting "DrabetiaServerAddress" or DRABETIA_SERVER_ADDRESS (an
+//                       http address serving this folder), else none is given to the client
 using System;
 using System.Configuration;
 using System.Data;
@@ -56,6 +58,16 @@ namespace Drabetia.Dictation.Client.Client2
                 throw new InvalidOperationException("No dictation server folder: set " + FolderSetting + " in the application's settings or " + FolderVariable + ".");
             }
             return new JobStore(folder);
+        }
+
+        public const string AddressSetting = "DrabetiaServerAddress";
+        public const string AddressVariable = "DRABETIA_SERVER_ADDRESS";
+
+        /// <summary>The server's web address (which serves the folder's Setup/), or null when none is set.</summary>
+        public static string Address()
+        {
+            string address = ConfigurationManager.AppSettings[AddressSetting];
+            return String.IsNullOrEmpty(address) ? Environment.GetEnvironmentVariable(AddressVariable) : address;
         }
 
         public string DataFile { get { return Path.Combine(Folder, "store.xml"); } }
@@ -107,7 +119,7 @@ namespace Drabetia.Dictation.Client.Client2
             Table(data, "JOBS",
                 "J_JNUMBER:int", "J_AUTHOR:int", "J_DEPT:int", "J_JOBTYPE:int", "J_STATUS:int", "J_PRIORITY:int",
                 "J_PASSWORD:int", "J_TRANS:int", "J_TGROUP:int", "J_ONHOLD:bool", "J_LENGTH:int", "J_CURPOS:int",
-                "J_TRANTIME:int", "J_SPLIT", "J_SRSTATUS:int", "J_POREVIEW:bool", "J_REVIEW:int", "J_SOURCE",
+                "J_TRANTIME:int", "J_SPLIT", "J_SRSTATUS:int", "J_POREVIEW:bool", "J_REVIEW:int", "J_SOURCE:int",
                 "J_REDATE:date", "J_STDATE:date", "J_CODATE:date", "J_NOTES", "J_DATA1", "J_URI",
                 "J_DOCUMENTCHARS:int", "J_TEMPLATECHARS:int",
                 "J_USER1", "J_USER2", "J_USER3", "J_USER4", "J_USER5");

@@ -143,6 +143,7 @@ namespace Drabetia.Dictation.Client.Client2
             Func<string, bool> flag = name => value(name) != DBNull.Value && Convert.ToBoolean(value(name));
             Func<string, string> text = name => value(name) == DBNull.Value ? "" : Convert.ToString(value(name));
 
+            DrabeTiaURL = JobStore.Address();
             UserId = number("T_ID");
             UserName = (text("T_FNAME") + " " + text("T_SURNAME")).Trim();
             FacilityUserName = text("FU_USERNAME");

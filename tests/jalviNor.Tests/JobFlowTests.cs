@@ -174,10 +174,12 @@ namespace jalviNor.Tests
         {
             var mainForm = new FormMain();
             var deadline = DateTime.Now.AddSeconds(60);
-            bool busy = false;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            bool busy = false, finished = false;
+            // Application.Idle, not a timer: it comes again inside the modal loops the step opens.
+            EventHandler answer = (sender, e) =>
             {
+                if (finished)
+                    return;
                 var logon = Application.OpenForms.OfType<LogonView>().FirstOrDefault(view => view.Visible);
                 if (logon != null)
                 {
@@ -187,15 +189,17 @@ namespace jalviNor.Tests
                     return;
                 }
                 var box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.GetType().Name == "MessageBoxForm");
-                if (box != null && messageBoxes != null)
+                if (box != null)
                 {
-                    messageBoxes.Add(box.Text);
+                    messageBoxes?.Add(box.Text);
                     box.Close();
                     return;
                 }
                 if (DateTime.Now > deadline)
                 {
-                    timer.Stop();
+                    finished = true;
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(form => form != mainForm).ToList())
+                        form.Close();
                     mainForm.Close();
                     return;
                 }
@@ -203,24 +207,26 @@ namespace jalviNor.Tests
                     return;
                 if (mainForm.Visible && mainForm.hasLogonSucceeded())
                 {
+                    bool outer = !busy;
                     busy = true;
                     bool done = step(mainForm);
-                    busy = false;
+                    if (outer)
+                        busy = false;
                     if (done)
                     {
-                        timer.Stop();
+                        finished = true;
                         mainForm.Close();
                     }
                 }
             };
-            timer.Start();
+            Application.Idle += answer;
             try
             {
                 Application.Run(mainForm);
             }
             finally
             {
-                timer.Dispose();
+                Application.Idle -= answer;
             }
         }
 

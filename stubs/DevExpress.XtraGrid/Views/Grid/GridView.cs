@@ -240,7 +240,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				{
 					var column = (GridColumn)gridColumn.Tag;
 					gridColumn.HeaderText = column.DisplayCaption;
-					gridColumn.Width = Math.Max(column.Width, 20);
+					gridColumn.Width = Math.Max(Math.Max(column.Width, column.MinWidth), 20);
 					gridColumn.MinimumWidth = Math.Max(column.MinWidth, 2);
 					if(column.MaxWidth > 0)
 					{
