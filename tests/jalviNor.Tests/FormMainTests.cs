@@ -17,46 +17,16 @@ namespace jalviNor.Tests
     /// The program's main window started as Program.Main starts it, logged on against the server stand-in's store.
     /// </summary>
     [Collection("Windows Forms")]
-    public class FormMainTests : IDisposable
+    public class FormMainTests : StoreSandbox
     {
-        private const int Ann = 7, Bob = 8, Pool = 1;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "e10-store-" + Guid.NewGuid().ToString("N"));
-        private readonly Dictionary<string, string> previous = new Dictionary<string, string>();
-
         public FormMainTests()
         {
-            SetVariable(JobStore.FolderVariable, folder);
-            SetVariable("XDG_DATA_HOME", Path.Combine(folder, "home", "data"));
-            SetVariable("XDG_CONFIG_HOME", Path.Combine(folder, "home", "config"));
-            // The typist's configuration writes to the registry, which Mono keeps in files.
-            SetVariable("HOME", Path.Combine(folder, "home"));
-            SetVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "home", "registry"));
-
-            var data = JobStore.NewDataSet();
-            data.Tables["SERVER"].Rows.Add("North");
-            AddTypist(data, Ann, "ann");
-            AddTypist(data, Bob, "bob");
-            data.Tables["TRANGRP"].Rows.Add(Pool, "Typing pool");
-            data.Tables["TGM"].Rows.Add(Ann, Pool);
-            data.Tables["TGM"].Rows.Add(Bob, Pool);
-            data.Tables["AUTHOR"].Rows.Add(1, "Dr Grey");
-            data.Tables["DEPT"].Rows.Add(1, "Clinic");
-            var jobType = data.Tables["JOBTYPE"].NewRow();
-            jobType["JT_ID"] = 1;
-            jobType["JT_DESC"] = "Letter";
-            data.Tables["JOBTYPE"].Rows.Add(jobType);
-            AddJob(data, 101, Ann, (int)Constants.JobStatus.MyJobs);
-            AddJob(data, 102, Ann, (int)Constants.JobStatus.Typing);
-            AddJob(data, 103, null, (int)Constants.JobStatus.Dictation);
-            AddJob(data, 104, Bob, (int)Constants.JobStatus.MyJobs);
-            new JobStore(folder).Save(data);
-        }
-
-        public void Dispose()
-        {
-            foreach (var variable in previous)
-                Environment.SetEnvironmentVariable(variable.Key, variable.Value);
-            Directory.Delete(folder, true);
+            var data = NewData();
+            AddJob(data, 101, Ann, (int)Constants.JobStatus.MyJobs, 20);
+            AddJob(data, 102, Ann, (int)Constants.JobStatus.Typing, 20);
+            AddJob(data, 103, null, (int)Constants.JobStatus.Dictation, 20);
+            AddJob(data, 104, Bob, (int)Constants.JobStatus.MyJobs, 20);
+            store.Save(data);
         }
 
         [Fact]
@@ -91,7 +61,7 @@ namespace jalviNor.Tests
                 Application.Idle -= answer;
             }
 
-            var annsJobs = new JobStore(folder).Load().Tables["JOBS"].Select("J_TRANS = " + Ann)
+            var annsJobs = store.Load().Tables["JOBS"].Select("J_TRANS = " + Ann)
                 .Select(row => (int)row["J_JNUMBER"]).OrderBy(job => job);
             Assert.Equal(annsJobs, listed);
         }
@@ -131,40 +101,6 @@ namespace jalviNor.Tests
             Assert.Equal(DrabeTia.Client.Resources.LangStrings.Error, errorShown);
             Assert.False(mainForm.hasLogonSucceeded());
             Assert.True(mainForm.IsDisposed);
-        }
-
-        private void SetVariable(string name, string value)
-        {
-            previous[name] = Environment.GetEnvironmentVariable(name);
-            Environment.SetEnvironmentVariable(name, value);
-        }
-
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
-        }
-
-        private static void AddTypist(DataSet data, int id, string logon)
-        {
-            var typist = data.Tables["TRANS"].NewRow();
-            typist["T_ID"] = id;
-            typist["FU_USERNAME"] = logon;
-            typist["T_SECCODE"] = "pw";
-            data.Tables["TRANS"].Rows.Add(typist);
-        }
-
-        private static void AddJob(DataSet data, int number, int? typist, int state)
-        {
-            var job = data.Tables["JOBS"].NewRow();
-            job["J_JNUMBER"] = number;
-            job["J_AUTHOR"] = 1;
-            job["J_DEPT"] = 1;
-            job["J_JOBTYPE"] = 1;
-            job["J_STATUS"] = state;
-            job["J_TRANS"] = (object)typist ?? DBNull.Value;
-            job["J_TGROUP"] = Pool;
-            job["J_LENGTH"] = 20;
-            data.Tables["JOBS"].Rows.Add(job);
         }
     }
 }

@@ -21,40 +21,17 @@ namespace jalviNor.Tests
     /// Jobs started from the main window as the typist starts them, against the server stand-in's store.
     /// </summary>
     [Collection("Windows Forms")]
-    public class JobFlowTests : IDisposable
+    public class JobFlowTests : StoreSandbox
     {
-        private const int Ann = 7, Bob = 8, Pool = 1, Seconds = 20, BytesPerSecond = 4000;
+        private const int Seconds = 20, BytesPerSecond = 4000;
         private const int Own = 101, Shared = 103, Protected = 105, JobPassword = 4321;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "e11-store-" + Guid.NewGuid().ToString("N"));
-        private readonly Dictionary<string, string> previous = new Dictionary<string, string>();
-        private readonly JobStore store;
 
         public JobFlowTests()
         {
-            SetVariable(JobStore.FolderVariable, folder);
-            SetVariable("XDG_DATA_HOME", Path.Combine(folder, "home", "data"));
-            SetVariable("XDG_CONFIG_HOME", Path.Combine(folder, "home", "config"));
-            // The typist's configuration writes to the registry, which Mono keeps in files.
-            SetVariable("HOME", Path.Combine(folder, "home"));
-            SetVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "home", "registry"));
-
-            var data = JobStore.NewDataSet();
-            data.Tables["SERVER"].Rows.Add("North");
-            AddTypist(data, Ann, "ann");
-            AddTypist(data, Bob, "bob");
-            data.Tables["TRANGRP"].Rows.Add(Pool, "Typing pool");
-            data.Tables["TGM"].Rows.Add(Ann, Pool);
-            data.Tables["TGM"].Rows.Add(Bob, Pool);
-            data.Tables["AUTHOR"].Rows.Add(1, "Dr Grey");
-            data.Tables["DEPT"].Rows.Add(1, "Clinic");
-            var jobType = data.Tables["JOBTYPE"].NewRow();
-            jobType["JT_ID"] = 1;
-            jobType["JT_DESC"] = "Letter";
-            data.Tables["JOBTYPE"].Rows.Add(jobType);
-            AddJob(data, Own, Ann, (int)Constants.JobStatus.MyJobs, 0);
-            AddJob(data, Shared, null, (int)Constants.JobStatus.Dictation, 0);
-            AddJob(data, Protected, Ann, (int)Constants.JobStatus.MyJobs, 1);
-            store = new JobStore(folder);
+            var data = NewData();
+            AddJob(data, Own, Ann, (int)Constants.JobStatus.MyJobs, Seconds, 0);
+            AddJob(data, Shared, null, (int)Constants.JobStatus.Dictation, Seconds, 0);
+            AddJob(data, Protected, Ann, (int)Constants.JobStatus.MyJobs, Seconds, 1);
             store.Save(data);
             Directory.CreateDirectory(Path.GetDirectoryName(store.JobFile(Own, ".vox")));
             var audio = new byte[Seconds * BytesPerSecond];
@@ -62,13 +39,6 @@ namespace jalviNor.Tests
             File.WriteAllBytes(store.JobFile(Own, ".vox"), VoxFile(audio, 0));
             File.WriteAllBytes(store.JobFile(Shared, ".vox"), VoxFile(audio, 0));
             File.WriteAllBytes(store.JobFile(Protected, ".vox"), VoxFile(audio, JobPassword));
-        }
-
-        public void Dispose()
-        {
-            foreach (var variable in previous)
-                Environment.SetEnvironmentVariable(variable.Key, variable.Value);
-            try { Directory.Delete(folder, true); } catch (IOException) { }
         }
 
         [Fact]
@@ -244,41 +214,6 @@ namespace jalviNor.Tests
         {
             var job = store.Load().Tables["JOBS"].Select("J_JNUMBER = " + jobNumber)[0];
             return Tuple.Create((int)job["J_STATUS"], job["J_TRANS"]);
-        }
-
-        private void SetVariable(string name, string value)
-        {
-            previous[name] = Environment.GetEnvironmentVariable(name);
-            Environment.SetEnvironmentVariable(name, value);
-        }
-
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
-        }
-
-        private static void AddTypist(DataSet data, int id, string logon)
-        {
-            var typist = data.Tables["TRANS"].NewRow();
-            typist["T_ID"] = id;
-            typist["FU_USERNAME"] = logon;
-            typist["T_SECCODE"] = "pw";
-            data.Tables["TRANS"].Rows.Add(typist);
-        }
-
-        private static void AddJob(DataSet data, int number, int? typist, int state, int password)
-        {
-            var job = data.Tables["JOBS"].NewRow();
-            job["J_JNUMBER"] = number;
-            job["J_AUTHOR"] = 1;
-            job["J_DEPT"] = 1;
-            job["J_JOBTYPE"] = 1;
-            job["J_STATUS"] = state;
-            job["J_PASSWORD"] = password;
-            job["J_TRANS"] = (object)typist ?? DBNull.Value;
-            job["J_TGROUP"] = Pool;
-            job["J_LENGTH"] = Seconds;
-            data.Tables["JOBS"].Rows.Add(job);
         }
 
         /// <summary>An audio file in the Vox layout: the header (one segment, the job password at 10060), then the data.</summary>
