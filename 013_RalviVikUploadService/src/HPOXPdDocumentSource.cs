@@ -51,7 +51,7 @@ namespace RalviVik.UploadService
                             // Assumes the name ends in ".metadata.xml". Any other *.xml file gives
                             // IndexOf -1, so Substring throws and the whole scan aborts through
                             // GetDocumentsException.
-                            var filter = scanFileFilter.Substring(0, scanFileFilter.IndexOf(".metadata.xml") + 1);
+                            var filter = scanFileFilter.Substring(0, scanFileFilter.IndexOf(".metadata.xml")) + ".";
                             // gets all available scan files according to the given prefix
                             var scanFiles = GetScanFile(filter);
                             documents.Add(new HPOXPdDocument(scanFiles, xmlFile));

@@ -54,7 +54,7 @@ namespace RalviVik.UploadService
 								// With no '#' in the name, LastIndexOf gives -1 and the whole name
 								// is used, e.g. "scan01.xml" gives the prefix "scan01.".
 								String prefix = fileName.Substring(fileName.LastIndexOf("#")+1);
-								prefix = prefix.Substring(0, prefix.IndexOf(".xml") + 1);
+								prefix = prefix.Substring(0, prefix.IndexOf(".xml")) + ".";
 								
 								// Only the XML file's age and size are checked; the scan files are
 								// taken as they are.

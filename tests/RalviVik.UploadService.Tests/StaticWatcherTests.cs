@@ -167,6 +167,25 @@ namespace RalviVik.UploadService.Tests
         }
 
         [Fact]
+        public void AStrayXmlFileBesideHPScansEndsThePassAndTakesNoScan()
+        {
+            using (var box = new Sandbox())
+            {
+                string folder = box.Folder("hp");
+                Sandbox.OldFile(Path.Combine(folder, "job1.pdf"), "pdf");
+                Sandbox.OldFile(Path.Combine(folder, "job10.pdf"), "pdf");
+                Sandbox.OldFile(Path.Combine(folder, "job1.metadata.xml"), File.ReadAllText(Sandbox.DataFile("hp.metadata.xml")));
+                Sandbox.OldFile(Path.Combine(folder, "notes.xml"), File.ReadAllText(Sandbox.DataFile("hp.metadata.xml")));
+
+                Watcher("HPOXPdSource", folder, Cabinet()).ProcessOnce();
+
+                Assert.Empty(box.Stored(Sandbox.Cabinet));
+                Assert.True(File.Exists(Path.Combine(folder, "job1.pdf")) && File.Exists(Path.Combine(folder, "job10.pdf")));
+                Assert.Contains(Sandbox.Logged(DWLogLevel.Error), m => m.Contains("Error occured in watcher 'test'"));
+            }
+        }
+
+        [Fact]
         public void AKyoceraScanIsStoredWithTheFieldsOfItsMetadata()
         {
             using (var box = new Sandbox())
