@@ -48,6 +48,10 @@ namespace RalviVik.BPW.DesignerResources.Resources
 		public static string DWBPW_ENUM_AssignmentFillingType_FixedEntry { get { return "Fixed entry"; } }
 		public static string DWBPW_ENUM_AssignmentFillingType_FormField { get { return "Form field"; } }
 		public static string DWBPW_ENUM_AssignmentFillingType_SystemVariable { get { return "System variable"; } }
+		public static string DWBPW_ENUM_COLORS_Black { get { return "Black"; } }
+		public static string DWBPW_ENUM_COLORS_Blue { get { return "Blue"; } }
+		public static string DWBPW_ENUM_COLORS_Green { get { return "Green"; } }
+		public static string DWBPW_ENUM_COLORS_Red { get { return "Red"; } }
 		public static string DWBPW_ENUM_DataType_Date { get { return "Date"; } }
 		public static string DWBPW_ENUM_DataType_Numeric { get { return "Numeric"; } }
 		public static string DWBPW_ENUM_DataType_Role { get { return "Role"; } }

@@ -8,6 +8,7 @@ using System.Linq;
 using System.ServiceModel;
 using RalviVik.WAFServices.DataContracts.UserManagement;
 using RalviVik.WAFServices.DataContracts.Web;
+using RalviVik.WAFServices.Exceptions;
 using RalviVik.WAFServices.Interface;
 using RalviVik.WAFServices.Interfaces.BpwDesignService;
 
@@ -103,7 +104,9 @@ namespace RalviVik.WAFServices.StandIn
 				var account = accounts.FirstOrDefault(a => a.UserName == userName && a.Password == password
 					&& (string.IsNullOrEmpty(organization) || a.Organization == organization));
 				if (account == null)
-					throw new FaultException("The user name or password is not correct.");
+					throw new FaultException<DWLoginException>(
+						new DWLoginException { Reason = LoginFailedReason.WrongUserNameOrPassword, Message = "The user name or password is not correct." },
+						"The user name or password is not correct.");
 				return Open(account);
 			}
 		}

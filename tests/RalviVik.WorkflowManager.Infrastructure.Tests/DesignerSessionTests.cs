@@ -11,6 +11,7 @@ using System.ServiceModel;
 using RalviVik.Platform.ServerClient;
 using RalviVik.Settings.Licenses;
 using RalviVik.WAFServices;
+using RalviVik.WAFServices.Exceptions;
 using RalviVik.BPW.Infrastructure.Common;
 using RalviVik.Bpw.DataContracts.Enums;
 using RalviVik.Platform.Bpw.Schemas;
@@ -117,7 +118,9 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 		[Fact]
 		public void BadPasswordAndOtherServerVersionAreRefused()
 		{
-			Assert.Throws<FaultException>(() => Login("wrong"));
+			// The fault LoginFormViewModel.loginMethod answers with its wrong-login message.
+			var refused = Assert.Throws<FaultException<DWLoginException>>(() => Login("wrong"));
+			Assert.Equal(LoginFailedReason.WrongUserNameOrPassword, refused.Detail.Reason);
 			var session = Login();
 			Assert.Equal("anna", server.Settings.SessionOfToken(session.LoginToken).UserName);
 			Assert.False(session.BpwDesignServiceClient.WorkflowNameExists(session.ClientServiceSession, "Invoices"));

@@ -24,7 +24,7 @@ namespace RalviVik.WAFServices.Interface
 	[ServiceContract(Namespace = "http://schemas.example/wafservices")]
 	public interface ISettingsService
 	{
-		[OperationContract]
+		[OperationContract, FaultContract(typeof(DWLoginException))]
 		ClientServiceSession Login(string userName, string password, string organization);
 
 		[OperationContract]
