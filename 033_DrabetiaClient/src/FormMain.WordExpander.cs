@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DrabeTia.Client
@@ -15,10 +16,13 @@ namespace DrabeTia.Client
 
         private void toolStripButtonWordExpander_Click(object sender, EventArgs e)
         {
-            using (var wordExpander = new WordExpander.WordExpander(clsTypistSettings.UserWorkingDirectory))
-            {
-                wordExpander.ShowDialog();
-            }
+            // The dictionary window is shown without blocking; the expander saves the list when it is disposed,
+            // so it lives until its window closes (the window closes with the main window).
+            var wordExpander = new WordExpander.WordExpander(clsTypistSettings.UserWorkingDirectory);
+            wordExpander.ShowDialog();
+            Form window = Application.OpenForms.OfType<WordExpander.FormEditDictionary>().Last();
+            window.FormClosed += (s, args) => wordExpander.Dispose();
+            FormClosed += (s, args) => window.Close();
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Drabetia.Dictation.Client.Client2;
+using Drabetia.Dictation.Core.Services.Serialization;
 using Drabetia.Dictation.Core.Windows;
 using Drabetia.Dictation.Data.Services.ADODB;
 using Drabetia.Client.Services.DataProvider;
@@ -16,11 +17,13 @@ using DrabeTia.Client.Models;
 using DrabeTia.Client.Modules.AutoUpdate.Controllers;
 using DrabeTia.Client.Modules.AutoUpdate.Views;
 using DrabeTia.Client.Modules.Configuration;
+using DrabeTia.Client.Modules.Configuration.Mappings;
 using DrabeTia.Client.Modules.Logon.Controllers;
 using DrabeTia.Client.Modules.Logon.Models;
 using DrabeTia.Client.Modules.Logon.Views;
 using DrabeTia.Client.Modules.SplitAudio.Controllers;
 using DrabeTia.Client.Modules.SplitAudio.Models;
+using DrabeTia.Client.Modules.SplitAudio.Validators;
 using DrabeTia.Client.Modules.WaitForAction.View;
 using DrabeTia.Client.Modules.WaitForAction.WaitForDownloadingJob;
 using DrabeTia.Client.Modules.WaitForAction.WaitForPreliminaryJobChecks;
@@ -58,6 +61,7 @@ namespace DrabeTia.Client
         private readonly IEventAggregator mainEventAggregator = new EventAggregator();
         private clsWsiServerRequests clsServerRequests;
         private ConfigurationController configurationController;
+        private ConfigurationRegistrySerializer optionsSerializer;
         private AddInsManager addInsManager;
         private TypistCurrentJob currentJob;
         private RemoteControl remoteControl;
@@ -266,6 +270,7 @@ namespace DrabeTia.Client
             IsQueueRefreshed = true;
             if (refreshGrid)
                 ShowJobs();
+            UpdateStatus();
             NotifyNewJobs();
         }
 
@@ -397,6 +402,9 @@ namespace DrabeTia.Client
             }
             logonSucceeded = true;
             clsTypistSettings.LoadLoginRecord(loginRecord);
+            // What the option pages set is kept per typist beside the window places (saved when the options close).
+            optionsSerializer = new ConfigurationRegistrySerializer(new TypistSettingsRegistryMap(clsTypistSettings.UserId).GetMapModel(), new RegistryMapSerializer());
+            optionsSerializer.Deserialize(clsTypistSettings);
             clsTypistSettings.OnLine = !model.WorkOffline;
             serverTimeOffset = (DateTime)loginRecord.Fields["ServerTime"].Value - DateTime.Now;
             if (string.IsNullOrEmpty(clsTypistSettings.DrabeTiaURL))
@@ -446,7 +454,7 @@ namespace DrabeTia.Client
                 chat = new Chat.Chat();
                 var users = new SortedList<string, string>();
                 foreach (DataRow typist in lookupData.Tables["TRANS"].Rows)
-                    users[typist["FU_USERNAME"].ToString()] = "localhost";
+                    users[typist["FU_USERNAME"].ToString()] = typist["T_HOST"].ToString();
                 chat.Initialize(Chat.Chat.ServerStatus.Available, users, clsTypistSettings.FacilityUserName, clsTypistSettings.TypistSkin);
             }
 
@@ -524,17 +532,27 @@ namespace DrabeTia.Client
         {
             if (jobs == null || notification == null)
                 return;
-            DataRow[] mine = jobs.Select(MyJobsFilter());
-            DataRow[] others = jobs.Select("J_TRANS IS NULL");
-            if (lastNotifiedJobCount >= 0 && mine.Length + others.Length > lastNotifiedJobCount && clsTypistSettings.NewWorkNotification)
+            // The author and department filters of the notification options, where on and naming any.
+            List<int> authors = clsTypistSettings.NotificationAuthors_get(out bool authorsOn);
+            List<int> depts = clsTypistSettings.NotificationDepts_get(out bool deptsOn);
+            Func<DataRow, bool> notified = r => (!authorsOn || authors.Count == 0 || authors.Contains(Convert.ToInt32(r["J_AUTHOR"])))
+                && (!deptsOn || depts.Count == 0 || depts.Contains(Convert.ToInt32(r["J_DEPT"])));
+            DataRow[] mine = jobs.Select(MyJobsFilter()).Where(notified).ToArray();
+            DataRow[] others = jobs.Select("J_TRANS IS NULL").Where(notified).ToArray();
+            if (lastNotifiedJobCount >= 0 && mine.Length + others.Length > lastNotifiedJobCount)
             {
+                DateTime serverNow = LocalTimeToServerTime(DateTime.Now);
                 int myPriority = mine.Count(r => Convert.ToInt32(r["J_PRIORITY"]) > 0);
                 int otherPriority = others.Count(r => Convert.ToInt32(r["J_PRIORITY"]) > 0);
-                string alert = notification.CreateDesktopAlertString(mine.Length, myPriority, 0, others.Length, otherPriority, 0);
+                int myOverdue = mine.Count(r => r["J_REDATE"] != DBNull.Value && (DateTime)r["J_REDATE"] < serverNow);
+                int otherOverdue = others.Count(r => r["J_REDATE"] != DBNull.Value && (DateTime)r["J_REDATE"] < serverNow);
+                string alert = notification.CreateDesktopAlertString(mine.Length, myPriority, myOverdue, others.Length, otherPriority, otherOverdue);
+                string email = notification.CreateEmailAlertString(mine.Length, myPriority, myOverdue, others.Length, otherPriority, otherOverdue);
+                if (email.Length > 0)
+                    notification.SendEmail(email);
                 if (alert.Length > 0)
                 {
-                    notification.SendEmail(notification.CreateEmailAlertString(mine.Length, myPriority, 0, others.Length, otherPriority, 0));
-                    notification.PlaySoundNotifications(mine.Length, myPriority, 0, others.Length, otherPriority, 0);
+                    notification.PlaySoundNotifications(mine.Length, myPriority, myOverdue, others.Length, otherPriority, otherOverdue);
                     MessageBox.Show(this, alert, LangStrings.Notification);
                 }
             }
@@ -712,6 +730,12 @@ namespace DrabeTia.Client
             if (row == null)
                 return;
             var jobData = new JobData(row);
+            var permission = new SplitAudioPermissionValidator(jobData, clsTypistSettings.UserId);
+            if (!configurationController.Settings.AllowedToSplitJobs || !permission.ValidatePermissions())
+            {
+                ShowErrorMessage(configurationController.Settings.AllowedToSplitJobs ? permission.ErrorText : LangStrings.InsufficientUserRightsError);
+                return;
+            }
             var controller = new SplitAudioController(null, mainEventAggregator);
             controller.Initialize();
             controller.Run(new SplitAudioSplitJobDetails(jobData.JobNumber, jobData.JobLength, clsTypistSettings.DrabeTiaURL,
@@ -730,6 +754,7 @@ namespace DrabeTia.Client
             {
                 options.ShowDialog(this);
             }
+            optionsSerializer.Serialize(clsTypistSettings);
         }
 
         private void toolStripButtonReport_Click(object sender, EventArgs e)

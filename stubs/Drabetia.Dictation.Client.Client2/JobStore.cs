@@ -5,7 +5,8 @@
 //   store.xml           the tables (a DataSet written with its schema):
 //                       JOBS (J_JNUMBER, J_AUTHOR, J_DEPT, J_JOBTYPE, J_STATUS, J_PRIORITY, J_PASSWORD, J_TRANS,
 //                       J_TGROUP, J_USER1..5, J_NOTES, J_DATA1, J_LENGTH, J_CURPOS, J_TRANTIME, dates, ...),
-//                       TRANS (the typists with their logon FU_USERNAME and security code T_SECCODE, rights),
+//                       TRANS (the typists with their logon FU_USERNAME and security code T_SECCODE, rights,
+//                       T_HOST the machine of the typist's last logon),
 //                       TRANGRP / TGM (typist groups and their members), AUTHOR, DEPT, DEPTTYPE, JOBTYPE,
 //                       SERVER (facility name and the SS_ security settings, one row), SETTINGS (scoped settings
 //                       SCOPE, SCOPEVALUE, NAME, VALUE), TYPISTLOG (the typist log)
@@ -128,7 +129,7 @@ namespace Drabetia.Dictation.Client.Client2
                 "T_MANAGER:int", "T_JALLOC:int", "T_JTRANSFE:bool", "T_JCHANGE:bool", "T_CSECCODE:bool",
                 "T_JREJECT:bool", "T_JSELECT:bool", "T_SPLIT:bool", "T_JIMPORT:bool", "T_CHAT:bool", "T_IENABLED:bool",
                 "T_VOLUME:int", "T_SPEED:int", "T_NREWIND:int", "T_FREWIND:int", "T_PAUSETM:int", "T_WP", "T_LANGUAGE",
-                "T_FLOGINS:int", "T_STARTLOCKOUT:date", "T_LSECCHANGE:date", "T_CHANGEDSEC:bool");
+                "T_FLOGINS:int", "T_STARTLOCKOUT:date", "T_LSECCHANGE:date", "T_CHANGEDSEC:bool", "T_HOST");
             Table(data, "TRANGRP", "TG_ID:int", "TG_DESC");
             Table(data, "TGM", "TGM_TRANID:int", "TGM_GROUP:int");
             Table(data, "AUTHOR", "A_ID:int", "A_NAME", "A_FNAME", "A_SURNAME", "A_TITLE", "A_SALUTAT", "A_EMAIL",

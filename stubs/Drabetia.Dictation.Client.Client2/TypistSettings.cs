@@ -1,8 +1,9 @@
 // Stand-in for TypistSettings and ITypistSettings of the typist's server client (Drabetia.Dictation.Client.Client2),
 // which is not in the repository: the logged-on typist's settings and rights as the server's login record gives
-// them (LoadLoginRecord), the client's own settings kept for the session, and the notification filters the
-// options pane writes to HKCU\SOFTWARE\DrabeTia\Users\<id D6> (NotifyDepartments, NotifyAuthors: ids joined by
-// commas, "disabled" appended when the filter is off).
+// them (LoadLoginRecord), the client's own settings (the client keeps what its option pages set under
+// HKCU\SOFTWARE\DrabeTia\Users\<id D6>; the six notification sounds as NotifySoundPaths), and the notification
+// filters the options pane writes to the same key (NotifyDepartments, NotifyAuthors: ids joined by commas,
+// "disabled" appended when the filter is off).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -191,6 +192,13 @@ namespace Drabetia.Dictation.Client.Client2
         public void SetNotifysoundpath(int index, string path)
         {
             notifySoundPaths[index] = path;
+        }
+
+        /// <summary>The six notification sounds' paths joined by '|', as the client keeps them.</summary>
+        public string NotifySoundPaths
+        {
+            get { return String.Join("|", notifySoundPaths); }
+            set { value.Split('|').CopyTo(notifySoundPaths, 0); }
         }
 
         public bool NotificationDepts_enabled

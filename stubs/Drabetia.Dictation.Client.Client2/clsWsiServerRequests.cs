@@ -44,7 +44,8 @@ namespace Drabetia.Dictation.Client.Client2
 
         /// <summary>
         /// The typist's login record (the TRANS row, the SERVER row, "filename" = the facility's database name and
-        /// "ServerTime"), or null with returnCode 300 for an unknown logon or a wrong security code.
+        /// "ServerTime"), or null with returnCode 300 for an unknown logon or a wrong security code. The machine
+        /// logging on is kept as the typist's T_HOST.
         /// </summary>
         public ADODB.Recordset Logon(string userName, string securityCode, out int returnCode)
         {
@@ -56,6 +57,9 @@ namespace Drabetia.Dictation.Client.Client2
                 returnCode = 300;
                 return null;
             }
+            // The server records the machine the typist logs on from (the other typists' chat sends there).
+            typist["T_HOST"] = Environment.MachineName;
+            store.Save(data);
 
             var record = new DataTable("LOGIN");
             foreach (DataColumn column in data.Tables["TRANS"].Columns)

@@ -29,11 +29,11 @@ namespace jalviNor.Tests
             store.Save(data);
         }
 
-        [Fact]
-        public void AfterLogonTheMainWindowListsTheTypistsJobsFromTheServer()
+        /// <summary>Runs the main window as Program.Main does, logs ann on and hands the window, her jobs listed, to <paramref name="loggedOn"/> (which closes it).</summary>
+        private static void RunAsAnn(Action<FormMain> loggedOn)
         {
             var mainForm = new FormMain();
-            List<int> listed = null;
+            bool handedOn = false;
             EventHandler answer = (sender, e) =>
             {
                 var logon = Application.OpenForms.OfType<LogonView>().FirstOrDefault(view => view.Visible);
@@ -43,11 +43,10 @@ namespace jalviNor.Tests
                     Find<TextEdit>(logon, "textEditPassword").Text = "pw";
                     Find<SimpleButton>(logon, "simpleButtonOK").PerformClick();
                 }
-                else if (listed == null && mainForm.Visible && mainForm.hasLogonSucceeded())
+                else if (!handedOn && mainForm.Visible && mainForm.hasLogonSucceeded())
                 {
-                    var view = (DataView)Find<GridControl>(mainForm, "gridControlJobs").DataSource;
-                    listed = view.Cast<DataRowView>().Select(row => (int)row["J_JNUMBER"]).OrderBy(job => job).ToList();
-                    mainForm.Close();
+                    handedOn = true;
+                    loggedOn(mainForm);
                 }
             };
 
@@ -60,10 +59,64 @@ namespace jalviNor.Tests
             {
                 Application.Idle -= answer;
             }
+        }
 
-            var annsJobs = store.Load().Tables["JOBS"].Select("J_TRANS = " + Ann)
-                .Select(row => (int)row["J_JNUMBER"]).OrderBy(job => job);
-            Assert.Equal(annsJobs, listed);
+        [Fact]
+        public void AfterLogonTheMainWindowListsTheTypistsJobsFromTheServer()
+        {
+            List<int> listed = null;
+            string totalAfterRefresh = null;
+            RunAsAnn(mainForm =>
+            {
+                var view = (DataView)Find<GridControl>(mainForm, "gridControlJobs").DataSource;
+                listed = view.Cast<DataRowView>().Select(row => (int)row["J_JNUMBER"]).OrderBy(job => job).ToList();
+                store.Change(data => { JobStore.FindJob(data, 101).Delete(); return 0; });
+                Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonRefresh"].PerformClick();
+                totalAfterRefresh = Find<StatusStrip>(mainForm, "statusStrip").Items["toolStripStatusLabelJobs"].Text;
+                mainForm.Close();
+            });
+
+            Assert.Equal(new[] { 101, 102 }, listed);
+            Assert.Equal(DrabeTia.Client.Resources.LangStrings.NotifyTotal + "2", totalAfterRefresh);
+        }
+
+        [Fact]
+        public void OptionsSetInTheOptionsDialogAreReadBackAfterARestart()
+        {
+            TypistSettings restarted = null;
+            try
+            {
+                RunAsAnn(mainForm =>
+                {
+                    EventHandler setOptions = null;
+                    setOptions = (sender, e) =>
+                    {
+                        var options = Application.OpenForms.OfType<OptionsDialog>().SingleOrDefault(dialog => dialog.Visible);
+                        if (options == null)
+                            return;
+                        Application.Idle -= setOptions;
+                        var general = Find<Control>(options, "MiscSettings");
+                        Find<SpinEdit>(options, "spinEditVolume").EditValue = 9;
+                        Find<SpinEdit>(general, "spinEdit2").Text = "7";
+                        Find<CheckEdit>(general, "checkEdit1").Checked = true;
+                        Find<SimpleButton>(options, "btnOK").PerformClick();
+                    };
+                    Application.Idle += setOptions;
+                    Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonOptions"].PerformClick();
+                    mainForm.Close();
+                });
+                RunAsAnn(mainForm =>
+                {
+                    restarted = mainForm.clsTypistSettings;
+                    mainForm.Close();
+                });
+            }
+            finally
+            {
+                // Mono reads HKCU's folder once per process, so the other tests would see ann's options.
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\DrabeTia\Users\" + Ann.ToString("D6"), false);
+            }
+            Assert.Equal(new object[] { 9, 7, true }, new object[] { restarted.Volume, restarted.JobRecordsDownloadDays, restarted.ConfirmEndJobCommands });
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -13,6 +14,7 @@ using DrabeTia.Client.Modules.WaitForAction.View;
 using DrabeTia.Client.Shared.AddIns;
 using Drabetia.Dictation.Client.Client2;
 using Drabetia.Dictation.Core.Services.Media.Vox;
+using Drabetia.Dictation.Core.Services.Registry;
 using Xunit;
 
 namespace jalviNor.Tests
@@ -136,11 +138,67 @@ namespace jalviNor.Tests
             Assert.False(previewed);
         }
 
+        [Fact]
+        public void NewJobsInTheStoreAreAlertedWithTheirCountsUnlessTheirAuthorIsFilteredOut()
+        {
+            store.Change(data => data.Tables["JOBS"].Select("J_JNUMBER = " + Shared)[0]["J_REDATE"] = DateTime.Now.AddDays(-1));
+            var texts = new List<string>();
+            RunMainWindow(mainForm =>
+            {
+                // As the notification options set them: totals of my and of shared jobs, only author 1's jobs.
+                mainForm.clsTypistSettings.NotifyMyJobs = mainForm.clsTypistSettings.NotifyOtherJobs = true;
+                new RegistryService().WriteRegistryValue("1", "NotifyAuthors", @"SOFTWARE\DrabeTia\Users\" + Ann.ToString("D6"), false);
+                store.Change(data => { AddJob(data, 201, null, (int)Constants.JobStatus.Dictation, Seconds); return JobStore.FindJob(data, 201)["J_AUTHOR"] = 2; });
+                Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonRefresh"].PerformClick();
+                store.Change(data =>
+                {
+                    AddJob(data, 202, Ann, (int)Constants.JobStatus.MyJobs, Seconds);
+                    JobStore.FindJob(data, 202)["J_PRIORITY"] = 1;
+                    return JobStore.FindJob(data, 202)["J_REDATE"] = DateTime.Now.AddDays(-1);
+                });
+                Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonRefresh"].PerformClick();
+                return true;
+            }, null, texts);
+
+            Assert.Equal(new[] { "My jobs: Priority: 1 Overdue: 1 Total: 3" + Environment.NewLine + "Shared jobs: Priority: 0 Overdue: 1 Total: 1" }, texts);
+        }
+
+        [Fact]
+        public void TheChatWritesToEachTypistAtTheMachineOfTheTypistsLogon()
+        {
+            // ann may chat; bob last logged on from his machine, bobs-pc.
+            store.Change(data => { data.Tables["TRANS"].Rows[0]["T_CHAT"] = true; return data.Tables["TRANS"].Rows[1]["T_HOST"] = "bobs-pc"; });
+            SortedList<string, string> users = null;
+            RunMainWindow(mainForm =>
+            {
+                Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonChat"].PerformClick();
+                users = Application.OpenForms.OfType<DrabeTia.Client.Chat.FormChat>().Single().Users;
+                return true;
+            }, null);
+
+            Assert.Equal(new[] { "ann", "bob" }, users.Keys);
+            Assert.Equal(new[] { Environment.MachineName, "bobs-pc" }, users.Values);
+        }
+
+        [Fact]
+        public void TheSplitOfAFiveSecondJobIsRefused()
+        {
+            store.Change(data => { AddJob(data, 301, Ann, (int)Constants.JobStatus.MyJobs, 5); return data.Tables["TRANS"].Rows[0]["T_SPLIT"] = true; });
+            var texts = new List<string>();
+            RunMainWindow(mainForm =>
+            {
+                Start(mainForm, 301, "toolStripButtonSplit");
+                return true;
+            }, null, texts);
+
+            Assert.Equal(new[] { DrabeTia.Client.Properties.Resources.JobLessThan10Seconds }, texts);
+        }
+
         /// <summary>
         /// Program.Main's way: the main window run, the logon answered as ann; then <paramref name="step"/> on each
-        /// tick until it answers true, and the window closed. Message boxes are closed, their captions kept.
+        /// tick until it answers true, and the window closed. Message boxes are closed, their captions and texts kept.
         /// </summary>
-        private static void RunMainWindow(Func<FormMain, bool> step, List<string> messageBoxes)
+        private static void RunMainWindow(Func<FormMain, bool> step, List<string> messageBoxes, List<string> messageTexts = null)
         {
             var mainForm = new FormMain();
             var deadline = DateTime.Now.AddSeconds(60);
@@ -162,6 +220,7 @@ namespace jalviNor.Tests
                 if (box != null)
                 {
                     messageBoxes?.Add(box.Text);
+                    messageTexts?.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                     box.Close();
                     return;
                 }
@@ -200,14 +259,14 @@ namespace jalviNor.Tests
             }
         }
 
-        private static void Start(FormMain mainForm, int jobNumber)
+        private static void Start(FormMain mainForm, int jobNumber, string button = "toolStripButtonStart")
         {
             var view = (GridView)Find<GridControl>(mainForm, "gridControlJobs").MainView;
             for (int row = 0; view.GetRow(row) != null; row++)
                 if ((int)((DataRowView)view.GetRow(row))["J_JNUMBER"] == jobNumber)
                     view.FocusedRowHandle = row;
             Assert.Equal(jobNumber, (int)((DataRowView)view.GetRow(view.FocusedRowHandle))["J_JNUMBER"]);
-            Find<ToolStrip>(mainForm, "toolStrip").Items["toolStripButtonStart"].PerformClick();
+            Find<ToolStrip>(mainForm, "toolStrip").Items[button].PerformClick();
         }
 
         private Tuple<int, object> JobState(int jobNumber)

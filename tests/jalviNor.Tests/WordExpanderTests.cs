@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DrabeTia.Client;
 using DrabeTia.Client.WordExpander;
 using Xunit;
 using Expander = DrabeTia.Client.WordExpander.WordExpander;
@@ -32,23 +33,26 @@ namespace jalviNor.Tests
         }
 
         [Fact]
-        public void AShortcutAddedInTheDictionaryWindowIsSavedAndReadBackByTheNextExpander()
+        public void AShortcutAddedInTheMainWindowsWordExpanderIsSavedWhenItsWindowCloses()
         {
-            using (var expander = new Expander(Path.Combine(folder, "a")))
+            string typistFolder;
+            using (var mainForm = new FormMain())
             {
-                Assert.Equal(DialogResult.OK, expander.ShowDialog());
-                using (FormEditDictionary form = Application.OpenForms.OfType<FormEditDictionary>().Single())
-                {
-                    Descendants(form).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripItem>())
-                        .Single(item => item.Text == "Add").PerformClick();
-                    form.Controls.Find("textEditShortcut", true).Single().Text = "b r b";
-                    form.Controls.Find("textEditExpansion", true).Single().Text = "be right back";
-                    ((Button)form.Controls.Find("ButtonSave", true).Single()).PerformClick();
-                    form.Close();
-                }
+                mainForm.clsTypistSettings.WorkingDirectory = folder;
+                typistFolder = mainForm.clsTypistSettings.UserWorkingDirectory;
+                Directory.CreateDirectory(typistFolder);
+                Descendants(mainForm).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripItem>())
+                    .Single(item => item.Name == "toolStripButtonWordExpander").PerformClick();
+                FormEditDictionary form = Application.OpenForms.OfType<FormEditDictionary>().Single();
+                Descendants(form).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripItem>())
+                    .Single(item => item.Text == "Add").PerformClick();
+                form.Controls.Find("textEditShortcut", true).Single().Text = "b r b";
+                form.Controls.Find("textEditExpansion", true).Single().Text = "be right back";
+                ((Button)form.Controls.Find("ButtonSave", true).Single()).PerformClick();
+                form.Close();
             }
 
-            using (var expander = new Expander(Path.Combine(folder, "a")))
+            using (var expander = new Expander(typistFolder))
             {
                 Assert.Equal(1, expander.Count);
                 Assert.Equal("brb", expander.GetShortcut(0));

@@ -72,6 +72,8 @@ namespace DrabeTia.Client.Chat
                 return;
             }
 
+            // The sender's chat listens on the machine the message came from.
+            this.users[e.UserName] = e.SendingHost;
             this.AddToConversation(e.UserName, e.Message);
         }
 
