@@ -17,45 +17,28 @@ namespace jalviNor.Tests
     /// Jobs of the dictation server (the stand-in's store in a temporary folder) moved, rejected and split
     /// through the typist client's MoveJobHandler, RejectJobHandler and JobSplitter.
     /// </summary>
-    public class ServerJobTests : IDisposable
+    public class ServerJobTests : StoreSandbox
     {
-        private const int Ann = 7, Bob = 8, Pool = 1, Job = 100, Seconds = 20, BytesPerSecond = 800;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "e7-store-" + Guid.NewGuid().ToString("N"));
-        private readonly string previousFolder = Environment.GetEnvironmentVariable(JobStore.FolderVariable);
-        private readonly JobStore store;
+        private const int Job = 100, Seconds = 20, BytesPerSecond = 800;
         private readonly byte[] audio;
 
         public ServerJobTests()
         {
-            Environment.SetEnvironmentVariable(JobStore.FolderVariable, folder);
-            store = JobStore.Open();
-            var data = JobStore.NewDataSet();
-            data.Tables["SERVER"].Rows.Add("North");
-            AddTypist(data, Ann, "ann", reject: true);
-            AddTypist(data, Bob, "bob", reject: false);
-            data.Tables["TRANGRP"].Rows.Add(Pool, "Typing pool");
-            data.Tables["TGM"].Rows.Add(Ann, Pool);
-            data.Tables["TGM"].Rows.Add(Bob, Pool);
-            data.Tables["AUTHOR"].Rows.Add(1, "Dr Grey");
-            data.Tables["DEPT"].Rows.Add(1, "Clinic");
-            var jobType = data.Tables["JOBTYPE"].NewRow();
-            jobType["JT_ID"] = 1;
-            jobType["JT_DESC"] = "Letter";
-            data.Tables["JOBTYPE"].Rows.Add(jobType);
+            var data = NewData();
+            foreach (DataRow typist in data.Tables["TRANS"].Rows)
+            {
+                typist["T_JTRANSFE"] = true;
+                typist["T_JREJECT"] = (int)typist["T_ID"] == Ann;
+                typist["T_SPLIT"] = true;
+            }
             data.Tables["DEPTTYPE"].Rows.Add(1, 1, "");
-            AddJob(data, Job, password: 0, typist: null, state: (int)Constants.JobStatus.Dictation);
-            AddJob(data, Job - 10, password: 2, typist: Bob, state: (int)Constants.JobStatus.MyJobs);
+            AddJob(data, Job, null, (int)Constants.JobStatus.Dictation, Seconds, password: 0);
+            AddJob(data, Job - 10, Bob, (int)Constants.JobStatus.MyJobs, Seconds, password: 2);
             store.Save(data);
 
             audio = Enumerable.Range(0, Seconds * BytesPerSecond).Select(i => (byte)(i / BytesPerSecond)).ToArray();
             Directory.CreateDirectory(store.FilesFolder);
             File.WriteAllBytes(store.JobFile(Job, ".vox"), VoxFile(audio, zipKey: 4242, password: 0));
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable(JobStore.FolderVariable, previousFolder);
-            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -177,33 +160,6 @@ namespace jalviNor.Tests
             settings.LoadLoginRecord(requests.Logon(user, "pw", out int code));
             Assert.Equal(0, code);
             return settings;
-        }
-
-        private static void AddTypist(DataSet data, int id, string logon, bool reject)
-        {
-            var typist = data.Tables["TRANS"].NewRow();
-            typist["T_ID"] = id;
-            typist["FU_USERNAME"] = logon;
-            typist["T_SECCODE"] = "pw";
-            typist["T_JTRANSFE"] = true;
-            typist["T_JREJECT"] = reject;
-            typist["T_SPLIT"] = true;
-            data.Tables["TRANS"].Rows.Add(typist);
-        }
-
-        private static void AddJob(DataSet data, int number, int password, int? typist, int state)
-        {
-            var job = data.Tables["JOBS"].NewRow();
-            job["J_JNUMBER"] = number;
-            job["J_AUTHOR"] = 1;
-            job["J_DEPT"] = 1;
-            job["J_JOBTYPE"] = 1;
-            job["J_STATUS"] = state;
-            job["J_PASSWORD"] = password;
-            job["J_TRANS"] = (object)typist ?? DBNull.Value;
-            job["J_TGROUP"] = Pool;
-            job["J_LENGTH"] = Seconds;
-            data.Tables["JOBS"].Rows.Add(job);
         }
 
         /// <summary>An audio file in the Vox layout: the header (one segment), then the data.</summary>
