@@ -442,14 +442,20 @@ namespace RalviVik.Basket
             {
                 Log.Debug(ye.Message);
                 Log.Debug(" `-> Remove failed, trying to rollback.");
+                if (ye is DocumentFileAccessDeniedException)
+                {
+                    CleanupPartiallyCopiedDocument(copiedFiles.ConvertAll<string>(el => el.Item2));
+                    throw new DocumentIOException(ye);
+                }
                 foreach (var copyMapping in copiedFiles)
                 {
                     try
                     {
                         Log.Debug("copy \"{0}\" -> \"{1}\" ...", copyMapping.Item2, copyMapping.Item1);
-                        // Rollback copies destination files back over the source paths; the
-                        // destination copies themselves stay in place.
+                        // Rollback copies destination files back over the source paths; each
+                        // destination copy is removed once it has been restored.
                         File.Copy(copyMapping.Item2, copyMapping.Item1, true);
+                        File.Delete(copyMapping.Item2);
                     }
                     catch (Exception e)
                     {
