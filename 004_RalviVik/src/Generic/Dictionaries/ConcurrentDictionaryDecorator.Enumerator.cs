@@ -6,8 +6,8 @@ namespace RalviVik.Generic.Dictionaries
 {
     /// <summary>
     /// Holds the shared read lock from construction until disposal, so writers block for the whole
-    /// enumeration. The caller must dispose it, as foreach does, or writers wait until the
-    /// finalizer runs.
+    /// enumeration. The caller must dispose it, as foreach does, or writers wait indefinitely,
+    /// since the finalizer cannot release a lock owned by another thread.
     /// </summary>
     internal class ConcurrentDictionaryDecoratorEnumerator<TKey,TValue> : IEnumerator<KeyValuePair<TKey, TValue>>
     {
@@ -42,11 +42,12 @@ namespace RalviVik.Generic.Dictionaries
 
         private void Dispose(bool disposing)
         {
-            // The guard keeps the read lock from being released twice when both Dispose and the
-            // finalizer run.
+            // The guard keeps the read lock from being released twice when Dispose is called
+            // more than once; the finalizer thread does not own the lock and must not release it.
             if (!this._disposed)
             {
-                rwl.ExitReadLock();
+                if (disposing)
+                    rwl.ExitReadLock();
 
                 this._disposed = true;
             }
