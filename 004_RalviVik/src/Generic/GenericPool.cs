@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace RalviVik.Generic
 {
@@ -124,9 +125,21 @@ namespace RalviVik.Generic
         public T CreateObjectAndCleanPool()
         {
             // The new object is created outside the lock.
+            var beforeThrowAwayCopy = BeforeThrowAway ?? DoNotDoAnything;
+            var discarded = new List<T>();
             lock (sync)
             {
+                while (!container.IsEmpty)
+                {
+                    discarded.Add(container.TakeAway());
+                }
+
                 container.Clear();
+            }
+
+            foreach (var d in discarded)
+            {
+                beforeThrowAwayCopy(d);
             }
 
             return objectCreator();
