@@ -161,14 +161,15 @@ namespace RalviVik.Generic
             {
                 if (value && this.cleaningTask == null)
                 {
-                    this.cleaningTaskCancellationTokenSource = new CancellationTokenSource();
+                    var tokenSource = new CancellationTokenSource();
+                    this.cleaningTaskCancellationTokenSource = tokenSource;
                     this.cleaningTask = Task.Factory.StartNew(() =>
                     {
                         while (true)
                         {
                             // Waits up to 3000 ms between sweeps. The wait returns true as soon as
                             // the token is cancelled, which ends the loop.
-                            if (this.cleaningTaskCancellationTokenSource.Token.WaitHandle.WaitOne(3000)) // 3 seconds
+                            if (tokenSource.Token.WaitHandle.WaitOne(3000)) // 3 seconds
                             {
                                 return;
                             }
