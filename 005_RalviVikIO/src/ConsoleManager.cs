@@ -41,9 +41,10 @@ namespace RalviVik.IO
         public static void Show()
         {
             // Attaching to the parent's console reuses it; only when that fails is a new one
-            // allocated, and then Console's cached writers must be rebuilt so output reaches the
-            // new window.
-            if (!AttachConsole(ATTACH_PARENT_PROCESS)) { AllocConsole(); InvalidateOutAndError(); }
+            // allocated. Either way Console's cached writers must be rebuilt so output reaches the
+            // console window.
+            if (!AttachConsole(ATTACH_PARENT_PROCESS)) { AllocConsole(); }
+            InvalidateOutAndError();
         }
 
         /// <summary>
