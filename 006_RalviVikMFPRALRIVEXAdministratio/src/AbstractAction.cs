@@ -229,8 +229,8 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 		}
 
 		/// <summary>
-		/// The same array instance goes to every nested AbstractAction. Clearing parameters in any
-		/// of them nulls its entries for all.
+		/// Every nested AbstractAction keeps its own copy of the array. Clearing parameters in one
+		/// of them leaves the others intact.
 		/// </summary>
 		public void execute(object[] paramsList)
 		{
@@ -289,7 +289,6 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 				return;
 
 			m_bCancelled = true;
-			clearActionEventHandlers();
 			
 			foreach (IActionRepresentator representator in m_representators)
 			{
@@ -298,11 +297,13 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 
 			if ((m_startedNestedActions != null) && (m_startedNestedActions.Count >0 ))
 			{					
-				foreach (IAction nestedAction in m_startedNestedActions)
+				foreach (IAction nestedAction in m_startedNestedActions.ToArray())
 					nestedAction.cancel();
 			}
 			else
 				onActionCancelled();		
+
+			clearActionEventHandlers();
 		}
 		
 		/// <summary>
@@ -686,7 +687,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 			sender.ActionError -= m_onSequentNestedActionError;
 			sender.ActionCancelled -= m_onSequentNestedActionCancelled;
 
-			if (m_startedNestedActions.Count == 0)
+			if ((m_startedNestedActions.Count == 0) || m_bCancelled)
 				onActionCancelled();
 			else
 				startSequentCalls();
@@ -731,18 +732,21 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 			m_bEnabledState = m_bEnabled;
 
 			foreach (IAction nestedAction in NestedActions)
-				((AbstractAction)nestedAction).m_bEnabledState = m_bEnabled;
+			{
+				AbstractAction abstractAction = nestedAction as AbstractAction;
+				if (abstractAction != null)
+					abstractAction.m_bEnabledState = m_bEnabled;
+			}
 		}
 
 		private void setParameters(object[] paramsList)
 		{
 			clearParameters();
-			m_paramsList = paramsList;
+			m_paramsList = (paramsList != null) ? (object[])paramsList.Clone() : null;
 		}
 		
 		/// <summary>
-		/// Entries are nulled as well as the reference dropped, so holders of the same array also
-		/// lose the values.
+		/// Entries are nulled as well as the reference dropped.
 		/// </summary>
 		private void clearParameters()
 		{
