@@ -140,12 +140,12 @@ namespace RalviVik.MFP.RALRIVEX.Administration
       }
       catch (Exception ex)
       {
-        // An unexpected error here calls neither endExecute nor cancel, so the action is left
-        // without a final state.
+        // An unexpected error here cancels the action, so it still gets a final state.
         EventLogger.writeEntry(ex);
         StandardMessageBox.Show(MainForm, Resources.CannotSaveData + Environment.NewLine +
           "(" + ex.Message + ")", Resources.CannotSaveDataCaption,
           MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+        cancel();
       }
     }
 
