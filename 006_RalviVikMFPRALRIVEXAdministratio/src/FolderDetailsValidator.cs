@@ -47,14 +47,14 @@ namespace RalviVik.MFP.RALRIVEX.Administration
                     // Looks up the stored folder row by the panel's object GUID to find out
                     // whether a password is already saved.
                     FolderDataRow folder = IXDARELDataSet.FolderData[FolderDetailsPanel.ObjectGuid];
-                    // With no saved password, both password boxes are required; matching is only
-                    // compared once a password already exists.
+                    // With no saved password, both password boxes are required; the two entries are
+                    // always compared for a match.
                     if (folder.FtpPassword == null || folder.FtpPassword == string.Empty)
                     {
                         this.checkForRequired(FolderDetailsPanel.FTPPasswordBox);
                         this.checkForRequired(FolderDetailsPanel.FTPConfirmPasswordBox);
                     }        
-                    else if 
+                    if 
                         (FolderDetailsPanel.FTPPasswordBox.Text.Trim() 
                         != FolderDetailsPanel.FTPConfirmPasswordBox.Text.Trim()) 
                         {
