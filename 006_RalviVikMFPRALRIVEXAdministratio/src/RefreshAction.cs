@@ -96,7 +96,8 @@ namespace RalviVik.MFP.RALRIVEX.Administration
                                                                 MessageBoxButtons.OK,
                                                                 MessageBoxIcon.Warning,
                                                                 MessageBoxDefaultButton.Button1);
-                    // Returns without calling cancel or endExecute.
+                    // Cancels the action when no communication channel exists.
+                    cancel();
                     return;
                 }
 

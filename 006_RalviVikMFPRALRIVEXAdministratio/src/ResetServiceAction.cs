@@ -58,10 +58,9 @@ namespace RalviVik.MFP.RALRIVEX.Administration
         // check channel availability
         if (MainForm.Proxy == null)
         {
-          // This path returns without calling cancel or endExecute, unlike the other failure
-          // paths.
           StandardMessageBox.Show(MainForm, Resources.MissingCommunicationChannel, Resources.CommunicationChannel,
           MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+          cancel();
           return;
         }
 
