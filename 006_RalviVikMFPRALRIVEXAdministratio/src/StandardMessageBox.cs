@@ -409,7 +409,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             if ((Int32)size.Height > dialog.ClientRectangle.Height - BUTTON_HEIGHT - 30)
             {
                 //now see if we need to do a scrolling text box or make the dialog taller
-                Int32 maxHeight = (Int32)size.Height + BUTTON_HEIGHT + 40 + (DIALOG_HEIGHT - dialog.ClientRectangle.Height);
+                Int32 maxHeight = (Int32)size.Height + BUTTON_HEIGHT + 40 + (dialog.Height - dialog.ClientRectangle.Height);
 
                 // Below the limit the dialog simply grows to fit; otherwise it is capped at
                 // MAX_DIALOG_HEIGHT and the text scrolls.
