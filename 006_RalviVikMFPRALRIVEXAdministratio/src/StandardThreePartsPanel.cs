@@ -37,6 +37,8 @@ namespace RalviVik.MFP.RALRIVEX.Administration
 		{
 			// This call is required by the Windows.Forms Designer.
 			initializeComponent();
+			m_bottomPanel.Visible = showBottomPanel;
+			m_horizontalSplitter.Visible = showBottomPanel;
 
 		}
 
