@@ -38,10 +38,14 @@ namespace RalviVik.MFP.RALRIVEX.Administration
          DataRow[] foundRows = IXDARELDataSet.TemplateData.Select("TemplateUniqueID='" +
                                                                     TemplateDetailsPanel.UniqueIDBox.Text.Replace("'", "''") + "'");
          TemplateDataRow templateDataRow = getTemplateDataRow();
-         // A new template with no ObjectGuid skips the uniqueness and mapping checks; only the
-         // required-field errors count.
+         // A new template with no ObjectGuid skips the mapping checks; only the required-field
+         // and uniqueness errors count.
          if (templateDataRow == null)
          {
+            if (foundRows != null && foundRows.Length > 0)
+            {
+               ErrorProvider.SetError(TemplateDetailsPanel.UniqueIDBox, Resources.NotUniqueTemplateID);
+            }
             return !HasErrors;
          }
          // A matching ID is allowed only when it is the edited row's own ID; any other match is a
