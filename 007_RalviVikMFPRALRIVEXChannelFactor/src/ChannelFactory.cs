@@ -72,13 +72,15 @@ namespace RalviVik.MFP.RALRIVEX.ChannelFactory
             try
             {
                 s_factory.Close();
-                // Cleared only when Close succeeds; if Close throws, the old factory is kept and
-                // returned again by creteProxy().
+                // Cleared after Close succeeds; if Close throws, the factory is aborted and
+                // cleared so creteProxy() builds a new one.
                 s_factory = null;
             }
             catch(Exception)
             {
-                // no need for handling destruction errors
+                // no need for handling destruction errors beyond aborting the factory
+                s_factory.Abort();
+                s_factory = null;
             }
         }
 
