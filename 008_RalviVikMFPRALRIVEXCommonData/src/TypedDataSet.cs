@@ -101,6 +101,9 @@ namespace RalviVik.MFP.RALRIVEX.Common.Data
 					// make sure the rows do not have the same row state
 					else if(destinationRow.RowState != sourceRow.RowState)
 					{
+						// a locally deleted row is restored first, so it is not detached below
+						if(destinationRow.RowState == DataRowState.Deleted)
+							destinationRow.RejectChanges();
 						// unchanged
 						if(sourceRow.RowState == DataRowState.Unchanged)
 						{
