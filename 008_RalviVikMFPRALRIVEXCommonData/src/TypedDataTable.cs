@@ -137,8 +137,12 @@ namespace RalviVik.MFP.RALRIVEX.Common.Data
 				// Clone copies the schema only, so the result has the same typed table and row
 				// classes. Returns null, not an empty table, when nothing matches.
 				changedTable = this.Clone() as TypedDataTable;
+				Hashtable importedRows = new Hashtable();
 				foreach(DataRow row in changedRows)
 				{
+					if(importedRows.ContainsKey(row))
+						continue;
+					importedRows.Add(row, null);
 					changedTable.ImportRow(row);
 				}
 			}
