@@ -46,7 +46,7 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
                 {
                     //in case of error while writing to the log file write error to EventViewer
                     createEventLog();
-                    EventLog.WriteEntry(Configuration.ServiceName, exc.Message, EventLogEntryType.Error);
+                    EventLog.WriteEntry(Configuration.ServiceName, exc.Message + Environment.NewLine + ex.GetType() + Environment.NewLine + "'" + ex.Message + "'", EventLogEntryType.Error);
                 }
             }
             else
@@ -78,7 +78,7 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
                 {
                     //in case of error while writing to the log file write error to EventViewer
                     createEventLog();
-                    EventLog.WriteEntry(Configuration.ServiceName, exc.Message, EventLogEntryType.Error);
+                    EventLog.WriteEntry(Configuration.ServiceName, exc.Message + Environment.NewLine + args.GetType() + Environment.NewLine + "'" + args.ToString() + "'", EventLogEntryType.Error);
                 }
             }
             else
@@ -107,7 +107,7 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
                 {
                     //in case of error while writing to the log file write error to EventViewer
                     createEventLog();
-                    EventLog.WriteEntry(Configuration.ServiceName, exc.Message, EventLogEntryType.Error);
+                    EventLog.WriteEntry(Configuration.ServiceName, exc.Message + Environment.NewLine + errorString, EventLogEntryType.Error);
                 }
             }
             else
