@@ -294,7 +294,7 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
                 // Clearing this lets the next login failure be written to the event log again.
                 m_errorLogged = false;
 
-                changeDir(m_uri.AbsolutePath.Remove(0, 1));
+                changeDir(Uri.UnescapeDataString(m_uri.AbsolutePath).Remove(0, 1));
                 
             }
             catch (Exception e)
@@ -514,9 +514,8 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
                     st.Close();
                 }
 
-                // Opened without truncation, so a shorter download over an older, longer file
-                // leaves its tail in place unless resume is used.
-                output = new FileStream(locFileName, FileMode.Open);
+                // Opened without truncation only when resuming; otherwise the file is truncated.
+                output = new FileStream(locFileName, resume ? FileMode.Open : FileMode.Create);
 
                 Socket socket = createDataSocket();
                 long offset = 0;
@@ -616,6 +615,8 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
             {
                 login();
             }
+
+            setBinaryMode(true);
 
             Socket socket = createDataSocket();
 
@@ -1065,6 +1066,10 @@ namespace RalviVik.MFP.RALRIVEX.Common.Util
                 
                 if (replyParts.Count < 1)
                 {
+                    if (m_bytes == 0)
+                    {
+                        throw new IOException("Control connection closed by server");
+                    }
                     // there's a problem with the response, try again
                     return readLine();
                 }

@@ -140,6 +140,19 @@ namespace RalviVik.MFP.RALRIVEX.Tests
         }
 
         [Fact]
+        public void CheckFolderAccess_FtpFolderWithASpaceInItsName()
+        {
+            using (LocalFtpServer ftp = new LocalFtpServer())
+            {
+                Directory.CreateDirectory(Path.Combine(ftp.Root, "my scans"));
+                Assert.True(Proxy().checkFolderAccess(OneFolder(r =>
+                {
+                    r.IsFtp = true; r.FtpFolder = ftp.Uri + "my scans/"; r.FtpPort = ftp.Port; r.IsAnonymous = true;
+                })));
+            }
+        }
+
+        [Fact]
         public void CheckFolderAccess_BadFtpLoginGivesTheLoginError()
         {
             using (LocalFtpServer ftp = new LocalFtpServer())
