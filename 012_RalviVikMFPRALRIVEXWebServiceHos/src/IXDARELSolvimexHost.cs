@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using RalviVik.MFP.RALRIVEX.Common.Data;
+using RalviVik.MFP.RALRIVEX.Common.Util;
 
 namespace RalviVik.MFP.RALRIVEX.WebServiceHost
 {
@@ -51,8 +52,14 @@ namespace RalviVik.MFP.RALRIVEX.WebServiceHost
 				// Open the ServiceHost to start listening for messages.
 				m_host.Open();
 			}
-			catch( Exception )
+			catch( Exception ex )
 			{
+				EventLogger.writeEntry( ex );
+				if( m_host != null )
+				{
+					m_host.Abort();
+					m_host = null;
+				}
 				return null;
 			}
 
@@ -63,7 +70,10 @@ namespace RalviVik.MFP.RALRIVEX.WebServiceHost
 		{
 			if( this.m_host != null && this.m_host.State != CommunicationState.Closed )
 			{
-				this.m_host.Close();
+				if( this.m_host.State == CommunicationState.Faulted )
+					this.m_host.Abort();
+				else
+					this.m_host.Close();
 				this.m_host = null;
 			}
 		}
