@@ -48,6 +48,24 @@ namespace RalviVik.UploadService.App.Tests
         }
 
         [Fact]
+        public void CustomLogFileGivenAsABareFileNameIsCreatedInTheCurrentFolder()
+        {
+            string folder = Path.Combine(Root, "bare");
+            Directory.CreateDirectory(folder);
+            string current = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            try
+            {
+                Assert.Equal("bare.log", new LoggingConfigurator(false).SetupLogging(1, "bare.log", 10000, false));
+                Assert.Contains("Logging setup finished.", Read(Path.Combine(folder, "bare.log")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
+        }
+
+        [Fact]
         public void MessageWithBracesAndNoArgsIsLoggedAsItIs()
         {
             // 013 logs resource texts holding "{0}" without args (the quota message of the upload watcher).

@@ -120,10 +120,10 @@ namespace RalviVik.UploadService.App
 
 		private List<LoggingModuleSettings> CreateLoggingModulesForCustomLogging(DWLogLevel logLevel, string logFile, ulong maxLogSizeInBytes, DWLogLevel consoleLogLevel)
 		{
-			// A bare file name yields an empty directory name. CreateDirectory then throws, and
-			// the catch below wraps that as LoggingSetupException.
+			// A bare file name yields an empty directory name, which needs no directory to be
+			// created. A failure to create one is wrapped below as LoggingSetupException.
 			string directoryName = Path.GetDirectoryName(logFile);
-			if (!Directory.Exists(directoryName))
+			if (!string.IsNullOrEmpty(directoryName) && !Directory.Exists(directoryName))
 			{
 				try
 				{
@@ -231,9 +231,8 @@ namespace RalviVik.UploadService.App
 						publisherSettings2.AddOtherAttributes("fileName", item2);
 						// Integer division gives whole KB: 5,000,000 / 1024 = 4882.
 						publisherSettings2.AddOtherAttributes("maxFileSize", (maxLogSizeInBytes / 1024).ToString());
-						// This is floating-point division, so the text can carry a fraction:
-						// 5,000,000 / 102.4 = 48828.125.
-						publisherSettings2.AddOtherAttributes("deleteFirstNKBytes", (maxLogSizeInBytes / 102.4).ToString());
+						// A tenth of the maximum size, in whole KB: 5,000,000 / 10240 = 488.
+						publisherSettings2.AddOtherAttributes("deleteFirstNKBytes", (maxLogSizeInBytes / 10240).ToString());
 						publisherSettings2.AddOtherAttributes("compactDateTimeFormat", "true");
 						loggingModuleSettings2.Publishers.Add(publisherSettings2);
 					}
