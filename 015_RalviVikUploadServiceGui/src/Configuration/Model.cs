@@ -82,36 +82,41 @@ namespace RalviVik.UploadService.Gui.Configuration
                 var ralviVikLogin = connectionConfiguration.Login as RalviVikLogin;
                 var windowsLogin = connectionConfiguration.Login as WindowsLogin;
 
-                // Connection parameters must be set before the login type and before Login.
-                DocumentDestinationNameProvider.SetConnectionParameters(
-                    connectionConfiguration.AuthenticationServer.Host,
-                    connectionConfiguration.AuthenticationServer.Port,
-                    connectionConfiguration.AuthenticationServer.Organization);
-
-                if (ralviVikLogin != null)
-                {
-                    Log.Debug("Setting up RalviVik login type (user '{0}')", ralviVikLogin.Username);
-                    DocumentDestinationNameProvider.SetupRalviVikLogin(ralviVikLogin.Username, ralviVikLogin.PasswordDecrypted);
-                }
-                else if (windowsLogin != null)
-                {
-                    Log.Debug("Setting up Windows login type.");
-                    DocumentDestinationNameProvider.SetupWindowsLogin();
-                }
-                else
-                {
-                    // Thrown on the worker thread, so no finished event is raised for an unknown
-                    // login type.
-                    throw new Exception("INTERNAL ERROR - unknown login type");
-                }
-
                 try
                 {
+                    // Connection parameters must be set before the login type and before Login.
+                    DocumentDestinationNameProvider.SetConnectionParameters(
+                        connectionConfiguration.AuthenticationServer.Host,
+                        connectionConfiguration.AuthenticationServer.Port,
+                        connectionConfiguration.AuthenticationServer.Organization);
+
+                    if (ralviVikLogin != null)
+                    {
+                        Log.Debug("Setting up RalviVik login type (user '{0}')", ralviVikLogin.Username);
+                        DocumentDestinationNameProvider.SetupRalviVikLogin(ralviVikLogin.Username, ralviVikLogin.PasswordDecrypted);
+                    }
+                    else if (windowsLogin != null)
+                    {
+                        Log.Debug("Setting up Windows login type.");
+                        DocumentDestinationNameProvider.SetupWindowsLogin();
+                    }
+                    else
+                    {
+                        // Caught below, so an unknown login type is reported through the
+                        // finished event.
+                        throw new Exception("INTERNAL ERROR - unknown login type");
+                    }
+
                     DocumentDestinationNameProvider.Login();
                 }
                 catch (ServerConnection.ServerConnectionException ex)
                 {
                     Log.Debug(ex);
+                    errorMessageIfLoginFailed = ex.Message;
+                }
+                catch (Exception ex)
+                {
+                    Log.DebugExceptionStack(ex);
                     errorMessageIfLoginFailed = ex.Message;
                 }
 
