@@ -97,7 +97,7 @@ namespace RalviVik.UploadService.Gui.Configuration
                 }
                 catch (Exception)
                 {
-                    WatcherSourceGuiName = "";
+                    _watcherSourceGuiName = "";
                 }
 
                 WatcherSourceMinimumAgeInMinutes = 1;
