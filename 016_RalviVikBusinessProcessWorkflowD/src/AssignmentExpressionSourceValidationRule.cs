@@ -110,10 +110,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         private string GetModifiedExpression(string expression)
         {
 
-            foreach (DWVariable tmpVar in variables)
+            foreach (DWVariable tmpVar in variables.OrderByDescending(v => v.Name.Length))
             {
-                // Plain substring matching, so a name contained in a longer name is also replaced,
-                // and variables are replaced before form fields.
+                // Plain substring matching, with longer names replaced first so a name contained in
+                // a longer name does not break it, and variables are replaced before form fields.
                 if (expression.IndexOf(tmpVar.Name) >= 0)
                 {
                     //replace the variables names with variable value so expression can be evaluate (have to put spaces before and after so if expression contains a-b-> 
