@@ -115,7 +115,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
 		private string GetModifiedExpression(string expression)
 		{
-			foreach (var v in variables)
+			foreach (var v in variables.OrderByDescending(x => x.Name.Length))
 			{
 				if (expression.IndexOf(v.Name) >= 0)
 				{
