@@ -148,10 +148,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             // code below asks the generator for a container.
             itemsSourceBinding.UpdateTarget();
 
-            // Reached right after Add, so Count - 2 is the row that was last before the new one,
-            // not the new row. With one assignment after the add this becomes -1 and the indexer
-            // throws.
-            ContentPresenter presenter = (ContentPresenter)itemsCtrl.ItemContainerGenerator.ContainerFromItem(itemsCtrl.Items[Assignments.Count - 2]);
+            // Reached right after Add, so Count - 1 is the new row.
+            ContentPresenter presenter = (ContentPresenter)itemsCtrl.ItemContainerGenerator.ContainerFromItem(itemsCtrl.Items[Assignments.Count - 1]);
             ComboBox sourceTypes = presenter.ContentTemplate.FindName("cmbSourceType", presenter) as ComboBox;
 
             if (this.ActivityType == ActivityType.General || this.ActivityType == ActivityType.TaskExecute)
@@ -197,6 +195,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 List<Assignment> assignments = (List<Assignment>)converter.ConvertBack(Assignments, typeof(Assignment), null, null);
                 (this.DataContext as ModelItem).Properties["Assignments"].SetValue(assignments);
             }
+            else if (this.ActivityType == ActivityType.MassEdit)
+            {
+                AssignmentToAssignmentDataConverter converter = new AssignmentToAssignmentDataConverter();
+                List<Assignment> assignments = (List<Assignment>)converter.ConvertBack(Assignments, typeof(Assignment), null, null);
+                (this.DataContext as ModelItem).Properties["AssignData"].SetValue(assignments);
+            }
         }
 
         private void AssignmentsPage_Loaded(object sender, RoutedEventArgs e)
@@ -209,7 +213,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     presenter.ApplyTemplate();
                     ComboBox sourceTypes = presenter.ContentTemplate.FindName("cmbSourceType", presenter) as ComboBox;
 
-                    if (sourceTypes.ItemsSource != null)
+                    if (sourceTypes.ItemsSource is Dictionary<DataHandlerType, string>)
                     {
                         (sourceTypes.ItemsSource as Dictionary<DataHandlerType, string>).Remove(DataHandlerType.FormField);
                     }
@@ -491,7 +495,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 ContentPresenter presenter = (ContentPresenter)itemsCtrl.ItemContainerGenerator.ContainerFromItem(itemsCtrl.Items[itemIndex]);
 
                 // get the actual DWVariable source type from the SelectedItem in the destination combobox - needed in order to use them in ComboBox source types that are filled from the list of variables
-                if (Assignments[itemIndex].Destination == DataHandlerType.FileCabinetMetadata)
+                if (Assignments[itemIndex].Destination == DataHandlerType.FileCabinetMetadata && ((AssignmentData)Assignments[itemIndex]).DestinationDocumentField != null)
                 {
                     // get the list of DocumentFields
                     List<DWVariable> docVars = ((DWDesignerDialog)this.FindVisualParentControl<DWDesignerDialog>(assignmentPage)).DocumentUserFields.ToList();
@@ -503,7 +507,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     // least 0 is never <= -1.
                     this.decimalPoint = docVars.Where(d => d.Name == ((AssignmentData)Assignments[itemIndex]).DestinationDocumentField).FirstOrDefault().AdditionalParameter == null ? -1 : Int32.Parse(docVars.Where(d => d.Name == ((AssignmentData)Assignments[itemIndex]).DestinationDocumentField).FirstOrDefault().AdditionalParameter.ToString());
                 }
-                else if (Assignments[itemIndex].Destination == DataHandlerType.GlobalVariable)
+                else if (Assignments[itemIndex].Destination == DataHandlerType.GlobalVariable && ((AssignmentData)Assignments[itemIndex]).DestinationGlobalVariable != null)
                 {
                     // get the list of WF Global Variables
                     List<DWVariable> globVars = ((DWDesignerDialog)this.FindVisualParentControl<DWDesignerDialog>(assignmentPage)).GlobalVariables.ToList();
