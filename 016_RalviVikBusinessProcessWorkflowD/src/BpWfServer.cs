@@ -213,7 +213,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                         var user = Global.CurrentSession.SettingServiceClient.GetUserHeaders(Global.CurrentSession.ClientServiceSession,
                                     new UserQuery { Guid = rel.TargetID }).FirstOrDefault();
 
-                        items.Add(new SelectListItem() { Name = user.Name, Id = user.Guid });
+                        if (user != null)
+                        {
+                            items.Add(new SelectListItem() { Name = user.Name, Id = user.Guid });
+                        }
                     }
                     items = items.OrderBy(u => u.Name).ToList();
 
@@ -271,7 +274,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     var sl = settingClient.GetSelectListHeaders(Global.CurrentSession.ClientServiceSession,
                         new RalviVik.WAFServices.DataContracts.SelectLists.SelectListQuery() { Guid = selectListGuid }).FirstOrDefault();
 
-                    res.Name =$"SelectList - {sl.Name}";
+                    res.Name =$"SelectList - {sl?.Name}";
                     res.Id = selectListGuid;
 
                     items = new List<SelectListItem>();

@@ -5,9 +5,13 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using RalviVik.BPW.Infrastructure.Common;
+using RalviVik.Bpw.DataContracts.Common;
 using RalviVik.Bpw.DataContracts.Enums;
 using RalviVik.BusinessProcessWorkflow.Designer;
+using RalviVik.WAFServices.DataContracts.BpwDesignService;
 using RalviVik.WAFServices.DataContracts.FileCabinet;
+using RalviVik.WAFServices.DataContracts.Relations;
+using RalviVik.WAFServices.DataContracts.UserManagement;
 using RalviVik.WAFServices.StandIn;
 using Xunit;
 
@@ -100,6 +104,21 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Tests
 			var saved = new LoginInformtaion(SettingsFile());
 			Assert.Equal(new[] { "Example Ltd" }, saved.OrganizationsList);
 			Assert.True(saved.IsDwAuthentication);
+		}
+
+		[Fact]
+		public void AGroupsPickListLeavesOutAUserThatNoLongerExists()
+		{
+			var group = Guid.NewGuid();
+			server.Settings.Organization.Groups.Add(new GroupHeader { Guid = group, Name = "Sales" });
+			server.Settings.Organization.Relate(group, RelationSettingsType.GroupOrUser, Guid.NewGuid(), RelationSettingsType.BpwFilter);
+			Global.CurrentSession = new BpwClientSession(AuthenticationMethod.DO2AUTH, "Example Ltd", "anna", "secret", server.SettingsServiceUrl);
+
+			var list = (BpwSelectList)typeof(BpWfServer).GetMethod("GetBpwSelectList", BindingFlags.Static | BindingFlags.NonPublic)
+				.Invoke(null, new object[] { "", DataTypeEnum.UsersFromGroup, group, Guid.Empty, 0, -1 });
+
+			Assert.Equal("Users in group: Sales", list.Name);
+			Assert.Empty(list.Items);
 		}
 
 		[Fact]
