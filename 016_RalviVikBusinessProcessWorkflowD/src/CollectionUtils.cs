@@ -246,6 +246,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
     {
         List<DWTaskOutput> outputs;
         TextBox tb;
+        string originalName;
         public FormFieldNameValidator()
         {
         }
@@ -254,6 +255,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         {
             this.outputs = outputs;
             this.tb = tb;            
+            this.originalName = tb != null ? tb.Text : null;
         }
 
         public override ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo)
@@ -275,10 +277,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     foreach (DWTaskOutput o in outputs)
                     {
                         List<DWFormField> fields = new List<DWFormField>(o.OutputFields);
-                        // Fields whose name equals the text box's current text are found here, and
-                        // only the first of them is left out of the comparison, so the name being
-                        // edited does not count as a duplicate of itself.
-                        List<DWFormField> deletedField = o.OutputFields.FindAll(f => f.FieldName == tb.Text);
+                        // Fields whose name equals the text the box held when the rule was built are
+                        // found here, and only the first of them is left out of the comparison, so the
+                        // name being edited does not count as a duplicate of itself.
+                        List<DWFormField> deletedField = o.OutputFields.FindAll(f => f.FieldName == originalName);
                         if (deletedField.Count > 0)
                         {
                             fields.Remove(deletedField[0]);
@@ -292,6 +294,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 }
             }
             bool isValid = (duplicatingNameCount == 0);
+            // A name that passes is written to the field, so it is the one left out next time.
+            if (isValid)
+                originalName = value?.ToString();
             return new ValidationResult(isValid, error);
         }
     }
