@@ -118,8 +118,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 return;
             }
 
-            // If the selected type matched no branch above, wzd is still null and the next line
-            // throws.
+            // If the selected type matched no branch above, wzd is still null and there is no
+            // dialog to show.
+            if (wzd == null)
+                return;
             ModelItem mi = null;
 
             wzd.Owner = this.owner;
