@@ -24,6 +24,16 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Tests
 		}
 
 		[Fact]
+		public void WorkflowsNamedWithTimestampsSortByTheirNumbers()
+		{
+			var workflows = new[] { "Backup 20240101120000", "Backup 20231231235959" }.Select(n => new WorkflowDefinition { Name = n }).ToList();
+
+			workflows.Sort(new AlphanumericSort().Compare);
+
+			Assert.Equal(new[] { "Backup 20231231235959", "Backup 20240101120000" }, workflows.Select(w => w.Name));
+		}
+
+		[Fact]
 		public void OperatorPairsAreEveryOrderedPairOfTheOperators()
 		{
 			var pairs = Combinations.CartesianProduct(Enumerable.Repeat(new[] { "+", "-", "*", "/" }, 2)).Select(p => string.Join("", p)).ToList();

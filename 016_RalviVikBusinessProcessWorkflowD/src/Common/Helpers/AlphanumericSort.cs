@@ -59,9 +59,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Common.Helpers
                 // culture-sensitive string comparison decides.
                 if (char.IsDigit(chunkA[0]) && char.IsDigit(chunkB[0]))
                 {
-                    int thisNumericChunk = int.Parse(str1);
-                    int thatNumericChunk = int.Parse(str2);
-                    fchar = thisNumericChunk.CompareTo(thatNumericChunk);
+                    string thisNumericChunk = new string(chunkA, 0, chunkALen).TrimStart('0');
+                    string thatNumericChunk = new string(chunkB, 0, chunkBLen).TrimStart('0');
+                    fchar = thisNumericChunk.Length != thatNumericChunk.Length
+                        ? thisNumericChunk.Length.CompareTo(thatNumericChunk.Length)
+                        : string.CompareOrdinal(thisNumericChunk, thatNumericChunk);
                 }
                 else
                     fchar = str1.CompareTo(str2);
