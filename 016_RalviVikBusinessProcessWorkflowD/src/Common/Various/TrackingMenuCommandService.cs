@@ -84,15 +84,14 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Common.Various
 
         private void OnMenuItemClick(object sender, EventArgs e)
         {
-            // Invoking the command calls this same handler with the MenuCommand as sender, so this
-            // MenuItem check makes that inner call do nothing.
+            // The command ID held in the Tag is run through the service's registered commands.
             MenuItem menuItem = sender as MenuItem;
             if (menuItem != null)
             {
                 if (menuItem.Tag is MenuCommand)
                 {
                     MenuCommand command = menuItem.Tag as MenuCommand;
-                    command.Invoke(target);
+                    GlobalInvoke(command.CommandID, target);
                 }
             }
         }
