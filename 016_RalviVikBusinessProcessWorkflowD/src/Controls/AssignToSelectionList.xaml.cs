@@ -27,10 +27,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 		public static readonly DependencyProperty SelectionRightTabProperty = DependencyProperty.Register("SelectionRightTab", typeof(object), typeof(AssignToSelectionList), new UIPropertyMetadata(null));
 
 		/// <summary>
-		/// The default is null while the type is an enum; SelectionType is set from the model
+		/// The default is the enum's default value; SelectionType is set from the model
 		/// before it is read.
 		/// </summary>
-		public static readonly DependencyProperty SelectionTypeProperty = DependencyProperty.Register("SelectionType", typeof(SelectionTypeEnum), typeof(AssignToSelectionList), new UIPropertyMetadata(null));
+		public static readonly DependencyProperty SelectionTypeProperty = DependencyProperty.Register("SelectionType", typeof(SelectionTypeEnum), typeof(AssignToSelectionList), new UIPropertyMetadata(default(SelectionTypeEnum)));
 		
 		public static readonly DependencyProperty SelectedProperty = DependencyProperty.Register("Selected", typeof(ArrayList), typeof(AssignToSelectionList), new UIPropertyMetadata(null));
 		
@@ -538,7 +538,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 			{
 				case SelectionTypeEnum.User:
 					selectionTemporary = new List<object>();
-					foreach (var u in selectionTemporary.Where(u => !(u as DWUser).Name.ToLower().Contains(this.TxtSearchSelectedText.ToLower())))
+					foreach (var u in this.Selected.ToArray().Where(u => !(u as DWUser).Name.ToLower().Contains((this.TxtSearchSelectedText ?? string.Empty).ToLower())))
 					{
 						selectionTemporary.Add(u);
 					}
@@ -546,7 +546,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 					break;
 				case SelectionTypeEnum.Role:
 					selectionTemporary = new List<object>();
-					foreach (var u in selectionTemporary.Where(u => !(u as DWRole).Name.ToLower().Contains(this.TxtSearchSelectedText.ToLower())))
+					foreach (var u in this.Selected.ToArray().Where(u => !(u as DWRole).Name.ToLower().Contains((this.TxtSearchSelectedText ?? string.Empty).ToLower())))
 					{
 						selectionTemporary.Add(u);
 					}
@@ -554,7 +554,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 					break;
 				case SelectionTypeEnum.SubstitutionRule:
 					selectionTemporary = new List<object>();
-					foreach (var u in selectionTemporary.Where(u => !(u as DWSubstitutionRule).Name.ToLower().Contains(this.TxtSearchSelectedText.ToLower())))
+					foreach (var u in this.Selected.ToArray().Where(u => !(u as DWSubstitutionRule).Name.ToLower().Contains((this.TxtSearchSelectedText ?? string.Empty).ToLower())))
 					{
 						selectionTemporary.Add(u);
 					}
