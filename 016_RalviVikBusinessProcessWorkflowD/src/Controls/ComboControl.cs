@@ -167,7 +167,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                     // Up from no selection or from the first item wraps to the last item.
                     if (this.SelectedIndex == -1 || this.SelectedIndex == 0)
                     {
-                        this.SetValue(SelectedItemProperty, (ItemsSource as IList)[this.Items.Count - 1]);
+                        if ((ItemsSource as IList).Count != 0)
+                        {
+                            this.SetValue(SelectedItemProperty, (ItemsSource as IList)[this.Items.Count - 1]);
+                        }
                     }
                     else
                     {
