@@ -17,7 +17,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             if (DateTime.TryParse(field.Value != null ? field.Value.ToString() : string.Empty, out dateTime))
             {
                 // The field value becomes a local-time DateTime instead of the original text.
-                dateTime = dateTime.ToLocalTime();
+                dateTime = dateTime.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(dateTime, DateTimeKind.Local) : dateTime.ToLocalTime();
                 field.Value = dateTime;
             }
 
@@ -80,7 +80,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             Margin = new System.Windows.Thickness(0, 2, 20, 2);
 
             DecisionField field = this.DataContext as DecisionField;
-            if (field.Value != null)
+            if (_textBox != null && field.Value != null)
             {
                 DateTime dateValue;
                 if (DateTime.TryParse(field.Value.ToString(), out dateValue))
@@ -88,7 +88,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                 else
                     _textBox.Text = string.Empty;
             }
-            else
+            else if (_textBox != null)
                 _textBox.Text = string.Empty;
 
 
