@@ -216,7 +216,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             if (!string.IsNullOrEmpty(value))
             {
                 Match m = Regex.Match(value, @"[^0-9](/*_*)*");
-                value = value.Replace(m.Value, string.Empty);
+                if (m.Success)
+                    value = value.Replace(m.Value, string.Empty);
                 return value;
             }
             else return string.Empty;
