@@ -77,7 +77,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             DateTime dt = DateTime.MinValue;
             if (!DateTime.TryParse(value.ToString(), out dt))
                 return true;
-            return dt.ToUniversalTime() == DateTime.MinValue;
+            return dt == DateTime.MinValue;
         }
         #endregion
 
@@ -316,17 +316,18 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                         {
                             int len = selLen;
                             int start = SelectionStart;
-                            // For Delete with a selection, positions 2 and 5 are skipped, so only
-                            // "_" is reinserted there. The separators are not restored at those
-                            // positions.
+                            // For Delete with a selection, a separator is reinserted at positions
+                            // 2 and 5 and "_" elsewhere, so the mask keeps its length.
                             if (Text.Length >= len)
                             {
-                                for (int i = start + len - 1; i >= start; i--)
+                                for (int i = start; i < start + len; i++)
                                 {
                                     switch (i)
                                     {
                                         case 2:
                                         case 5:
+                                            Text = Text.Insert(i, separator);
+                                            SelectionStart = start;
                                             break;
                                         default:
                                             Text = Text.Insert(i, "_");
