@@ -32,11 +32,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             {
                 SetValue(ValueProperty, value);
                 // The value is pushed into the inner control directly as well as through the
-                // binding; a null value throws here in either branch.
+                // binding; a null value empties it.
                 if (DataType == typeof(DateTime))
-                    dp.SelectedDate = (DateTime)value;
+                    dp.SelectedDate = value as DateTime?;
                 else
-                    tb.Text = value.ToString();
+                    tb.Text = value?.ToString() ?? string.Empty;
             }
         }
 
@@ -77,23 +77,26 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                 tb.SetBinding(TextBox.TextProperty, binding);
                 Children.Add(tb);
 
-                // RegisterClassHandler applies to every MaskTextBox and adds another handler each
-                // time Loaded runs, so the check can run several times per paste.
-                EventManager.RegisterClassHandler(typeof(MaskTextBox), DataObject.PastingEvent, new DataObjectPastingEventHandler((objSender, ev) =>
-                {
-                    if (!IsDataValid(ev.DataObject))
-                    {
-                        // Invalid pasted text is replaced with an empty string, so the paste goes
-                        // through but inserts nothing.
-                        var text = new System.Windows.DataObject();
-                        text.SetText(string.Empty);
-                        ev.DataObject = text;
-                        ev.Handled = false;
-                    }
-                }));
+                // The paste handler is attached to this instance only, and removed first so that
+                // repeated Loaded events do not add it again.
+                DataObject.RemovePastingHandler(this, PastingEventHandler);
+                DataObject.AddPastingHandler(this, PastingEventHandler);
 
                 AddHandler(MaskTextBox.PreviewKeyUpEvent, new RoutedEventHandler(PreviewKeyUpEventHandler));
                 AddHandler(MaskTextBox.LostFocusEvent, new RoutedEventHandler(LostFocusEventHandler));
+            }
+        }
+
+        private void PastingEventHandler(object objSender, DataObjectPastingEventArgs ev)
+        {
+            if (!IsDataValid(ev.DataObject))
+            {
+                // Invalid pasted text is replaced with an empty string, so the paste goes
+                // through but inserts nothing.
+                var text = new System.Windows.DataObject();
+                text.SetText(string.Empty);
+                ev.DataObject = text;
+                ev.Handled = false;
             }
         }
 
