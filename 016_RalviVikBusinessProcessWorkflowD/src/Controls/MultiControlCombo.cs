@@ -200,9 +200,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 
         private void MultiControlCombo_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // Requires the parent to be a StackPanel. This handler is also attached to the
+            // Only applies when the parent is a StackPanel. This handler is also attached to the
             // parent's SizeChanged.
-            this.MaxWidth = (this.Parent as StackPanel).ActualWidth - 3;
+            if (this.Parent is StackPanel)
+            {
+                this.MaxWidth = (this.Parent as StackPanel).ActualWidth - 3;
+            }
         }
 
         //------------------------------METODI-------------------------
