@@ -232,6 +232,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             string newText = string.Empty;
             string check = this.Text;
             check = check.Replace("-", string.Empty);
+            if (this.DecimalPlace == 10 && check.StartsWith("0" + this.currentCulture.NumberFormat.CurrencyDecimalSeparator, StringComparison.Ordinal))
+            {
+                check = check.Remove(0, 1);
+            }
             check = check.Replace("_", string.Empty);
             check = check.Replace(this.currentCulture.NumberFormat.CurrencyDecimalSeparator, string.Empty);
             check = check.Replace(this.currentCulture.NumberFormat.CurrencyGroupSeparator, string.Empty);
@@ -332,6 +336,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             // The sign, '_' pads and separators are stripped, so only the digits are laid out
             // again, right-aligned, into the fixed mask.
             newText = newText.Replace("-", string.Empty);
+            if (this.DecimalPlace == 10 && newText.StartsWith("0" + this.currentCulture.NumberFormat.CurrencyDecimalSeparator, StringComparison.Ordinal))
+            {
+                newText = newText.Remove(0, 1);
+            }
             newText = newText.Replace("_", string.Empty);
             newText = newText.Replace(this.currentCulture.NumberFormat.CurrencyDecimalSeparator, string.Empty);
             newText = newText.Replace(this.currentCulture.NumberFormat.CurrencyGroupSeparator, string.Empty);
@@ -429,6 +437,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                 }
                 if ((10 - this. DecimalPlace) % 3 != 0)
                 {
+                    newText = newText.Substring(Math.Max(0, newText.Length - (10 - this.DecimalPlace) % 3));
                     newTextMask = (new String('_',((10 - this.DecimalPlace) % 3 )- newText.Length)) + newText + newTextMask;
                 }
 
@@ -668,6 +677,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                         // state follow the final text. The field's Value is then overwritten with
                         // a decimal, even where takeStringValue stored an int.
                         this.takeStringValue(resultInput);
+                        if ((this.DataContext as DecisionField).HasValidationError)
+                        {
+                            throw new OverflowException();
+                        }
                         object result = Convert.ChangeType(resultInput, checkedType, currentCulture);
                         (this.DataContext as DecisionField).Value = result;
                         if (result == null)
@@ -723,6 +736,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             if (maskIntegerLenght % 3 != 0)
             {
                 mask = new String('_', maskIntegerLenght % 3) + mask;
+            }
+            if (maskIntegerLenght == 0)
+            {
+                mask = "0";
             }
             if (this.DecimalPlace > 0)
             {
