@@ -74,7 +74,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         {
             var selected = value as IEnumerable<object>;
 
-            if (selected.Count() > 1)
+            if (selected != null && selected.Count() > 1)
             {
                 return 0.5;
             }
