@@ -164,6 +164,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.DebugExtensions
 
         private void RefreshDocumentFieldsBinding()
         {
+            if (displayControl == null) return;
             // Invoke is synchronous, so the saving thread waits until the UI has rebound.
             displayControl.Dispatcher.Invoke(() =>
             {
