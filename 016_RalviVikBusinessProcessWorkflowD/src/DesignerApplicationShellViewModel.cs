@@ -321,9 +321,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     }
                     else if (queryUnsavedChangesResult == MessageBoxResult.Cancel)
                     {
-                        // With a null argument this throws; pressing Cancel or closing the box
+                        // With a null argument nothing is cancelled; pressing Cancel or closing the box
                         // cancels closing the window.
-                        cancelDesignerEvent.Cancel = true;
+                        if (cancelDesignerEvent != null)
+                        {
+                            cancelDesignerEvent.Cancel = true;
+                        }
                     }
                 }
             }
