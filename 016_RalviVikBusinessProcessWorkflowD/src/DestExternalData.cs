@@ -83,19 +83,20 @@ namespace RalviVik.BusinessProcessWorkflow.Designer {
         }
         
         /// <summary>
-        /// Columns are cached by table name alone, so two connections with a table of the same name
-        /// share one cached column list.
+        /// Columns are cached by connection and table name, so each connection keeps its own
+        /// column list for a table of a given name.
         /// </summary>
         private void cbTables_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
             if (e.AddedItems.Count > 0) {
                 var Table = (string)e.AddedItems[0];
-                if (!_columnNames.ContainsKey(Table)) {
+                var columnKey = cbConnections.SelectedValue + "|" + Table;
+                if (!_columnNames.ContainsKey(columnKey)) {
                     Cursor cursor = this.Cursor;
                     this.Cursor = Cursors.Wait;
                     // The cast needs a connection to be selected, since SelectedValue is the
                     // connection's Guid.
                     var fields = Global.CurrentSession.BpwDesignServiceClient.GetDBConnectionTableColumnNames(Global.CurrentSession.ClientServiceSession, (Guid)cbConnections.SelectedValue, Table);
-                    _columnNames[Table] = fields.Select(c => new DWVariable {
+                    _columnNames[columnKey] = fields.Select(c => new DWVariable {
                         Name = c.Name,
                         DisplayName = c.Name,
                         RalviVikDBName = c.Name,
@@ -104,22 +105,22 @@ namespace RalviVik.BusinessProcessWorkflow.Designer {
                     }).ToList();
                     this.Cursor = cursor;
                 }
-                TableColumnNames = _columnNames[Table];
+                TableColumnNames = _columnNames[columnKey];
             } else {
                 TableColumnNames = new List<DWVariable>();
             }
         }
         
         /// <summary>
-        /// The column's Name is inserted one character before the caret, with a space on each side;
-        /// for "a=b" with the caret at 3 and column X, the text becomes "a= X b".
+        /// The column's Name is inserted at the caret, with a space on each side;
+        /// for "a=b" with the caret at 3 and column X, the text becomes "a=b X ".
         /// </summary>
         private void cbFCColumn2_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
             this.cursorPossInTextBox = this.textBoxWhereClouse.CaretIndex;
             if (this.cursorPossInTextBox > 0) {
                 var toAppend = (this.cbFCColumn2.SelectedValue == null) ? " " : (" " + this.cbFCColumn2.SelectedValue.ToString() + " ");
                 var text = this.textBoxWhereClouse.Text;
-                var newText = text.Insert(this.cursorPossInTextBox - 1, toAppend);
+                var newText = text.Insert(this.cursorPossInTextBox, toAppend);
                 this.textBoxWhereClouse.Text = newText;
             } else if (this.cbFCColumn2.SelectedValue != null) {
                 this.textBoxWhereClouse.Text = this.cbFCColumn2.SelectedValue.ToString();
