@@ -173,6 +173,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
       // The data context is expected to be a ModelItem wrapping a GeneralTaskActivity whose
       // reminder and timeout settings are EscalationTimeSettings; the casts assume this.
       ModelItem newValue = e.NewValue as ModelItem;
+      if (newValue == null)
+        return;
       GeneralTaskActivity currentValue = (GeneralTaskActivity) newValue.GetCurrentValue();
       // Defaults are applied before the e-mail controls load, so that a newly added WF_ASSIGNED_TO
       // recipient shows up in both lists.
@@ -311,15 +313,15 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
       // load.
       if (this.cmbOverdueTimePeriod.SelectedValue == null)
         return;
-      KeyValuePair<TimeKindEnum, string> addedItem = (KeyValuePair<TimeKindEnum, string>) e.AddedItems[0];
+      KeyValuePair<TimeKindEnum, string> addedItem = e.AddedItems.Count > 0 ? (KeyValuePair<TimeKindEnum, string>) e.AddedItems[0] : default(KeyValuePair<TimeKindEnum, string>);
       if (e.AddedItems.Count > 0 && this.sCommonTimeKind != addedItem.Key)
       {
         this.cmbOverdueTimeKind.SelectedValue = (object) this.sCommonTimeKind;
       }
       else
       {
-        // This branch runs only when the selection equals the common kind, so the property always
-        // receives sCommonTimeKind.
+        // This branch runs only when the selection equals the common kind or was cleared, so the
+        // property always receives sCommonTimeKind.
         this.OverdueTimeKind = this.sCommonTimeKind;
       }
     }
@@ -331,7 +333,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
     {
       if (this.cmbExpirationTimePeriod.SelectedItem == null)
         return;
-      KeyValuePair<TimeKindEnum, string> addedItem = (KeyValuePair<TimeKindEnum, string>) e.AddedItems[0];
+      KeyValuePair<TimeKindEnum, string> addedItem = e.AddedItems.Count > 0 ? (KeyValuePair<TimeKindEnum, string>) e.AddedItems[0] : default(KeyValuePair<TimeKindEnum, string>);
       if (e.AddedItems.Count > 0 && this.sCommonTimeKind != addedItem.Key)
       {
         this.cmbExpirationTimeKind.SelectedValue = (object) this.sCommonTimeKind;
@@ -457,7 +459,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         }
       }
       // This stores the accepted value, which becomes the target of the next revert.
-      this._currentExpTime = int.Parse(this.ExpirationTime.Text.ToString());
+      if (!int.TryParse(this.ExpirationTime.Text.ToString(), out int expTime))
+      {
+        this.ExpirationTime.Text = this._currentExpTime.ToString();
+        EscalationControl.staticExpirationTime = this.ExpirationTime.Text;
+        return;
+      }
+      this._currentExpTime = expTime;
       EscalationControl.staticExpirationTime = this.ExpirationTime.Text;
     }
 
