@@ -50,6 +50,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         {
             // The button handler is attached on Loaded, so the inner button already exists when it
             // is reached.
+            expControl.openExpressionDialogButton.Click -= openExpressionDialogButton_Click;
             expControl.openExpressionDialogButton.Click += openExpressionDialogButton_Click;
         }
 
@@ -61,17 +62,20 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             if (Type == DataHandlerType.ExternalData)
             {
 
+                expControl.extData.DBConnectionCombo.SelectionChanged -= DBConnectionCombo_SelectionChanged;
+                expControl.extData.DBTableCombo.SelectionChanged -= DBTableCombo_SelectionChanged;
+                expControl.extData.btnSave.Click -= btnSave_Click;
                 expControl.extData.DBConnectionCombo.SelectionChanged += DBConnectionCombo_SelectionChanged;
                 expControl.extData.DBTableCombo.SelectionChanged += DBTableCombo_SelectionChanged;
                 expControl.extData.btnSave.Click += btnSave_Click;
 
                 var extDataVM = expControl.extData.DataContext as ExternalDataVM;
 
-                // An empty Guid means no connection was chosen yet, so the first configured
-                // connection is preselected. Otherwise the stored Guid is looked up in the global
-                // list again. A Guid that is no longer listed, or an empty list, leaves the
-                // selection null.
-                if (extDataVM.SelectedDBConfig.Guid == Guid.Empty)
+                // An empty Guid, or no selection at all, means no connection was chosen yet, so the
+                // first configured connection is preselected. Otherwise the stored Guid is looked up
+                // in the global list again. A Guid that is no longer listed, or an empty list,
+                // leaves the selection null.
+                if (extDataVM.SelectedDBConfig == null || extDataVM.SelectedDBConfig.Guid == Guid.Empty)
                 {
                     extDataVM.SelectedDBConfig = Global.RalviVikDatabaseConnectionSetting.FirstOrDefault();
                 }
@@ -83,6 +87,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             }
             else if (Type == DataHandlerType.FileCabinetData)
             {
+                expControl.extFCWizzard.btnSave.Click -= fcBtnSave_Click;
                 expControl.extFCWizzard.btnSave.Click += fcBtnSave_Click;
             }
         }
