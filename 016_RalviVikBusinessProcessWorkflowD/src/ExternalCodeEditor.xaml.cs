@@ -169,6 +169,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
             var assignedVariable = methodParameter.Variable;
 
+            if (assignedVariable == null)
+                return;
+
             var indexOfName = comboBox.ItemsSource as List<DWVariable>;
 
             for (int i = 0; i < indexOfName.Count; i++)
