@@ -15,7 +15,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
     public partial class ExternalDataSourcePage : BasePrefillSourcePage
     {
         /// <summary>
-        /// Per-page caches, so the service is asked once per table name and once per connection
+        /// Per-page caches, so the service is asked once per connection and table name and once per connection
         /// Guid.
         /// </summary>
         private Dictionary<string, List<DataField>> _columnNames = new Dictionary<string, List<DataField>>();
@@ -99,7 +99,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             if (e.AddedItems.Count > 0)
             {
                 var tableName = (string)e.AddedItems[0];
-                if(!_columnNames.ContainsKey(tableName))
+                var cacheKey = cbConnections.SelectedValue + "|" + tableName;
+                if(!_columnNames.ContainsKey(cacheKey))
                 {
                     Cursor oldCursor = Cursor;
                     Cursor = Cursors.Wait;
@@ -107,10 +108,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                         GetDBConnectionTableColumnNames(Global.CurrentSession.ClientServiceSession,
                                                      (Guid)cbConnections.SelectedValue, 
                                                      tableName);
-                    _columnNames[tableName] = result.ToList();
+                    _columnNames[cacheKey] = result.ToList();
                     Cursor = oldCursor;
                 }
-                TableColumnNames = _columnNames[tableName];
+                TableColumnNames = _columnNames[cacheKey];
             }
             else
             {
