@@ -54,18 +54,22 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
         void expControl_Loaded(object sender, RoutedEventArgs e)
         {
+            expControl.openExpressionDialogButton.Click -= openExpressionDialogButton_Click;
             expControl.openExpressionDialogButton.Click += openExpressionDialogButton_Click;
         }
 
 
         /// <summary>
-        /// Handlers are attached on every click and never detached, so after several opens one Save
-        /// runs its handler several times.
+        /// Handlers are detached and attached again on every click, so after several opens one Save
+        /// still runs its handler once.
         /// </summary>
         void openExpressionDialogButton_Click(object sender, RoutedEventArgs e)
         {
             if (Type == DataHandlerType.ExternalData)
             {
+                expControl.extData.DBConnectionCombo.SelectionChanged -= DBConnectionCombo_SelectionChanged;
+                expControl.extData.DBTableCombo.SelectionChanged -= DBTableCombo_SelectionChanged;
+                expControl.extData.btnSave.Click -= btnSave_Click;
                 expControl.extData.DBConnectionCombo.SelectionChanged += DBConnectionCombo_SelectionChanged;
                 expControl.extData.DBTableCombo.SelectionChanged += DBTableCombo_SelectionChanged;
 
@@ -75,7 +79,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // With no saved connection the first configured one is chosen and the method
                 // returns. Otherwise the saved guid is matched against the current list and gives
                 // null if that connection is gone.
-                if (vm.SelectedDBConfig.Guid == Guid.Empty)
+                if (vm.SelectedDBConfig == null || vm.SelectedDBConfig.Guid == Guid.Empty)
                 {
                     vm.SelectedDBConfig = Global.RalviVikDatabaseConnectionSetting.FirstOrDefault();
                     return;
@@ -87,6 +91,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
             if (Type == DataHandlerType.ExternalFileCabinet)
             {
+                expControl.extFCWizzard.btnSave.Click -= fcBtnSave_Click;
                 expControl.extFCWizzard.btnSave.Click += fcBtnSave_Click;
             }
         }
