@@ -178,17 +178,15 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // rather than left empty.
                 if ((this.DataContext as FixedValueDataHandler).FixedValue.ToString().Length > (sender as CheckBox).Content.ToString().Length)
                 {
-                    // A name that is not at the start is removed together with its preceding "; "
-                    // separator; a name at the start is removed with the "; " that follows it.
-                    // IndexOf finds the first occurrence, so a name that is a substring of an
-                    // earlier one matches there.
+                    // The first entry that equals the name exactly is removed together with one
+                    // "; " separator, whether it is at the start or not.
                     if (!(this.DataContext as FixedValueDataHandler).FixedValue.ToString().StartsWith((sender as CheckBox).Content.ToString()))
                     {
-                        (this.DataContext as FixedValueDataHandler).FixedValue = (this.DataContext as FixedValueDataHandler).FixedValue.ToString().Remove((this.DataContext as FixedValueDataHandler).FixedValue.ToString().IndexOf((sender as CheckBox).Content.ToString()) - 2, (sender as CheckBox).Content.ToString().Length + 2);
+                        (this.DataContext as FixedValueDataHandler).FixedValue = RemoveJoinedName((this.DataContext as FixedValueDataHandler).FixedValue.ToString(), (sender as CheckBox).Content.ToString());
                     }
                     else
                     {
-                        (this.DataContext as FixedValueDataHandler).FixedValue = (this.DataContext as FixedValueDataHandler).FixedValue.ToString().Remove((this.DataContext as FixedValueDataHandler).FixedValue.ToString().IndexOf((sender as CheckBox).Content.ToString()), (sender as CheckBox).Content.ToString().Length + 2);
+                        (this.DataContext as FixedValueDataHandler).FixedValue = RemoveJoinedName((this.DataContext as FixedValueDataHandler).FixedValue.ToString(), (sender as CheckBox).Content.ToString());
                     }
                 }
                 else
@@ -203,6 +201,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             ComboBox cb = (ComboBox)templ.FindName("cbMultiSelect", cpFixedValue);
             System.Windows.Data.BindingExpression be = cb.GetBindingExpression(ComboBox.TextProperty);
             be.UpdateTarget();
+        }
+
+        private static string RemoveJoinedName(string joined, string name)
+        {
+            List<string> names = new List<string>(joined.Split(new string[] { "; " }, StringSplitOptions.None));
+            names.Remove(name);
+            return string.Join("; ", names);
         }
     }
 }
