@@ -93,13 +93,19 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         }
 
         /// <summary>
-        /// Save follows the most recent validation event only. An added error disables it and a
-        /// removed one enables it. No count of outstanding errors is kept.
+        /// Save follows the count of outstanding validation errors. An added error disables it;
+        /// it is enabled again only when no errors remain and the workflow is not read-only.
         /// </summary>
         protected void OnValidationError(object sender, ValidationErrorEventArgs e)
         {
-              EnableSaveButton(e.Action == ValidationErrorEventAction.Removed);
+              if (e.Action == ValidationErrorEventAction.Added)
+                  validationErrorCount++;
+              else if (validationErrorCount > 0)
+                  validationErrorCount--;
+              EnableSaveButton(validationErrorCount == 0 && !(ViewModel != null && ViewModel.IsReadOnly));
         }
+
+        private int validationErrorCount;
 
         #region Helper methods
 

@@ -128,7 +128,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         /// <summary>
         /// Counts validation errors bubbled up from any input in the grid. Save is disabled on the
         /// first added error and re-enabled only when the count returns to zero, after every added
-        /// error has been removed.
+        /// error has been removed, and never on a read-only workflow.
         /// </summary>
         private void OnValidationError(object sender, ValidationErrorEventArgs e)
         {
@@ -140,7 +140,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             else
             {
                 --errorsCount;
-                if (errorsCount == 0)
+                if (errorsCount == 0 && !vm.IsReadOnly)
                 {
                     btnSave.IsEnabled = true;
                 }
