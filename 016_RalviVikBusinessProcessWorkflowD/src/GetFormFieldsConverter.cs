@@ -31,7 +31,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // leave the last field out of the list
                 var targetedCollection = customOrder;
                 decisionFields = new List<DWFormField>();
-                decisionFields.Add(customOrder.Last());
+                if (customOrder.Count > 0)
+                    decisionFields.Add(customOrder.Last());
                 // Except also collapses duplicates, and it removes every field equal to the last
                 // one.
                 var res = targetedCollection.Except(decisionFields);
