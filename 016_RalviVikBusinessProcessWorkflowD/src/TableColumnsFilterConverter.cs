@@ -15,7 +15,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             List<DataField> DataFieldsList;
-            if (values[0] != null && values[1] != null)
+            if (values[0] is List<DataField> && values[1] is Type)
             {
                 //filter the data fields in values[0] by the type in values[1]:
                 string fieldType = RalviVik.Activities.Globals.NetTypeToRalviVikType((Type)values[1]).ToString();
