@@ -460,7 +460,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                         }
                         else if (currentDecisionField.IsMultiselect)
                         {
-                            if (currentDecisionField.DataType == DesignService.DataTypeEnum.External || currentDecisionField.DataType == DesignService.DataTypeEnum.Dimension || currentDecisionField.DataType == DesignService.DataTypeEnum.Payment)
+                            if (currentDecisionField.DataType == DesignService.DataTypeEnum.External || currentDecisionField.DataType == DesignService.DataTypeEnum.Dimension || currentDecisionField.DataType == DesignService.DataTypeEnum.Payment || currentDecisionField.DataType == DesignService.DataTypeEnum.String || currentDecisionField.DataType == DesignService.DataTypeEnum.Date || currentDecisionField.DataType == DesignService.DataTypeEnum.Int)
                             {
                                 var items = new ObservableCollection<object>();
                                 foreach (var a in currentDecisionField.SelectListValues)
@@ -963,8 +963,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // Any exception ends collection at the point where it happens. The fields gathered up
-            // to then stay in CurrentAction.Fields, and the button is still disabled below.
+            // Any exception ends collection at the point where it happens and its message is shown.
+            // The fields gathered up to then stay in CurrentAction.Fields, and the button is still
+            // disabled below.
             try
             {
                 //Gets the StackPanel containing the fields.
@@ -1074,8 +1075,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             // Disabling after each confirm means a field event must run the check again before the
             // next confirm.
