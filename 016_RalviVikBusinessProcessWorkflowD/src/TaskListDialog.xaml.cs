@@ -128,10 +128,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
             _variables = Variables;
 
-            // Controller-only columns are removed from the caller's definition itself, before the
-            // grid is built, so they are also gone from the saved definition even if the dialog is
-            // cancelled.
-            wfvm.TaskViewDefinition.Columns.RemoveAll(c => c.IsForControllerOnly);
+            // Controller-only columns are left out of the grid when it is built; the caller's
+            // definition itself is changed only on OK.
 
             TaskViewDefinition = wfvm.TaskViewDefinition;
 
@@ -179,8 +177,6 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
             _variables = Variables;
 
-            wfvm.TaskViewDefinition.Columns.RemoveAll(c => c.IsForControllerOnly);
-
             TaskViewDefinition = wfvm.TaskViewDefinition;
 
             ColumnsList = ConvertDefinitionToTaskColumn(TaskViewDefinition, Variables);
@@ -202,7 +198,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             // The order of the result follows the definition's columns; a column whose
             // PropertyName matches no variable is dropped, and a name found under several keys
             // yields one row per match.
-            foreach (TaskViewColumn column in taskViewDefinition.Columns)
+            foreach (TaskViewColumn column in taskViewDefinition.Columns.Where(c => !c.IsForControllerOnly))
             {
                 foreach(KeyValuePair < string, IList<DWVariable >> pair in Variables)
                 {
@@ -335,7 +331,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     foreach (TaskListColumn column in ColumnsList)
                     {
                         DataGridTextColumn newColumn = new DataGridTextColumn();
-                        newColumn.Header = column.ColumnVariable.DisplayName;
+                        newColumn.Header = column.ColumnVariable != null ? column.ColumnVariable.DisplayName : null;
                         dgReview.Columns.Add(newColumn);
                     }
                 }
@@ -346,6 +342,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         {
             var control = sender as ComboBox;
             int currentRowIndex = DataGridRow.GetRowContainingElement(control).GetIndex();
+            if (dgTaskColumns.SelectedCells.Count < 4)
+                return;
             var columnIndex = dgTaskColumns.SelectedCells[3].Column;
             var row = dgTaskColumns.SelectedItem;
         }
@@ -464,7 +462,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 {
                     // Rows without a chosen field are left out of the Review grid, so its column
                     // count can be smaller than ColumnsList.
-                    if (column.ColumnVariable.DisplayName != null)
+                    if (column.ColumnVariable != null && column.ColumnVariable.DisplayName != null)
                     {
                         DataGridTextColumn newColumn = new DataGridTextColumn();
                         newColumn.Header = column.ColumnVariable.DisplayName;
@@ -526,7 +524,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 foreach (var taskcol in temp)
                 {
-                    if (taskcol.ColumnVariable.DisplayName == column.Header.ToString())
+                    if (taskcol.ColumnVariable != null && taskcol.ColumnVariable.DisplayName == column.Header as string)
                     {
                         // Each row is moved to its column's new DisplayIndex, making ColumnsList
                         // follow the order shown in the Review grid.
