@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using Resources = RalviVik.BPW.DesignerResources.Resources;
@@ -389,7 +390,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 // Decimals are stored as scaled digits without a separator. With
                 // AdditionalParameter 2, "12.345" rounds to 12.35, formats with "0.00" as "12.35"
-                // and is stored as "1235". Parsing and formatting use the current culture.
+                // and is stored as "1235". Parsing uses the current culture and formatting the
+                // invariant one, so the separator removed is always ".".
                 if (indexModification.SelectedField.ValueType == typeof (decimal))
                 {
                     // Number of decimal places. If AdditionalParameter does not parse, 0 is used.
@@ -401,7 +403,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     preparedValue = Decimal.Round(preparedValue, value, MidpointRounding.AwayFromZero);
                     var s = new string('0', value);
                     s = "0." + s;
-                    filterField.Value = preparedValue.ToString(s).Replace(".", string.Empty);
+                    filterField.Value = preparedValue.ToString(s, CultureInfo.InvariantCulture).Replace(".", string.Empty);
                 }
                 else
                 {
@@ -487,7 +489,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         }
         /// <summary>
         /// Inserts at Count - 1, just before the last row, so the trailing hidden row stays last.
-        /// The new row's Index equals that position.
+        /// The new row's Index is one above the highest Index in the list.
         /// </summary>
         private void OnImAddConditionClicked()
         {
@@ -500,11 +502,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             var index = BeforeIndexModifications.Count - 1;
             if (BeforeIndexModifications.Count == 0)
             {
+                index = 0;
                 EmptyItemVisibility = Visibility.Collapsed;
                 BeforeIndexVisibility = Visibility.Visible;
             }
 
-            var im = new IndexModifications(index, false, FCFields);
+            var im = new IndexModifications(BeforeIndexModifications.Select(i => i.Index).DefaultIfEmpty(-1).Max() + 1, false, FCFields);
             im.AddConditionClicked += OnImAddConditionClicked;
             im.RemConditionClicked += OnImRemConditionClicked;
             im.UpdateTextBox();
@@ -545,7 +548,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 AfterIndexModifications[0].MinusButtonVisibility = Visibility.Visible;
             }
             // Same positioning as the before-list: the new row goes ahead of the last row.
-            var im = new IndexModifications(AfterIndexModifications.Count - 1, SelectedTrigger.Value != DocumentChangeRuleKind.NewDocuments, FCFields);
+            var im = new IndexModifications(AfterIndexModifications.Select(i => i.Index).DefaultIfEmpty(-1).Max() + 1, SelectedTrigger.Value != DocumentChangeRuleKind.NewDocuments, FCFields);
             im.AddConditionClicked += OnImAddConditionClickedAfter;
             im.RemConditionClicked += OnImRemConditionClickedAfter;
             im.UpdateTextBox();
