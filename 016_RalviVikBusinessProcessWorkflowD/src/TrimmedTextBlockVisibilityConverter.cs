@@ -35,7 +35,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             }
             else if (comboBox != null)
             {
-                // Assumes a non-null SelectedValue.
+                // With no selected value there is no text to trim.
+                if (comboBox.SelectedValue == null)
+                    return Visibility.Collapsed;
                 formatedText = new FormattedText(
                   comboBox.SelectedValue.ToString(),
                   System.Globalization.CultureInfo.CurrentUICulture,
