@@ -111,9 +111,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     isValid = decimal.TryParse(text, NumberStyles.Float, null, out result);
                     if (isValid)
                     {
-                        var regex = new Regex(@"[0-9]*[^0-9]{1}[0-9]*");
-                        // Requires the parsed value's text to contain a non-digit, so a whole
-                        // number such as "5" fails when decimal places are expected.
+                        var regex = new Regex(@"^-?[0-9]+[^0-9]{1}[0-9]{1," + decimals + "}$");
+                        // Requires the parsed value's text to have a separator followed by at most
+                        // decimals digits, so a whole number such as "5" fails when decimal places
+                        // are expected.
                         isValid = regex.IsMatch(result.ToString());
                     }
                 }

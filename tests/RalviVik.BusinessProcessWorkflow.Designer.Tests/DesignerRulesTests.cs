@@ -67,6 +67,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Tests
 		[InlineData("5.0", "0", false)]
 		[InlineData("5.25", "2", true)]
 		[InlineData("5", "2", false)]
+		[InlineData("5.255", "2", false)]
 		[InlineData("five", "2", false)]
 		[InlineData("5", null, false)]
 		public void AValueForADecimalFieldFitsItsDecimalPlaces(string text, string places, bool valid)
