@@ -59,7 +59,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 			typeof(VariablesPickerControl), new UIPropertyMetadata());
 
 		public static readonly DependencyProperty ShowFCFieldsProperty =
-			DependencyProperty.Register("ShowFCFieldsFields", typeof(bool),
+			DependencyProperty.Register("ShowFCFields", typeof(bool),
 			typeof(VariablesPickerControl), new UIPropertyMetadata());
 
 		public static readonly DependencyProperty ShowOperatorsProperty =
