@@ -81,6 +81,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         /// True if some changement has been made in TriggerConditions panel
         /// </summary>
         public bool IsTrigCondsChanged { get; set; }
+        private bool isNotDesigner;
         /// <summary>
         /// publish settings
         /// </summary>
@@ -125,11 +126,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             if (wf.Name == null)
             {
                 wf.Name = BpWfServer.GetDefaultWorkflowName("Workflow");
+                btnOK.IsEnabled = true;
             }
             else
             {
                 if (!Global.IsDesigner(Global.CurrentUserId, wf.Id))
                 {
+                    isNotDesigner = true;
                     btnOK.IsEnabled = false;
                 }
                 else
@@ -137,8 +140,6 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                     btnOK.IsEnabled = true;
                 }
             }
-
-            btnOK.IsEnabled = true;
 
             FinishWorkflowInitialization(wf, version);
         }
@@ -342,9 +343,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 return true;
             else
             {
-                foreach (var ff in (this.Version.PublishSettings.Filter.DocFields))
+                for (int i = 0; i < publishSettings.Filter.DocFields.Count(); i++)
                 {
-                    foreach (var ff2 in publishSettings.Filter.DocFields)
+                    var ff = this.Version.PublishSettings.Filter.DocFields.ElementAt(i);
+                    var ff2 = publishSettings.Filter.DocFields.ElementAt(i);
                     {
                         if ((ff.Name != ff2.Name)
                             || (ff.Operand.OperationType != ff2.Operand.OperationType)
@@ -352,9 +354,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                             return true;
                     }
                 }
-                foreach (var ff in (this.Version.PublishSettings.FilterAfter.DocFields))
+                for (int i = 0; i < publishSettings.FilterAfter.DocFields.Count(); i++)
                 {
-                    foreach (var ff2 in publishSettings.FilterAfter.DocFields)
+                    var ff = this.Version.PublishSettings.FilterAfter.DocFields.ElementAt(i);
+                    var ff2 = publishSettings.FilterAfter.DocFields.ElementAt(i);
                     {
                         if ((ff.Name != ff2.Name)
                             || (ff.Operand.OperationType != ff2.Operand.OperationType)
@@ -427,10 +430,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
         private void Validate()
         {
-            // When both lists have fewer than two rows, no row is checked and OK is enabled.
+            // When both lists have fewer than two rows, no row is checked and OK is enabled for a
+            // designer of the workflow.
             if (ListControlAfter.Items.Count < 2 && ListControlBefore.Items.Count < 2)
             {
-                btnOK.IsEnabled = true;
+                btnOK.IsEnabled = !isNotDesigner;
                 return;
 
             }
@@ -451,7 +455,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 }
             }
 
-            btnOK.IsEnabled = !errorValidate;
+            btnOK.IsEnabled = !errorValidate && !isNotDesigner;
         }
         #region UI Events
         /// <summary>
