@@ -157,6 +157,7 @@ namespace RalviVik.BPW.Infrastructure
                 string sourceFieldName = (this.Source as FormFieldDataHandler).PropertyName;
                 Field field = decision.Fields.Where(fld => fld.VariableName == sourceFieldName).First();
                 assignmentSourceValue = field.Value;
+                destinationValue = assignmentSourceValue;
             }
             // Only KeywordList destinations accept many values. Every other type gets a single
             // value.
