@@ -112,5 +112,17 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 			Assert.Equal(new object[] { "Invoice 7", 12 }, read.TaskView.Values.ToArray());
 			Assert.Equal("Anna", read.StopWorkflowInfo.User.Name);
 		}
+
+		[Fact]
+		public void InstanceRecordKeepsItsContextProperties()
+		{
+			var record = new InstanceXmlData();
+			record.ContextProperties.Add(new FieldValue { Name = "GV_AMOUNT", Value = 3 });
+
+			var read = new InstanceXmlData(record.Serialize());
+
+			Assert.Equal("GV_AMOUNT", read.ContextProperties.Single().Name);
+			Assert.Equal(3, read.ContextProperties.Single().Value);
+		}
 	}
 }

@@ -101,11 +101,11 @@ namespace RalviVik.BPW.Infrastructure
         /// <param name="xml"></param>
         public InstanceXmlData(string xml)
         {
-            // Only TaskView and StopWorkflowInfo are copied across; ContextProperties from the XML
-            // is dropped and comes back as an empty list on first access.
+            // TaskView, StopWorkflowInfo and ContextProperties are copied across from the XML.
             InstanceXmlData data = DeserializeGeneric<InstanceXmlData>(xml);
             this.TaskView = data.TaskView;
             this.StopWorkflowInfo = data.StopWorkflowInfo;
+            this.ContextProperties = data.ContextProperties;
         }
 
         [DataMember(Name = "TaskView")]
