@@ -26,11 +26,13 @@ namespace RalviVik.BPW.Infrastructure
         }
 
         /// <summary>
-        /// Copies only ServiceAddress; Method stays null and TargetNamespace keeps its default.
+        /// Copies ServiceAddress, Method and TargetNamespace from the given instance.
         /// </summary>
         public DWExtWebService(DWExtWebService webService)
         {
             this.ServiceAddress = webService.ServiceAddress;
+            this.Method = webService.Method;
+            this.targetNamespace = webService.targetNamespace;
         }
 
         public string TargetNamespace { get { return targetNamespace; } set { targetNamespace = (value.EndsWith("/")) ? value : value + "/"; } }
