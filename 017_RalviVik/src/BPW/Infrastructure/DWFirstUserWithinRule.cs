@@ -3,7 +3,7 @@ using System;
 namespace RalviVik.BPW.Infrastructure
 {
     /// <summary>
-    /// Equality is by RuleID. Hashing is by reference, as in DWSubstitutionRule.
+    /// Equality is by RuleID. Hashing is by RuleID.
     /// </summary>
     [Serializable]
     public class DWFirstUserWithinRule
@@ -21,7 +21,7 @@ namespace RalviVik.BPW.Infrastructure
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.RuleID.GetHashCode();
         }
     }
 }
