@@ -3,8 +3,8 @@ using System;
 namespace RalviVik.BPW.Infrastructure
 {
     /// <summary>
-    /// Equality is by ID. GetHashCode stays reference-based, so equal rules can land in different
-    /// hash buckets. Use DWSubstitutionRuleComparer for sets and dictionaries.
+    /// Equality is by ID. GetHashCode is derived from ID, so equal rules land in the same
+    /// hash bucket. DWSubstitutionRuleComparer may also be used for sets and dictionaries.
     /// </summary>
     [Serializable]
     public class DWSubstitutionRule : IExternalEntity
@@ -26,7 +26,7 @@ namespace RalviVik.BPW.Infrastructure
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.ID.GetHashCode();
         }
     }
 }
