@@ -163,10 +163,10 @@ namespace RalviVik.BPW.Infrastructure
         public static bool operator ==(DWVariable firstVariable, DWVariable secondVariable)
         {
             return firstVariable.IsFCSystemField == secondVariable.IsFCSystemField
-                   && firstVariable.AdditionalParameter == secondVariable.AdditionalParameter
+                   && Equals(firstVariable.AdditionalParameter, secondVariable.AdditionalParameter)
                    && firstVariable.DisplayName == secondVariable.DisplayName
                    && firstVariable.RalviVikDBName == secondVariable.RalviVikDBName
-                   && firstVariable.RalviVikType == secondVariable.RalviVikType
+                   && Equals(firstVariable.RalviVikType, secondVariable.RalviVikType)
                    && firstVariable.Name == secondVariable.Name
                    && firstVariable.ValueType == secondVariable.ValueType;
         }
