@@ -285,7 +285,7 @@ namespace RalviVik.BPW.Infrastructure
                 return string.Empty;
             }
             PropertyDescriptorCollection descriptors = context.DataContext.GetProperties();
-            foreach (var desc in descriptors)
+            foreach (var desc in descriptors.Cast<PropertyDescriptor>().OrderByDescending(d => d.Name.Length))
             {
                 string propName = (desc as PropertyDescriptor).Name;
                 if (whereClause.Contains(propName))
@@ -295,7 +295,7 @@ namespace RalviVik.BPW.Infrastructure
                         object value = (desc as PropertyDescriptor).GetValue(context.DataContext);
                         string stringValue = value != null ? value.ToString() : "";
                         string type = (desc as PropertyDescriptor).PropertyType.Name;
-                        if (type.Equals("String") && stringValue.Contains("'"))
+                        if (stringValue.Contains("'"))
                         {
                             stringValue = stringValue.Replace("'", "''");
                         }
