@@ -37,6 +37,21 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 		}
 
 		[Fact]
+		public void MemoryQueueStopsSendingToARemovedListener()
+		{
+			IEventsQueue queue = new MemoryEventsQueue();
+			var sent = 0;
+			EventHandler<BpwEventsDataArgs> listener = (sender, e) => sent++;
+			queue.SendEventsHandler += listener;
+			queue.SendEventsHandler -= listener;
+
+			queue.Enqueue(new EventData());
+			queue.StartSending();
+
+			Assert.Equal(0, sent);
+		}
+
+		[Fact]
 		public void DebugQueueTakesNothing()
 		{
 			IEventsQueue queue = new DebugEventsQueue();

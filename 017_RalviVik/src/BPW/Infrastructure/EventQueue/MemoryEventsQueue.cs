@@ -134,8 +134,8 @@ namespace RalviVik.BPW.Infrastructure.EventQueue
             {
                 if (SendEventsEvent == null)
                 {
-                    // Storing value.Invoke gives a delegate instance to lock on in later calls.
-                    SendEventsEvent = value.Invoke;
+                    // Storing value gives a delegate instance to lock on in later calls.
+                    SendEventsEvent = value;
                 }
                 else
                 {
