@@ -116,12 +116,16 @@ namespace RalviVik.BPW.Infrastructure.Extensions
                                                        xNS.GetName("RalviVikDocumentId"),
                                                        xNS.GetName("RalviVikFileCabinetId"),
                                                        xNS.GetName("TaskState"),
+                                                       xNS.GetName("DocumentVersionId")
+                                                   };
+
+            List<XName> binaryPromotedProperties = new List<XName>()
+                                                   {
                                                        xNS.GetName("ContextProperties"),
-                                                       xNS.GetName("DocumentVersionId"),
                                                        xNS.GetName("Resurrector")
                                                    };
 
-            store.Promote(typeof(WSPersistParticipantExt).Name, promotedProperties, null);
+            store.Promote(typeof(WSPersistParticipantExt).Name, promotedProperties, binaryPromotedProperties);
         }
 
         /// <summary>
