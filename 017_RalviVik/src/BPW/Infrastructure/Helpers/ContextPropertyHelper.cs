@@ -35,10 +35,12 @@ namespace RalviVik.BPW.Infrastructure.Helpers
         public static T GetPropertyValue<T>(NativeActivityContext context, String property)
         {
             PropertyDescriptor propDesc = ContextPropertyHelper.GetPropertyFromContext(context, property);
-            // A missing property is only logged; the following GetValue then throws a
-            // NullReferenceException.
+            // A missing property is logged and the default value of T is returned.
             if (propDesc == null)
+            {
                 DWLog.Error(string.Format("Missing property in context {0}", property));
+                return default(T);
+            }
 
             // The cast throws when the stored value is not of type T.
             return (T)propDesc.GetValue(context.DataContext);
