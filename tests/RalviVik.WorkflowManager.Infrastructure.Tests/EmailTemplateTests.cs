@@ -27,6 +27,14 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 		}
 
 		[Fact]
+		public void TemplateWithCurlyBracesComesBack()
+		{
+			const string styled = "<style>p {color: red}</style>Dear [GV_NAME]";
+
+			Assert.Equal(styled, new EmailBody(styled).ToString());
+		}
+
+		[Fact]
 		public void SettingsCompareByTemplatesAndRecipients()
 		{
 			var first = new SendEmailSettings { Subject = new EmailBody("Task [WF_TASK_NAME]"), Body = new EmailBody(Template) };

@@ -244,6 +244,10 @@ namespace RalviVik.BPW.Infrastructure
                                 formatParams.Add(String.Empty);
                             }
                         }
+                        else
+                        {
+                            formatParams.Add(String.Empty);
+                        }
                     }
 
                     subject = Subject.ReplaceValues(formatParams.ToArray());
@@ -303,8 +307,8 @@ namespace RalviVik.BPW.Infrastructure
                             try
                             {
                                 // The instance id is parsed as a Guid only to check it. If it is
-                                // missing or not a Guid, the exception skips this link and nothing
-                                // is added for it.
+                                // missing or not a Guid, the exception skips this link and an empty
+                                // entry is added for it.
                                 PropertyDescriptor descriptor = properties.Find("WF_WORKFLOW_INSTANCE_ID", true);
                                 new Guid(descriptor.GetValue(context).ToString());
 
@@ -321,17 +325,18 @@ namespace RalviVik.BPW.Infrastructure
                                         body = CreateTaskIntegrationUrl(context, server,IntegrationTypeEnum.TaskList);
                                         break;
                                 }
-                                // An empty URL adds no entry for this link.
+                                // An empty URL adds an empty entry for this link.
                                 if (!String.IsNullOrEmpty(body))
                                 {
-                                    // For link captions that name a variable, the stored holder
-                                    // name is replaced by the variable's value, unless that value
+                                    string caption = holder.Name;
+                                    // For link captions that name a variable, the shown caption
+                                    // is replaced by the variable's value, unless that value
                                     // is empty.
                                     if (holder.Name.StartsWith("WF_")
                                         || holder.Name.StartsWith("GV_"))
                                     {
                                         propVal = GetPropertyValue(context, holder.Name, properties, coreData, server);
-                                        holder.Name = string.IsNullOrEmpty(propVal) ? holder.Name : propVal.ToString();
+                                        caption = string.IsNullOrEmpty(propVal) ? holder.Name : propVal.ToString();
                                     }
                                     else if (holder.Name.StartsWith("DW_"))
                                     {
@@ -346,11 +351,11 @@ namespace RalviVik.BPW.Infrastructure
                                                 // name.
                                                 if ((DateTime)dateValue == DateTime.MinValue)
                                                 {
-                                                    holder.Name = holder.Name;
+                                                    caption = holder.Name;
                                                 }
                                                 else
                                                 {
-                                                    holder.Name = ((DateTime)dateValue).ToShortDateString();
+                                                    caption = ((DateTime)dateValue).ToShortDateString();
                                                 }
 
                                             }
@@ -358,7 +363,7 @@ namespace RalviVik.BPW.Infrastructure
                                                 if (dateValue != null)
                                                 {
 
-                                                    holder.Name = String.IsNullOrEmpty(dateValue.ToString()) ? holder.Name : dateValue.ToString();
+                                                    caption = String.IsNullOrEmpty(dateValue.ToString()) ? holder.Name : dateValue.ToString();
                                                 }
 
                                         }
@@ -366,11 +371,17 @@ namespace RalviVik.BPW.Infrastructure
                                     // Both URL and caption are encoded. The caption "none", which
                                     // marks a link written without a name, is replaced by the URL
                                     // itself.
-                                    formatParams.Add("<a href=\"" + WebUtility.HtmlEncode(body) + "\">" + WebUtility.HtmlEncode(holder.Name == "none" ? body : holder.Name) + "</a>");
+                                    formatParams.Add("<a href=\"" + WebUtility.HtmlEncode(body) + "\">" + WebUtility.HtmlEncode(holder.Name == "none" ? body : caption) + "</a>");
+                                }
+                                else
+                                {
+                                    formatParams.Add(String.Empty);
                                 }
                             }
                             catch (System.Exception)
-                            { }
+                            {
+                                formatParams.Add(String.Empty);
+                            }
 
                         }
                     }
@@ -678,7 +689,11 @@ namespace RalviVik.BPW.Infrastructure
                         }
                 }
             }
-            return String.Format(Text, toStringList.ToArray());
+            return Regex.Replace(Text, @"\{(\d{1,9})\}", m =>
+            {
+                int idx = int.Parse(m.Groups[1].Value);
+                return idx < toStringList.Count ? toStringList[idx] : m.Value;
+            });
         }
 
         /// <summary>
