@@ -77,7 +77,7 @@ namespace RalviVik.BPW.Infrastructure
                     lines.RemoveAt(lines.Count-1);
 
 
-                throw new Exception(lines[0],ex);
+                throw new Exception(lines.Count > 0 ? lines[0] : ex.Message, ex);
             }
         }
 
