@@ -75,8 +75,8 @@ namespace RalviVik.BPW.Infrastructure
                 newValue = UnNormalizeValue(reassign.NewUsers);
                 newLabel.DataType = DataTypeEnum.SingleUser;
             }
-            // With none of the three filled, newValue stays null and the ToString on the Value
-            // below throws a NullReferenceException.
+            // With none of the three filled, newValue stays null and the field below gets a size
+            // of 0.
             if (newValue is List<ExternalEntity>)
             {
                 var multiValue = newValue as List<ExternalEntity>;
@@ -88,7 +88,7 @@ namespace RalviVik.BPW.Infrastructure
             newLabel.Label = "ReassignedTo";
             // The length of the shown text, e.g. "Anna, Ben" gives 9, so the field is sized to its
             // current value.
-            newLabel.AdditionalParameter = (newLabel.Value).ToString().Length;
+            newLabel.AdditionalParameter = newLabel.Value == null ? 0 : (newLabel.Value).ToString().Length;
             return newLabel;
         }
 
