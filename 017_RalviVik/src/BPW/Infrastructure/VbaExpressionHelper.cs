@@ -58,7 +58,7 @@ namespace RalviVik.BPW.Infrastructure
                     dwValuePrefix = string.Empty;
                 }
 
-                foreach (var item in dwValue)
+                foreach (var item in dwValue.OrderByDescending(i => i.Key.Length))
                 {
                     if (expression.Contains(dwValuePrefix+item.Key))
                     {
@@ -72,12 +72,11 @@ namespace RalviVik.BPW.Infrastructure
             var props = GetSortedProperties(context.DataContext.GetProperties());
             foreach (PropertyDescriptor prop in props)
             {
-                // Plain substring match, so a property name can also be replaced inside a literal
-                // that an earlier step inserted.
+                // Plain substring match, but text inside quoted string literals is left untouched.
                 if (expression.Contains(prop.Name))
                 {
                     var propValue = prop.GetValue(context.DataContext);
-                    expression = expression.Replace(prop.Name, GetValueAsString(propValue, prop.PropertyType));
+                    expression = ReplaceOutsideLiterals(expression, prop.Name, GetValueAsString(propValue, prop.PropertyType));
                 }
             }
 
@@ -132,6 +131,37 @@ namespace RalviVik.BPW.Infrastructure
             //When the property will be [PropertyName] longer then [PropertyNameLonger] we have a problem with replacing it
             //this is why we ordering all properties by their name length
             return items.OrderByDescending(p => p.Name.Length).ToList();
+        }
+
+        private static string ReplaceOutsideLiterals(string text, string name, string value)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return text;
+            }
+            var sb = new System.Text.StringBuilder();
+            var inLiteral = false;
+            var i = 0;
+            while (i < text.Length)
+            {
+                if (text[i] == '"')
+                {
+                    inLiteral = !inLiteral;
+                    sb.Append(text[i]);
+                    i++;
+                }
+                else if (!inLiteral && string.CompareOrdinal(text, i, name, 0, name.Length) == 0)
+                {
+                    sb.Append(value);
+                    i += name.Length;
+                }
+                else
+                {
+                    sb.Append(text[i]);
+                    i++;
+                }
+            }
+            return sb.ToString();
         }
 
         /// <summary>
