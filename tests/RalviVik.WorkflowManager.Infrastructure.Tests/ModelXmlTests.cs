@@ -124,5 +124,18 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 			Assert.Equal("GV_AMOUNT", read.ContextProperties.Single().Name);
 			Assert.Equal(3, read.ContextProperties.Single().Value);
 		}
+
+		[Fact]
+		public void ActivityRecordKeepsItsOverdueAndTimeout()
+		{
+			var record = new WorkflowActivityXmlData();
+			record.Overdue.Time = 2;
+			record.TimeOut.Time = 5;
+
+			var read = new WorkflowActivityXmlData(record.Serialize());
+
+			Assert.Equal(2, read.Overdue.Time);
+			Assert.Equal(5, read.TimeOut.Time);
+		}
 	}
 }

@@ -21,6 +21,8 @@ namespace RalviVik.BPW.Infrastructure
         {
             WorkflowActivityXmlData data = (WorkflowActivityXmlData) this.Deserialize(xml);
             this.Prefills = data.Prefills;
+            this.Overdue = data.Overdue;
+            this.TimeOut = data.TimeOut;
         }
         #region BaseXmlDataColumn
         [DataMember]
