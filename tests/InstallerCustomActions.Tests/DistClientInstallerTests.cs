@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using DistClient_CustomActions;
+using DistClient_CustomActions.RenraFen.Enumerations;
 using DistClient_CustomActions.RenraFen.InstallHelpers;
 using Microsoft.Win32;
 using Xunit;
@@ -99,6 +100,15 @@ namespace InstallerCustomActions.Tests
             InstallContext oContext = new InstallContext();
             InstallException oError = Assert.Throws<InstallException>(() => modInstallHelpers.GetContextParameterValue(ref oContext, "TARGETFOLDER", true));
             Assert.Equal("TARGETFOLDER argument not specified.", oError.Message);
+        }
+
+        [Fact]
+        public void SetServiceStartupType_WritesTheStartValue()
+        {
+            string sKey = @"SYSTEM\CurrentControlSet\Services\StartupTypeTest";
+            Registry.LocalMachine.CreateSubKey(sKey).SetValue("Start", 2, RegistryValueKind.DWord);
+            modInstallHelpers.SetServiceStartupType("StartupTypeTest", modEnums.enServiceStartupTypes.SERVICE_STARTUP_MANUAL);
+            Assert.Equal(3, Registry.LocalMachine.OpenSubKey(sKey).GetValue("Start"));
         }
 
         // The Distributer server's port, fixed in the code (modInstallHelpers.K_S_DISTCLIENT_PORT).

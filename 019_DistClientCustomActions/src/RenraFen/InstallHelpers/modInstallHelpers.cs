@@ -887,7 +887,7 @@ namespace DistClient_CustomActions.RenraFen.InstallHelpers
                     try
                     {
                         // Do it nicely.
-                        RegistryKey i_oKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + sServiceName, false);
+                        RegistryKey i_oKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + sServiceName, true);
 
                         if (i_oKey != null)
                         {
@@ -1522,7 +1522,7 @@ namespace DistClient_CustomActions.RenraFen.InstallHelpers
 
         /// <summary>
         /// Runs sSQL on the open connection, joining scTran when given, and returns the rows
-        /// affected. The command is disposed on every path except the swallowed SqlException path.
+        /// affected. The command is disposed on every path.
         /// </summary>
         public static int ExecuteSQLCommandNonQuery(ref SqlConnection scConn, string sSQL, [Optional, DefaultParameterValue(null)] ref SqlTransaction scTran, bool bFailOnPKViolations = true)
         {
@@ -1546,16 +1546,19 @@ namespace DistClient_CustomActions.RenraFen.InstallHelpers
             }
             catch (SqlException oSqlExcep)
             {
-                // SqlException.ErrorCode is the HRESULT shared by every SQL Server error, so this
-                // test does not single out primary-key violations; with bFailOnPKViolations false,
-                // any SqlException is swallowed and the method returns 0.
-                if (oSqlExcep.ErrorCode != -2146232060 || bFailOnPKViolations)
+                // SqlException.Number 2627 is the SQL Server primary-key violation; with
+                // bFailOnPKViolations false, only that error is swallowed and the method returns 0.
+                if (oSqlExcep.Number != 2627 || bFailOnPKViolations)
                 {
                     if (oSqlCmd != null)
                     {
                         oSqlCmd.Dispose();
                     }
                     throw new InstallException(oSqlExcep.Message + " (" + oSqlExcep.ErrorCode.ToString()+ ")");
+                }
+                if (oSqlCmd != null)
+                {
+                    oSqlCmd.Dispose();
                 }
             }
             catch (Exception oExcep)
