@@ -200,6 +200,7 @@ namespace RapidTernTestVB.RapidTernTest
             // every key, mouse, focus, resize and text event raised during and after construction.
             base.KeyDown += BaseTextBoxMaskBox_KeyDown;
             base.KeyUp += BaseTextBoxMaskBox_KeyUp;
+            base.KeyPress += BaseTextBoxMaskBox_KeyPress;
             base.Leave += BaseTextBoxMaskBox_Leave;
             base.Enter += BaseTextBoxMaskBox_Enter;
             base.MouseDown += BaseTextBoxMaskBox_MouseDown;
@@ -629,6 +630,13 @@ namespace RapidTernTestVB.RapidTernTest
             var KeyUp1Event = this.KeyUp1Event;
             if (KeyUp1Event != null)
                 KeyUp1Event(sender, e);
+        }
+
+        private void BaseTextBoxMaskBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            var KeyPress1Event = this.KeyPress1Event;
+            if (KeyPress1Event != null)
+                KeyPress1Event(sender, e);
         }
 
         private void BaseTextBoxMaskBox_Leave(object sender, EventArgs e)
