@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using RalviVik.Jobs.Config;
 using RalviVik.Recognition.Deprecated;
 using RalviVik.RecognitionServer;
@@ -135,6 +137,17 @@ namespace RalviVik.Recognition.Tests
 			Assert.NotNull(table.PageTableResults);
 			Assert.Single(found.Items);
 			client.ClosePdf(opened.ContainerHandle);
+		}
+
+		[Fact]
+		public void MetadataWithAGroup_IsSerialized()
+		{
+			DataContractSerializer serializer = new DataContractSerializer(typeof(XmlMetadata));
+			MemoryStream stream = new MemoryStream();
+			serializer.WriteObject(stream, new XmlMetadata { Items = new Item[] { new ItemGroup { Name = "rows", GroupType = ItemGroupType.TableRows } } });
+			stream.Position = 0;
+			ItemGroup group = (ItemGroup)((XmlMetadata)serializer.ReadObject(stream)).Items.Single();
+			Assert.Equal(ItemGroupType.TableRows, group.GroupType);
 		}
 
 		[Fact]

@@ -112,14 +112,17 @@ namespace RalviVik.Recognition.Deprecated
 	{ }
 
 	/// <summary>
-	/// No member carries EnumMember, so the member names themselves are used as the serialized
-	/// values.
+	/// Each member carries EnumMember without a Value, so the member names themselves are used as
+	/// the serialized values.
 	/// </summary>
 	[DataContract(Namespace = "http://dev.ralvivik.com/recognition")]
 	public enum ItemGroupType
 	{
+		[EnumMember]
 		Element,
+		[EnumMember]
 		TableColumns,
+		[EnumMember]
 		TableRows
 	}
 }
