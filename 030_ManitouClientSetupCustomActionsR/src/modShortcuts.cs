@@ -136,7 +136,6 @@ namespace ManitouClient_Setup_CustomActions.RenraFen.Shortcuts
                 // ".lnk" is appended after BuildPath, so a name ending in a backslash still gives
                 // "folder\name.lnk" with the slash trimmed.
                 string fileName = BuildPath(false, sShortcutFolder, sShortcutName) + ".lnk";
-                Interaction.MsgBox(fileName);
                 
                 if ((Operators.CompareString(fileName, "", false) != 0))
                 {
