@@ -348,13 +348,13 @@ namespace QualaTix.NSNoteFiles
         {
             string name = String.Empty;
 
-            // Same stripping as SetDatabaseFilePath, using the last "Notes" in the path. Because
-            // that is the last match, a file whose own name contains "Notes" is cut at that point.
-            int n = filePath.LastIndexOf("Notes");
+            // Keeps whatever follows the last "Notes\\" folder in the path, with slashes and
+            // spaces removed.
+            int n = filePath.LastIndexOf("Notes\\");
             if (n > 0)
             {
+                n += "Notes\\".Length;
                 name = filePath.Substring(n, filePath.Length - n);
-                name = name.Replace("Notes", "");
                 name = name.Replace("/", "");
                 name = name.Replace("\\", "");
                 name = name.Trim();
