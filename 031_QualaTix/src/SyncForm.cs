@@ -79,6 +79,7 @@ namespace QualaTix
 
 		private void btnRunSync_Click(object sender, EventArgs e)
 		{
+			this.btnRunSync.Enabled = false;
 			this.RunSync();
 		}
 
@@ -127,7 +128,14 @@ namespace QualaTix
             // a connection error does not leave it open.
             if (this.syncService != null)
 			{
-                this.syncService.Close();
+				if (this.syncService.State == CommunicationState.Faulted)
+				{
+					this.syncService.Abort();
+				}
+				else
+				{
+					this.syncService.Close();
+				}
 			}
 
             this.syncService = new SyncComServiceSoapClient();
