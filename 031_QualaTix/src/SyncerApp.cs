@@ -65,8 +65,8 @@ namespace QualaTix
 
                 // Trailing backslashes are trimmed and exactly one is added back. For example,
                 // "C:\Data\\" and "C:\Data" both become "C:\Data\".
-                BravoTroDataDirectory = commandArgs[4].Trim(' ', '"', '\\') + @"\";
-                BravoTroDirectory = commandArgs[5].Trim(' ', '"', '\\') + @"\";
+                BravoTroDataDirectory = commandArgs[4].Trim(' ', '"').TrimEnd('\\') + @"\";
+                BravoTroDirectory = commandArgs[5].Trim(' ', '"').TrimEnd('\\') + @"\";
                 // The substring test matches SYNC, SYNCOPEN and SYNCCREATE, so all three need the
                 // note ID, category ID and version arguments. Parse throws on malformed numbers.
                 if (CurrentCommand.IndexOf("SYNC") >= 0)
