@@ -241,7 +241,14 @@ namespace QualaTix
 					}
 				}
 
-				currNoteFileNote = uploadNoteList.GetFirstUnloadedNote();
+				NSNoteFiles.NSNote nextNoteFileNote = uploadNoteList.GetFirstUnloadedNote();
+				// A queued note that its own note file does not supply is dropped from the upload list.
+				if (nextNoteFileNote == currNoteFileNote)
+				{
+					uploadNoteList.TheList.Remove(currNoteFileNote);
+					nextNoteFileNote = uploadNoteList.GetFirstUnloadedNote();
+				}
+				currNoteFileNote = nextNoteFileNote;
 			}
 			
 			// load the sources & authors....

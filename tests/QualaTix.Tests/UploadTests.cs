@@ -49,6 +49,30 @@ namespace QualaTix.Tests
             }
         }
 
+        /// <summary>A queued note that its note file does not hold is left out; the rest is uploaded.</summary>
+        [Fact]
+        public void AQueuedNoteMissingFromItsFileDoesNotHangTheUpload()
+        {
+            SyncComStore store = new SyncComStore();
+            int userID = store.AddUser(UserGUID);
+            store.SetSubscriptionValid(UserGUID, true);
+            int main = store.CreateNoteBook(userID, "BravoTroMain").NoteBookID;
+            int port = ProgramRun.FreePort();
+            using (new SyncComHost(store, port))
+            using (DesktopData desktop = new DesktopData())
+            {
+                desktop.WriteNotes("_NSMAIN_", "DAY05072020.dat", DesktopData.Note(7, "{N-7}", @"{\rtf1 text\par}", "text", DateTime.UtcNow));
+                File.WriteAllText(Path.Combine(desktop.Dir, "Upload.dat"),
+                    "9,BravoTroMain,_NSMAIN_,DAY05072020.dat\r\n7,BravoTroMain,_NSMAIN_,DAY05072020.dat\r\n");
+
+                ProgramResult result = ProgramRun.Start(port, "UPLOAD", UserGUID, DesktopData.DesktopGUID, desktop.Dir, desktop.Dir);
+
+                Assert.False(result.TimedOut);
+                Assert.Equal(new[] { "{N-7}" }, store.Notes.Select(n => n.Info.NoteGUID));
+                Assert.Equal(main, store.Notes.Single().Info.NoteBookID);
+            }
+        }
+
         [Fact]
         public void AnUnknownSyncGuidIsRefused()
         {
