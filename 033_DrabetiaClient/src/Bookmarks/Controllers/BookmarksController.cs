@@ -851,10 +851,11 @@ namespace Drabetia.Client.Bookmarks.Controllers
                 if (BookmarkExists != null)
                 {
                     // In an edit, the caller's object replaces the stored one at the same index.
-                    // IndexOf is applied to the old reference, so it still finds the slot being
-                    // replaced.
-                    propertiesView.Bookmarks[propertiesView.Bookmarks.IndexOf(BookmarkExists)] = bookmarkModel;
-                    SelectBookmark(propertiesView.Bookmarks.IndexOf(BookmarkExists));
+                    // IndexOf is applied to the old reference before the replacement, so it finds
+                    // the slot being replaced.
+                    int existingIndex = propertiesView.Bookmarks.IndexOf(BookmarkExists);
+                    propertiesView.Bookmarks[existingIndex] = bookmarkModel;
+                    SelectBookmark(existingIndex);
                 }
                 else
                 {
@@ -945,9 +946,9 @@ namespace Drabetia.Client.Bookmarks.Controllers
             }
             try
             {
-                // Playback is stopped before removal only when this bookmark's Id equals
+                // Playback is stopped before removal only when this bookmark's index equals
                 // CurrentPlaying. CurrentPlaying holds an index elsewhere in this class.
-                if (propertiesView.Bookmarks.CurrentPlaying == bookmarkModel.Id)
+                if (propertiesView.Bookmarks.CurrentPlaying != NO_BOOKMARK && propertiesView.Bookmarks.CurrentPlaying == propertiesView.Bookmarks.IndexOf(bookmarkModel))
                 {
                     PlayBookmarkStop();
                 }
@@ -1071,8 +1072,8 @@ namespace Drabetia.Client.Bookmarks.Controllers
                     }
                 }
                 // If some bookmark is playing and another is selected, playback moves to the
-                // selected one. This also indexes with -1 when the index is NO_BOOKMARK.
-                if (propertiesView.Bookmarks.CurrentPlaying != NO_BOOKMARK && propertiesView.Bookmarks.CurrentPlaying != index)
+                // selected one. A NO_BOOKMARK index leaves playback as it is.
+                if (propertiesView.Bookmarks.CurrentPlaying != NO_BOOKMARK && index != NO_BOOKMARK && propertiesView.Bookmarks.CurrentPlaying != index)
                 {
                     PlayBookmarkStart(propertiesView.Bookmarks[index]);
                 }
