@@ -208,7 +208,7 @@ namespace Drabetia.Client.Bookmarks.IO
                     { 
                         XDocument xmlDocument = XDocument.Load(currentJob.BookmarksFileName);
                         // Keeps the file's encoding so Write saves it back in the same one.
-                        bookmarksModel.XmlFileFormat = !string.IsNullOrEmpty(xmlDocument.Declaration.Encoding) ? xmlDocument.Declaration.Encoding : DefaultXmlFormat;
+                        bookmarksModel.XmlFileFormat = (xmlDocument.Declaration != null && !string.IsNullOrEmpty(xmlDocument.Declaration.Encoding)) ? xmlDocument.Declaration.Encoding : DefaultXmlFormat;
                         foreach (XElement bookmarkNode in xmlDocument.Descendants("Bookmark"))
                         {
                             try
