@@ -5,7 +5,7 @@ using System.Linq;
 namespace Drabetia.Client.Bookmarks.Models
 {
     /// <summary>
-    /// Bookmark list for one job. Equality is defined by the hash below, so two collections with
+    /// Bookmark list for one job. Equality compares job settings and bookmarks, so two collections with
     /// the same job settings and bookmarks compare equal.
     /// </summary>
     public class BookmarksCollection : BindingList<IJobBookmark>, IBookmarksCollection
@@ -141,9 +141,18 @@ namespace Drabetia.Client.Bookmarks.Models
 
         public override bool Equals(object o)
         {
-            // Equal hashes are treated as equality, so any object whose hash happens to match
-            // compares equal.
-            return (o != null && o.GetHashCode() == this.GetHashCode());
+            // Equal hashes are required, then job settings and bookmarks (in any order) are compared.
+            BookmarksCollection other = o as BookmarksCollection;
+            if (other == null || other.GetHashCode() != this.GetHashCode())
+                return false;
+            if (other._JobNumber != _JobNumber || other._BytesOfAudioPerSecond != _BytesOfAudioPerSecond
+                || other._IncludeFilesNamesInHashSig != _IncludeFilesNamesInHashSig)
+                return false;
+            if (_IncludeFilesNamesInHashSig && (!string.Equals(other._UserWorkingDirectory, _UserWorkingDirectory)
+                || !string.Equals(other._VoxFileName, _VoxFileName) || !string.Equals(other._XmlFileName, _XmlFileName)))
+                return false;
+            return other.Count == this.Count
+                && this.All(b => this.Count(x => Equals(x, b)) == other.Count(x => Equals(x, b)));
         }
 
         #endregion
