@@ -210,8 +210,16 @@ namespace Drabetia.Client.Bookmarks.Models
 
     public override bool Equals(object o)
     {
-      // Two objects are equal whenever their hashes match, and o must not be null.
-      return o.GetHashCode() == this.GetHashCode();
+      // Two bookmarks are equal when the fields that make up the hash match; null is never equal.
+      JobBookmark other = o as JobBookmark;
+      if (other == null)
+        return false;
+      return _Id == other._Id
+          && string.Equals(_Text, other._Text)
+          && _PositionSecs == other._PositionSecs
+          && _PositionMilliseconds == other._PositionMilliseconds
+          && (attachedFiles == other.attachedFiles
+              || (attachedFiles != null && other.attachedFiles != null && attachedFiles.SequenceEqual(other.attachedFiles)));
     }
 
 
