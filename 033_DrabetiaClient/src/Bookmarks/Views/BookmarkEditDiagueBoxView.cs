@@ -45,7 +45,7 @@ namespace Drabetia.Client.Bookmarks.Views
 
     private void BookmarkEditDiagueBoxView_Disposed(object sender, EventArgs e)
     {
-      Logger.Debug("BookmarkEditDiagueBoxView" + Handle + " has been disposed");
+      Logger.Debug("BookmarkEditDiagueBoxView" + GetHashCode() + " has been disposed");
     }
     public void Initialize(IJobBookmark bookmark)
     {
