@@ -168,7 +168,7 @@ namespace DrabeTia.Client.Bookmarks
             {
                 WAVEHEADER wavHdr = new WAVEHEADER();
 
-                using (FileStream fsSource = new FileStream(waveFilename, FileMode.Open))
+                using (FileStream fsSource = new FileStream(waveFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
 
                     fsSource.Seek(0, SeekOrigin.Begin);
