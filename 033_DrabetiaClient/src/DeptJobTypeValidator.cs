@@ -16,7 +16,7 @@ namespace DrabeTia.Client
             return lookupData.Tables["DEPTTYPE"].Rows.Cast<DataRow>().
                          Any(
                              x => 
-                                 Convert.ToInt32(x["DT_DEPTID"]) == deptId && Convert.ToInt32(x["DT_JOBTYPE"]) == jobTypeId 
+                                 (x.IsNull("DT_DEPTID") ? 0 : Convert.ToInt32(x["DT_DEPTID"])) == deptId && (x.IsNull("DT_JOBTYPE") ? 0 : Convert.ToInt32(x["DT_JOBTYPE"])) == jobTypeId 
                              );        
         }
     }
