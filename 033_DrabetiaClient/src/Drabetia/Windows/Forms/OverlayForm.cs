@@ -97,9 +97,9 @@ namespace DrabeTia.Windows.Forms
 
             try
             {
-                // When the overlay itself is the sender, removing the parent's handlers from it is
-                // a no-op; the parent keeps them until its own Disposed fires.
-                Form f = ((Form)sender);
+                // The parent's handlers are removed from the tracked parent form, whichever form
+                // is the sender.
+                Form f = parentForm ?? ((Form)sender);
 
                 f.Move -= owner_Move;
                 f.ResizeEnd -= OverlayForm_ResizeEnd;
@@ -238,7 +238,7 @@ namespace DrabeTia.Windows.Forms
             }
 
             // dont try to render zero alpha images.
-            if (this.owner.Width <= 0 || this.owner.Height <= 0)
+            if (this.owner.ClientSize.Width <= 0 || this.owner.ClientSize.Height <= 0)
             {
                 return;
             }
@@ -249,7 +249,7 @@ namespace DrabeTia.Windows.Forms
             {
                 // The bitmap starts fully transparent, so with no highlighted controls the overlay
                 // shows nothing.
-                Bitmap img = new Bitmap(owner.Width, owner.Height);
+                Bitmap img = new Bitmap(owner.ClientSize.Width, owner.ClientSize.Height);
                 Graphics g = Graphics.FromImage(img);
 
                 if (highlightControl.Count > 0)
