@@ -17,10 +17,10 @@ namespace DrabeTia.Client.Events.HotKeys
 	    /// Keys that would still type a character or act as an ordinary key when only Shift is
 	    /// held, so Shift alone cannot claim them.
 	    /// </summary>
-	    private readonly IEnumerable<int> needNonShiftModifier = RangeTo(Keys.D0, Keys.Z)
-		    .Concat(RangeTo(Keys.NumPad0, Keys.NumPad9))
-		    .Concat(RangeTo(Keys.Oem1, Keys.Oem102))
-		    .Concat(RangeTo(Keys.Space, Keys.Home))
+	    private readonly IEnumerable<int> needNonShiftModifier = RangeTo(Keys.D0, Keys.Z + 1)
+		    .Concat(RangeTo(Keys.NumPad0, Keys.NumPad9 + 1))
+		    .Concat(RangeTo(Keys.Oem1, Keys.Oem102 + 1))
+		    .Concat(RangeTo(Keys.Space, Keys.Home + 1))
 		    .Concat(new int[] { (int) Keys.Insert })
 		    .Concat(new int[] { (int) Keys.Help })
 		    .Concat(new int[] { (int) Keys.Multiply })
@@ -67,7 +67,7 @@ namespace DrabeTia.Client.Events.HotKeys
 	    /// Ctrl+Alt acts as AltGr on many layouts, so digits with both modifiers may be needed to
 	    /// type characters.
 	    /// </summary>
-	    private readonly IEnumerable<int> needNonAltGrModifier = RangeTo(Keys.D0, Keys.D9);
+	    private readonly IEnumerable<int> needNonAltGrModifier = RangeTo(Keys.D0, Keys.D9 + 1);
 
 	    public HotKeyValidator(IHotKeyBinder binder)
 	    {
