@@ -46,6 +46,17 @@ namespace DrabeTia.Client
                 // Any exception ends the whole walk, and it goes to the diagnostics logger rather
                 // than the audit log.
                 DirectoryRecursion(ParentDir);
+                if (System.IO.Directory.Exists(ParentDir))
+                {
+                    foreach (var file1 in System.IO.Directory.GetFiles(ParentDir))
+                    {
+                        FileVersionInfo fiVersion = FileVersionInfo.GetVersionInfo(file1);
+                        if (fiVersion.OriginalFilename == null)
+                            Log(",{0}", fiVersion.FileName);
+                        else
+                            Log("{0},{1}", fiVersion.FileVersion, fiVersion.OriginalFilename);
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -69,7 +80,7 @@ namespace DrabeTia.Client
             }
 
 
-            // Only subfolders are listed, so files directly in the starting folder never appear.
+            // Only subfolders are listed here; files directly in the starting folder are logged by FileLog.
             dirs = Directory.GetDirectories(ParentDir);
             foreach (var Dir in dirs)
             {
