@@ -16,7 +16,7 @@ namespace DrabeTia.Client
 
 
 			MD5CryptoServiceProvider Md5Hasher=new MD5CryptoServiceProvider();
-			FileStream F = new FileStream(filePath, FileMode.Open);
+			FileStream F = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
 			F.Position = 0;
             byte[] hash = Md5Hasher.ComputeHash(F);

@@ -42,6 +42,14 @@ namespace jalviNor.Tests
         }
 
         [Fact]
+        public void AFileAnotherReaderHoldsOpenIsHashed()
+        {
+            string path = Write("held.vox", "abc");
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.Equal("900150983CD24FB0D6963F7D28E17F72", FileHash.CalulateMD5CheckSum(path));
+        }
+
+        [Fact]
         public void MissingFileThrows()
         {
             Assert.Throws<FileNotFoundException>(() => FileHash.CalulateMD5CheckSum(Path.Combine(folder, "none.vox")));
