@@ -47,5 +47,28 @@ namespace jalviNor.Tests
             Assert.Equal(SupportedActions.DISABLED, read.RewindAction);
             Assert.Equal(ButtonBehavior.None, read.RewindBehavior);
         }
+
+        [Fact]
+        public void AButtonLoadedAsDisabledIsSavedOnceOnlyItsActionIsChosen()
+        {
+            var serializer = new TypistHardwareXmlSerializer(Path.Combine(folder, "DeviceMapping.xml"));
+            var saved = new TypistConfiguration
+            {
+                PlayAction = SupportedActions.PLAY,
+                PlayComplementaryAction = SupportedActions.DISABLED,
+                PlayBehavior = ButtonBehavior.Press,
+                StopAction = SupportedActions.DISABLED,
+                FastForwardAction = SupportedActions.DISABLED,
+                RewindAction = SupportedActions.DISABLED,
+                RecordAction = SupportedActions.DISABLED
+            };
+
+            serializer.Serialize(saved);
+            var read = new TypistConfiguration();
+            serializer.Deserialize(read);
+
+            Assert.Equal(SupportedActions.PLAY, read.PlayAction);
+            Assert.Equal(SupportedActions.NONE, read.PlayComplementaryAction);
+        }
     }
 }

@@ -253,7 +253,7 @@ namespace DrabeTia.Client.Modules.Configuration
         internal DeviceActionMappingPair GetDeviceActionMappingPair(string buttonName, SupportedActions action, SupportedActions complementary, ButtonBehavior behaviour)
         {
             var inputAction = ConvertSystemAction(action);
-            var compAction = ConvertSystemAction(complementary);
+            var compAction = ConvertSystemAction(complementary == SupportedActions.DISABLED ? SupportedActions.NONE : complementary);
             var behavior = ConvertBehaviour(behaviour);
             return new DeviceActionMappingPair(inputAction, compAction, buttonName, behavior);
         }
