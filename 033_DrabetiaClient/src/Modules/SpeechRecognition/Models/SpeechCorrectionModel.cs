@@ -68,14 +68,14 @@ namespace DrabeTia.Client.Modules.SpeechRecognition.Models
 			// value at start-up and during an export.
 			this.AudioPosition = -1;
 			this.Language = LanguageHelper.GetInputLanguage(InputLanguageManager.Current.CurrentInputLanguage);
-			// The handler calls Normalize on the document, so Document must be set before the
-			// input language can change.
+			// The handler calls Normalize on the document once Document has been set; before that
+			// a change of input language does nothing.
 			InputLanguageManager.Current.InputLanguageChanged += this.Current_InputLanguageChanged;
 		}
 
 		private void Current_InputLanguageChanged(object sender, InputLanguageEventArgs e)
 		{
-			this.document.Normalize();
+			if (this.document != null) this.document.Normalize();
 		}
 
 		private void OnApplicationCultureChanged(CultureInfo culture)
