@@ -44,6 +44,7 @@ namespace DrabeTia.Client.Modules.SpeechRecognition.Views
             {
                 Speech.SetStart(dependencyObject, currentWord.Start);
                 Speech.SetEnd(dependencyObject, currentWord.End);
+                currentWord = null;
             }
 
             // Local foreground and background values are cleared so leftover highlight colours do
@@ -62,10 +63,12 @@ namespace DrabeTia.Client.Modules.SpeechRecognition.Views
 
         /// <summary>
         /// Before a key replaces a selection, the selected word's timing is remembered for
-        /// OnTextChanged; selections without timing leave the earlier value unchanged.
+        /// OnTextChanged; any other key press clears the remembered value.
         /// </summary>
         private void OnPreviewKeyDown(object sender, KeyEventArgs args)
         {
+            currentWord = null;
+
             if (textBox.Selection.IsEmpty)
                 return;
 
