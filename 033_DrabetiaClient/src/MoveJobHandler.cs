@@ -252,9 +252,9 @@ namespace DrabeTia.Client
             }
             else
             {
-                // Target equal to current typist: OK without marking movable, even if a group
-                // change was asked for.
-                if (jobData.TypistId == TargetTypistId)
+                // Target equal to current typist with no group change: OK without marking movable.
+                if (jobData.TypistId == TargetTypistId
+                    && GroupChange == Constants.TypistGroupChanges.NoChange)
                 {
                     return Constants.JobChangeReturnCode.OK;
                 }
