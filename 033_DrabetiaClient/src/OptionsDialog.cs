@@ -160,6 +160,7 @@ namespace DrabeTia.Client
 			// Invalid input keeps the dialog open with nothing saved.
 			if (!optionsCardView1.ValidateChildren())
 			{
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 				return;
 			}
 			if (!SaveSettings())
