@@ -22,7 +22,7 @@ namespace jalviNor.Tests
             bookmarks.AddBookmark(new JobBookmark(1, "Check the dosage", 65, 65000));
             bookmarks.AddBookmark(new JobBookmark(2, "Copy to the GP", 130, 130000));
 
-            // Hidden, not disposed, at the end, as the program keeps it: its Disposed handler reads its Handle.
+            // Hidden, not disposed, at the end, as the program keeps it.
             var view = new PropertiesView(new EventAggregator());
             try
             {
@@ -40,6 +40,15 @@ namespace jalviNor.Tests
             {
                 view.Hide();
             }
+        }
+
+        [Fact]
+        public void AShownPropertiesViewIsDisposedWithoutError()
+        {
+            var view = new PropertiesView(new EventAggregator());
+            view.Show();
+            view.Dispose();
+            Assert.True(view.IsDisposed);
         }
     }
 }

@@ -183,7 +183,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
 
         private void PropertiesView_Disposed(object sender, EventArgs e)
         {
-            DrabeTia.Libraries.Diagnostics.Logger.Debug("PropertiesView" + this.Handle.ToString() + " has been disposed");
+            DrabeTia.Libraries.Diagnostics.Logger.Debug("PropertiesView" + this.GetHashCode().ToString() + " has been disposed");
         }
 
         #region Properties
