@@ -330,7 +330,8 @@ namespace DrabeTia.Client.Playbar.Properties.Views
                 var de = (DateEdit)sender; 
                 // The picked local time is converted to server time before it is written to
                 // J_STDATE.
-                currentJob.JobTable.Rows[0]["J_STDATE"] = currentJob.MainForm.LocalTimeToServerTime((DateTime)de.EditValue);
+                if (de.EditValue is DateTime pickedDate)
+                    currentJob.JobTable.Rows[0]["J_STDATE"] = currentJob.MainForm.LocalTimeToServerTime(pickedDate);
             }
         }
 
@@ -437,13 +438,13 @@ namespace DrabeTia.Client.Playbar.Properties.Views
 
             // If not valid, select the department which that job type sits in
             DataRow row = currentJob.LookupData.Tables["DEPTTYPE"].Rows.Cast<DataRow>()
-                .Where(x => Convert.ToInt32(x["DT_JOBTYPE"]) == jobTypeId)
+                .Where(x => (x.IsNull("DT_JOBTYPE") ? 0 : Convert.ToInt32(x["DT_JOBTYPE"])) == jobTypeId)
                 .FirstOrDefault();
             // If the job type belongs to no department, only the department's own types are shown.
             if (row == null)
                 return filter;
 
-            int deptID = Convert.ToInt32(row["DT_DEPTID"]);
+            int deptID = row.IsNull("DT_DEPTID") ? 0 : Convert.ToInt32(row["DT_DEPTID"]);
             // For example, department 3 with job type 7 found under department 5 gives "DT_DEPTID
             // = 3 or (DT_JOBTYPE = 7 and DT_DEPTID = 5)".
             string retval = string.Format(filter + " or ({0} = " + jobTypeId + " and {1} = " + deptID + ")", "DT_JOBTYPE", "DT_DEPTID");
