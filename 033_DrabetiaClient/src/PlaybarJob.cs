@@ -571,7 +571,7 @@ namespace DrabeTia.Client
 			{
 				// Only an IOException whose text contains this phrase counts as in use; any other
 				// wording counts as not in use. UnauthorizedAccessException is not an IOException,
-				// so it propagates to CloseJob's caller.
+				// so it is handled separately below.
 				if (ex.ToString().Contains("The process cannot access the file"))
 				{
 					return true;
@@ -580,6 +580,11 @@ namespace DrabeTia.Client
 				{
 					return false;
 				}
+			}
+			catch (System.UnauthorizedAccessException)
+			{
+				// A read-only or access-denied file is not held open by another process.
+				return false;
 			}
 		}
 		#endregion
@@ -1389,20 +1394,30 @@ namespace DrabeTia.Client
 		#region Start, Rewind, Play, Fast Forward, End - Logic
 		internal void Forward()
 		{
-			if (this.buttonForward.Checked)
+			try
 			{
-				this.currentJob.AudioMethods(audioFunction.voStandBy);
-				this.buttonForward.Checked = false;
-			}
-			else
-			{
-				this.buttonForward.Checked = true;
-				if (this.buttonRewind.Checked)
+				if (this.buttonForward.Checked)
 				{
-					this.buttonRewind.Tag = true;
-					this.buttonRewind.Checked = false;
+					this.currentJob.AudioMethods(audioFunction.voStandBy);
+					this.buttonForward.Tag = true;
+					this.buttonForward.Checked = false;
 				}
-				this.currentJob.AudioMethods(audioFunction.voForward);
+				else
+				{
+					this.buttonForward.Tag = true;
+					this.buttonForward.Checked = true;
+					if (this.buttonRewind.Checked)
+					{
+						this.buttonRewind.Tag = true;
+						this.buttonRewind.Checked = false;
+					}
+					this.currentJob.AudioMethods(audioFunction.voForward);
+				}
+			}
+			finally
+			{
+				this.buttonRewind.Tag = false;
+				this.buttonForward.Tag = false;
 			}
 		}
 		internal void Rewind()
