@@ -339,6 +339,7 @@ namespace DrabeTia.Client.RecognizedText
         }
         public bool LoadXML()
         {
+            XmlTextReader xmlReader = null;
             try
             {
                 if (!File.Exists(xmlFilename))
@@ -348,7 +349,7 @@ namespace DrabeTia.Client.RecognizedText
                 else
                 {
                     /// Opens the xml file called by xmlFilename
-                    XmlTextReader xmlReader = new XmlTextReader(xmlFilename);
+                    xmlReader = new XmlTextReader(xmlFilename);
                     // Setting the resolver to null stops the reader from fetching external DTDs or
                     // entities named in the file.
                     xmlReader.XmlResolver = null;
@@ -414,6 +415,16 @@ namespace DrabeTia.Client.RecognizedText
                         }
                     }
 
+                    // Adds the last sentence, which no following word closes.
+                    if (RecognitionResults.sentenceCount > 0)
+                    {
+                        sentence Sentence = new sentence();
+                        Sentence.id = RecognitionResults.sentenceCount;
+                        Sentence.startTime = lastStartTime;
+                        Sentence.endTime = lastEndTime;
+                        RecognitionResults.Sentences.Add(Sentence);
+                    }
+
                     /// Removes any leading spaces from the transcribed text.
                     RecognitionResults.text = RecognitionResults.text.TrimStart(' ');
 
@@ -429,6 +440,10 @@ namespace DrabeTia.Client.RecognizedText
             {
                 DrabeTia.Libraries.Diagnostics.Logger.Error("Error in ", e);
                 return (false);
+            }
+            finally
+            {
+                if (xmlReader != null) xmlReader.Close();
             }
         }
 
@@ -675,9 +690,12 @@ namespace DrabeTia.Client.RecognizedText
                                 // and "York" from about 1.43 to 2.0.
                                 for (int index = 0; index < oneText.GetLength(0); index++)
                                 {
-                                    if (oneText[index].Length > 0 && (oneText[index] == "\\par\\par" || oneText[index] == "\\par")) continue;
+                                    // An empty fragment is kept only when it carries a break: a \par marker after it, or
+                                    // the element's punctuation when it is the last one.
+                                    bool carriesBreak = index + 1 < oneText.GetLength(0) ? oneText[index + 1].StartsWith("\\par") : punc.Length > 0;
+                                    if ((oneText[index].Length == 0 && !carriesBreak) || oneText[index] == "\\par\\par" || oneText[index] == "\\par") continue;
 
-                                    nextWordTime = wordTime + durationSpread * oneText[index].Length / length;
+                                    nextWordTime = wordTime + (length > 0 ? durationSpread * oneText[index].Length / length : 0);
                                     if (index > 0)
                                     {
                                         DataRow NewWordRow;
@@ -733,7 +751,8 @@ namespace DrabeTia.Client.RecognizedText
         private void AddWord(string word, DataRow wordRow)
         {
             wordRow[wordNode.finalText] = word;
-            if (newSentence || (RecognitionResults.text.Length == 0))
+            // An empty fragment only carries a break, so it never starts a sentence.
+            if ((newSentence || (RecognitionResults.text.Length == 0)) && word.Length > 0)
             {
                 // This is a new sentence
                 if (RecognitionResults.text.Length > 0)
