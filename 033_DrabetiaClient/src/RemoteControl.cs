@@ -943,9 +943,9 @@ namespace DrabeTia.Client
                         break;
 
                     case (int)eTypistEvents.trlgetTimeTyping:
-                        // This returns only the seconds component of the TimeSpan, from 0 to 59,
-                        // not the total seconds. For example, 2 minutes 5 seconds gives "5".
-                        info.strInfo = currentJob.TotalTypingTime.Seconds.ToString();
+                        // This returns the total whole seconds of the TimeSpan. For example,
+                        // 2 minutes 5 seconds gives "125".
+                        info.strInfo = ((int)currentJob.TotalTypingTime.TotalSeconds).ToString();
                         break;
 
                     case (int)eTypistEvents.trlgetUserField:
