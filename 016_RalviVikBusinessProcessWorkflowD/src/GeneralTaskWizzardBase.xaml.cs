@@ -1344,7 +1344,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
 
             ModelItem mi = DataContext as ModelItem;
 
-            var xx = mi.GetCurrentValue() as IFlowNode;
+            var flowNode = mi.GetCurrentValue() as IFlowNode;
             var task = mi.Properties["DWGeneralTask"].ComputedValue as RalviVik.BPW.Infrastructure.DWGeneralTask;
             // Removes the placeholders before exits are computed: the last output, then each
             // remaining output's last field and last assignment. These edits act on the computed
@@ -1360,7 +1360,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 // Exits are recomputed from the flow node and stored together with subclass data
                 // in one editing scope.
-                List<RalviVik.BPW.Infrastructure.OutputPath> exits = xx.GetPaths();
+                List<RalviVik.BPW.Infrastructure.OutputPath> exits = flowNode.GetPaths();
                 ModelEditingScope mscope;
                 mscope = mi.BeginEdit();
                 mi.Properties["Exits"].SetValue(exits);

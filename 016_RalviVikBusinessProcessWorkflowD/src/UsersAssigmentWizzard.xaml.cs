@@ -45,13 +45,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 var mi = e.NewValue as ModelItem;
 
-                var propertyPortLib0 = mi.Properties["AssignToEntriesType"];
-                var propertyPortLib1 = mi.Properties["AssignToEntries"];
-                var propertyPortLib2 = mi.Properties["SelectionTypeID"];
+                var assignToEntriesType = mi.Properties["AssignToEntriesType"];
+                var assignToEntries = mi.Properties["AssignToEntries"];
+                var selectionTypeID = mi.Properties["SelectionTypeID"];
 
                 // The user selection is filled from the entries type, the entries and the
                 // selection type before the name is checked.
-                Global.UpdateSelectedUsers(mi, propertyPortLib0, propertyPortLib1,propertyPortLib2);
+                Global.UpdateSelectedUsers(mi, assignToEntriesType, assignToEntries,selectionTypeID);
 
                 var name = mi.Properties["DisplayName"].ComputedValue as string;
                 // An unnamed activity gets the next free name from the existing task names, using

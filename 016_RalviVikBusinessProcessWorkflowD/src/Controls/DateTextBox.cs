@@ -150,25 +150,25 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
         {
             add
             {
-                DateTextBox.DateEnterHandler stylinHandler = hn;
-                DateTextBox.DateEnterHandler assumedStylinHandler;
+                DateTextBox.DateEnterHandler currentHandler = hn;
+                DateTextBox.DateEnterHandler assumedHandler;
                 do
                 {
-                    assumedStylinHandler = stylinHandler;
-                    DateTextBox.DateEnterHandler desiredStylinHandler = (DateTextBox.DateEnterHandler)Delegate.Combine(assumedStylinHandler, value);
-                    stylinHandler = System.Threading.Interlocked.CompareExchange<DateTextBox.DateEnterHandler>(ref hn, desiredStylinHandler, assumedStylinHandler);
-                } while (stylinHandler != assumedStylinHandler);
+                    assumedHandler = currentHandler;
+                    DateTextBox.DateEnterHandler desiredHandler = (DateTextBox.DateEnterHandler)Delegate.Combine(assumedHandler, value);
+                    currentHandler = System.Threading.Interlocked.CompareExchange<DateTextBox.DateEnterHandler>(ref hn, desiredHandler, assumedHandler);
+                } while (currentHandler != assumedHandler);
             }
             remove
             {
-                DateTextBox.DateEnterHandler stylinHandler = hn;
-                DateTextBox.DateEnterHandler assumedStylinHandler;
+                DateTextBox.DateEnterHandler currentHandler = hn;
+                DateTextBox.DateEnterHandler assumedHandler;
                 do
                 {
-                    assumedStylinHandler = stylinHandler;
-                    DateTextBox.DateEnterHandler desiredStylinHandler = (DateTextBox.DateEnterHandler)Delegate.Remove(assumedStylinHandler, value);
-                    stylinHandler = System.Threading.Interlocked.CompareExchange<DateTextBox.DateEnterHandler>(ref hn, desiredStylinHandler, assumedStylinHandler);
-                } while (stylinHandler != assumedStylinHandler);
+                    assumedHandler = currentHandler;
+                    DateTextBox.DateEnterHandler desiredHandler = (DateTextBox.DateEnterHandler)Delegate.Remove(assumedHandler, value);
+                    currentHandler = System.Threading.Interlocked.CompareExchange<DateTextBox.DateEnterHandler>(ref hn, desiredHandler, assumedHandler);
+                } while (currentHandler != assumedHandler);
             }
         }
 

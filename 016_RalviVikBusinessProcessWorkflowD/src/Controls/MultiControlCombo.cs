@@ -421,8 +421,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                 {
                     if (SelectedIndex > -1)
                     {
-                        ComboBoxItem ccssssss = ItemContainerGenerator.ContainerFromIndex(SelectedIndex) as ComboBoxItem;
-                        ccssssss.TextInput += MyCombo_TextInput;
+                        ComboBoxItem selectedContainer = ItemContainerGenerator.ContainerFromIndex(SelectedIndex) as ComboBoxItem;
+                        selectedContainer.TextInput += MyCombo_TextInput;
                     }
                     e.Handled = false;
                     return;
@@ -531,8 +531,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             TextField = builder.ToString();
 
             (this.DataContext as DecisionField).Value = SelectedCollection;
-            ContentPresenter sss = this.Template.FindName("ContentSiteCombo", this) as ContentPresenter;
-            sss.Content = TextField;
+            ContentPresenter contentSite = this.Template.FindName("ContentSiteCombo", this) as ContentPresenter;
+            contentSite.Content = TextField;
 
             // Every refresh closes the list, including one caused by an outside change to
             // TextField.

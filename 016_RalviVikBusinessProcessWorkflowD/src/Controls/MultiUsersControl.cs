@@ -29,10 +29,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 
         public UIElement createControl()
         {
-            Binding betNumberBinding = new Binding();
-            betNumberBinding.Path = new PropertyPath("DataContext.SelectedItemsText");
-            betNumberBinding.ElementName = "LayoutRoot";
-            betNumberBinding.Mode = BindingMode.TwoWay;
+            Binding selectedItemsTextBinding = new Binding();
+            selectedItemsTextBinding.Path = new PropertyPath("DataContext.SelectedItemsText");
+            selectedItemsTextBinding.ElementName = "LayoutRoot";
+            selectedItemsTextBinding.Mode = BindingMode.TwoWay;
 
             control = new ListBox() { DataContext = viewModel.Field, ItemsSource = viewModel.MultiselectionColl };
 

@@ -54,21 +54,21 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Common.Helpers
                 } while (char.IsDigit(cB) == char.IsDigit(chunkB[0]));
                 string str1 = new string(chunkA);
                 string str2 = new string(chunkB);
-                int fchar;
+                int result;
                 // When both runs are digits they are compared as numbers. Otherwise a
                 // culture-sensitive string comparison decides.
                 if (char.IsDigit(chunkA[0]) && char.IsDigit(chunkB[0]))
                 {
                     string thisNumericChunk = new string(chunkA, 0, chunkALen).TrimStart('0');
                     string thatNumericChunk = new string(chunkB, 0, chunkBLen).TrimStart('0');
-                    fchar = thisNumericChunk.Length != thatNumericChunk.Length
+                    result = thisNumericChunk.Length != thatNumericChunk.Length
                         ? thisNumericChunk.Length.CompareTo(thatNumericChunk.Length)
                         : string.CompareOrdinal(thisNumericChunk, thatNumericChunk);
                 }
                 else
-                    fchar = str1.CompareTo(str2);
-                if (fchar != 0)
-                    return fchar;
+                    result = str1.CompareTo(str2);
+                if (result != 0)
+                    return result;
             }
             // If every compared run is equal, the shorter name sorts first, e.g. "Flow" before
             // "Flow 1".
