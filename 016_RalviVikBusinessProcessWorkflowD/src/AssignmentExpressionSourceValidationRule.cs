@@ -59,8 +59,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 var result = me.Invoke(this, new object[] { value.ToString() });
                 isValueOk = (bool)result;
             }
-            var rsult = new ValidationResult(isValueOk, assignmentData.ExpressionError);
-            return rsult;
+            return new ValidationResult(isValueOk, assignmentData.ExpressionError);
         }
 
 

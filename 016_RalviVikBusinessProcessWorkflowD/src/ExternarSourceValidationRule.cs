@@ -40,8 +40,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 isValueOk = Validate(_formField, (DataField)value);
             }
-            var rsult = new ValidationResult(isValueOk, "error content");
-            return rsult;
+            return new ValidationResult(isValueOk, "error content");
         }
 
        

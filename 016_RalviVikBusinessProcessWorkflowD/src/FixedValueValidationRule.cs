@@ -36,8 +36,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // The form field must be set, or Validate dereferences null.
                 isValueOk = Validate(_formField, value.ToString());
             }
-            var rsult = new ValidationResult(isValueOk, "error content");
-            return rsult;
+            return new ValidationResult(isValueOk, "error content");
         }
 
         private bool Validate(DWFormField formField, string text)

@@ -36,8 +36,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // A non-null value must be a DWVariable or the cast throws.
                 isValueOk = Validate(_formField, (DWVariable)value);
             }
-            var rsult = new ValidationResult(isValueOk, "error content");
-            return rsult;
+            return new ValidationResult(isValueOk, "error content");
         }
 
         private bool Validate(DWFormField formField, DWVariable variable)

@@ -203,8 +203,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
       {
         values.Add(t.Value);
       }
-      ReadOnlyCollection<String> roc = new ReadOnlyCollection<String>(values);
-      return roc;
+      return new ReadOnlyCollection<String>(values);
     }
     private void InitModelCollectionsAndVariables(ModelService ms)
     {

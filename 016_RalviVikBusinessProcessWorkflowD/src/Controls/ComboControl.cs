@@ -50,7 +50,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                     context.SelectListValues = dwSelectList.Items;
                 }
             }
-            Height = (double)28;
+            Height = 28;
             // Items are copied into a new collection. Later changes to SelectListValues are not
             // reflected in the drop-down.
             foreach (SelectListItem item in context.SelectListValues)
