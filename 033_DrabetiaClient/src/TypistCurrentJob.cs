@@ -779,8 +779,8 @@ namespace DrabeTia.Client
                 templateManager.GetTemplate(
                 clsTypistSettings.GetFacilityName,
                 Utility.GetSafeString(currentAuthorRow["A_NAME"]),
-                (string)Utility.GetSafeString(currentDepartmentRow["D_DESC"]),
-                (string)Utility.GetSafeString(currentJobtypeRow["JT_DESC"]));
+                Utility.GetSafeString(currentDepartmentRow["D_DESC"]),
+                Utility.GetSafeString(currentJobtypeRow["JT_DESC"]));
         }
 
         private void loadTemplateManager()

@@ -27,17 +27,16 @@ namespace DrabeTia.Client.Modules.SpeechRecognition.Document
 
             dependencyObject.SetValue(FrameworkElement.LanguageProperty, DependencyProperty.UnsetValue);
 
-            // Dispatches to the typed overload; the cast through object keeps the call from
-            // binding back to this overload and looping.
-            if ((object)dependencyObject is Block)
+            // Dispatches to the typed overload.
+            if (dependencyObject is Block)
             {
                 Normalize((Block)dependencyObject);
             }
-            else if ((object)dependencyObject is Inline)
+            else if (dependencyObject is Inline)
             {
                 Normalize((Inline)dependencyObject);
             }
-            else if ((object)dependencyObject is ListItem)
+            else if (dependencyObject is ListItem)
             {
                 Normalize((ListItem)dependencyObject);
             }
