@@ -835,8 +835,7 @@ namespace DrabeTia.Client
 			}
 			// This overload uses a plain message box rather than the main form's prompt;
 			// FormClosing uses it.
-			DialogResult result = MessageBox.Show(message, txt, buttons, MessageBoxIcon.Error);
-			return result;
+			return MessageBox.Show(message, txt, buttons, MessageBoxIcon.Error);
 		}
 
 		private void buttonRewind_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

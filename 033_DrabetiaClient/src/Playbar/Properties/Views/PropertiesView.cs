@@ -267,8 +267,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
             {
                 Logger.Error("Couldn't get the resource string with ID of 102 in ShowErrorMessage.", err);
             }
-            DialogResult buttonPressed = MessageBox.Show(message, sz, buttons, MessageBoxIcon.Error);
-            return buttonPressed;
+            return MessageBox.Show(message, sz, buttons, MessageBoxIcon.Error);
         }
         private void cardViewProperties_CellValueChanged(object sender, CellValueChangedEventArgs e)
         {
@@ -447,8 +446,7 @@ namespace DrabeTia.Client.Playbar.Properties.Views
             int deptID = row.IsNull("DT_DEPTID") ? 0 : Convert.ToInt32(row["DT_DEPTID"]);
             // For example, department 3 with job type 7 found under department 5 gives "DT_DEPTID
             // = 3 or (DT_JOBTYPE = 7 and DT_DEPTID = 5)".
-            string retval = string.Format(filter + " or ({0} = " + jobTypeId + " and {1} = " + deptID + ")", "DT_JOBTYPE", "DT_DEPTID");
-            return retval;
+            return string.Format(filter + " or ({0} = " + jobTypeId + " and {1} = " + deptID + ")", "DT_JOBTYPE", "DT_DEPTID");
         }
         private void propertiesSetReadOnly()
         {
