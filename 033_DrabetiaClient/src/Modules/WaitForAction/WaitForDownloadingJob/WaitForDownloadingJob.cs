@@ -84,10 +84,10 @@ namespace DrabeTia.Client.Modules.WaitForAction.WaitForDownloadingJob
                 case JobDownloadCheckResult.JobDownloadError:
                     // Result is an enum here, so this gives null; a message comes only from
                     // jobNumbersOfBadDownloads.
-                    var msg3 = args.Result as string;
+                    var errorMessage = args.Result as string;
                     if (jobNumbersOfBadDownloads != null && jobNumbersOfBadDownloads.ContainsKey(jobNumber))
                     {
-                        msg3 = jobNumbersOfBadDownloads[jobNumber];
+                        errorMessage = jobNumbersOfBadDownloads[jobNumber];
                     }
                     if (checkJobDownloadError != null)
                     {
@@ -96,7 +96,7 @@ namespace DrabeTia.Client.Modules.WaitForAction.WaitForDownloadingJob
                         checkJobDownloadError(jobNumber);
                     }
 
-                    view.BackgroundWorkerError(msg3);
+                    view.BackgroundWorkerError(errorMessage);
 
                     break;
                 default:
