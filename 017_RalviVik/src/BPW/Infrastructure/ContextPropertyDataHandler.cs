@@ -50,7 +50,7 @@ namespace RalviVik.BPW.Infrastructure
             {
                 int additionalParameter = GetAdditionalParameter(context);
                 value = NormalizeValue(value, descriptor.PropertyType, additionalParameter, context);
-                if (value == null || value == (object)DBNull.Value)
+                if (value == null || value == DBNull.Value)
                 {
                     value = GetDefault(descriptor.PropertyType);
                 }

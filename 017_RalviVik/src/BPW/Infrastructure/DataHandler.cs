@@ -287,20 +287,19 @@ namespace RalviVik.BPW.Infrastructure
             PropertyDescriptorCollection descriptors = context.DataContext.GetProperties();
             foreach (var desc in descriptors.Cast<PropertyDescriptor>().OrderByDescending(d => d.Name.Length))
             {
-                string propName = (desc as PropertyDescriptor).Name;
+                string propName = desc.Name;
                 if (whereClause.Contains(propName))
                 {
                     if (propName.Contains("WF_") || propName.Contains("GV_"))
                     {
-                        object value = (desc as PropertyDescriptor).GetValue(context.DataContext);
+                        object value = desc.GetValue(context.DataContext);
                         string stringValue = value != null ? value.ToString() : "";
-                        string type = (desc as PropertyDescriptor).PropertyType.Name;
                         if (stringValue.Contains("'"))
                         {
                             stringValue = stringValue.Replace("'", "''");
                         }
 
-                        whereClause = whereClause.Replace((desc as PropertyDescriptor).Name, stringValue);
+                        whereClause = whereClause.Replace(desc.Name, stringValue);
                     }
                 }
             }
