@@ -58,33 +58,33 @@ namespace RalviVik.BPW.Infrastructure.Common {
             this.authMethod = authMethod;
             this.settingServiceUri = new Uri(settingServiceUrl);
 
-            string settingServiceUrl1;
+            string settingServiceEndpointUrl;
             string bpwDesignServiceUrl;
             var settingsServiceBinding = new BasicHttpBinding(SettingsServiceBindingName);
-            var bpwDesigneServiceBinding = new BasicHttpBinding(DesignerServiceBindingName);
+            var bpwDesignServiceBinding = new BasicHttpBinding(DesignerServiceBindingName);
 
             if (authMethod == AuthenticationMethod.AuthDb) {
-                settingServiceUrl1 = settingServiceUrl;
+                settingServiceEndpointUrl = settingServiceUrl;
             } else {
                 // Windows logins go to the "/ntlm" endpoint with NTLM transport credentials. The
                 // design service URL below is derived from this adjusted URL, so it inherits the
                 // suffix.
-                settingServiceUrl1 = settingServiceUrl + "/ntlm";
+                settingServiceEndpointUrl = settingServiceUrl + "/ntlm";
 
                 settingsServiceBinding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
                 settingsServiceBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Ntlm;
                 settingsServiceBinding.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
 
-                bpwDesigneServiceBinding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
-                bpwDesigneServiceBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Ntlm;
-                bpwDesigneServiceBinding.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
+                bpwDesignServiceBinding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
+                bpwDesignServiceBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Ntlm;
+                bpwDesignServiceBinding.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
             }
            
               // Case-insensitive swap of the service file name. The dot is a regex wildcard, so
               // any character matches there. If the name is absent, the URL passes through
               // unchanged and both clients hit the same endpoint.
               bpwDesignServiceUrl =
-                    Regex.Replace(settingServiceUrl1, @"settingsservice.svc", @"BpwDesignService.svc", RegexOptions.IgnoreCase);
+                    Regex.Replace(settingServiceEndpointUrl, @"settingsservice.svc", @"BpwDesignService.svc", RegexOptions.IgnoreCase);
           
 
             // An https URL switches both bindings to Transport mode. For Windows logins this
@@ -92,7 +92,7 @@ namespace RalviVik.BPW.Infrastructure.Common {
             // type stays set.
             if (settingServiceUri.Scheme == "https") {
                 settingsServiceBinding.Security.Mode = BasicHttpSecurityMode.Transport;
-                bpwDesigneServiceBinding.Security.Mode = BasicHttpSecurityMode.Transport;
+                bpwDesignServiceBinding.Security.Mode = BasicHttpSecurityMode.Transport;
             }
 
             // This sets a process-wide callback, so it affects every ServicePointManager-based
@@ -100,13 +100,13 @@ namespace RalviVik.BPW.Infrastructure.Common {
             ServicePointManager.ServerCertificateValidationCallback = this.RemoteCertValidate;
 
             settingServiceClient =
-                new SettingsServiceClient(settingsServiceBinding, new EndpointAddress(settingServiceUrl1));
+                new SettingsServiceClient(settingsServiceBinding, new EndpointAddress(settingServiceEndpointUrl));
 
             settingServiceClient.AutoRelog = true;
             settingServiceClient.ApplyCokieBehaviour();
 
             bpwDesignServiceClient =
-               new BpwDesignServiceClient(bpwDesigneServiceBinding, new EndpointAddress(bpwDesignServiceUrl));
+               new BpwDesignServiceClient(bpwDesignServiceBinding, new EndpointAddress(bpwDesignServiceUrl));
 
             bpwDesignServiceClient.ApplyCokieBehaviour();
 
@@ -153,12 +153,12 @@ namespace RalviVik.BPW.Infrastructure.Common {
                         UseCookies = true
                     };
 
-                    var platformUr = new Uri(webConnectionHeader.ModuleURLs[WAFServices.DataContracts.Web.WebConnectionModules.Platform].ToString());
+                    var platformUri = new Uri(webConnectionHeader.ModuleURLs[WAFServices.DataContracts.Web.WebConnectionModules.Platform].ToString());
                     // The platform URL is rebased onto the settings service host, so the address
                     // the server reports is not used as is.
-                    platformUr = Hellper.ChangeHostUri(platformUr, settingServiceUri);
-                    DWLog.Information(platformUr.AbsoluteUri);
-                    var platformConnection = ServiceConnection.Create(platformUr, this.LoginToken,
+                    platformUri = Hellper.ChangeHostUri(platformUri, settingServiceUri);
+                    DWLog.Information(platformUri.AbsoluteUri);
+                    var platformConnection = ServiceConnection.Create(platformUri, this.LoginToken,
                     DWProductTypes.Platform, clientHandler, new ProductInfoHeaderValue("BpwWorkflowDesigner", Assembly.GetEntryAssembly().GetName().Version.ToString()));
 
                     // Uses the first organization's "bpwService" link. If there is none, the
