@@ -124,29 +124,29 @@ namespace QualaTix
         /// </summary>
         public static string FindCorrectVersionOfFile(string databaseDir, string fileName)
         {
-            string notScribeFilePath = string.Format("{0}Databases\\{1}\\{2}", BravoTroDataDirectory, databaseDir, fileName);
+            string bravoTroFilePath = string.Format("{0}Databases\\{1}\\{2}", BravoTroDataDirectory, databaseDir, fileName);
             string virtualStoreFilePath = string.Format("{0}Databases\\{1}\\{2}", VirtualStoreDataDirectory, databaseDir, fileName);
 
             string returnFilePath = String.Empty;
 
-            if (databaseDir.IndexOf("NSMAIN") >= 0 && File.Exists(virtualStoreFilePath) && File.Exists(notScribeFilePath))
+            if (databaseDir.IndexOf("NSMAIN") >= 0 && File.Exists(virtualStoreFilePath) && File.Exists(bravoTroFilePath))
             {
-                DateTime timeDiff = File.GetLastWriteTime(notScribeFilePath);
-                DateTime virtualTimeDiff = File.GetLastWriteTime(virtualStoreFilePath);
+                DateTime writeTime = File.GetLastWriteTime(bravoTroFilePath);
+                DateTime virtualWriteTime = File.GetLastWriteTime(virtualStoreFilePath);
 
-                if (virtualTimeDiff >= timeDiff)
+                if (virtualWriteTime >= writeTime)
                 {
                     returnFilePath = virtualStoreFilePath;
                 }
                 else
                 {
-                    returnFilePath = notScribeFilePath;
+                    returnFilePath = bravoTroFilePath;
                 }
 
             }
             else
             {
-                returnFilePath = notScribeFilePath;
+                returnFilePath = bravoTroFilePath;
             }
 
             return (returnFilePath);
