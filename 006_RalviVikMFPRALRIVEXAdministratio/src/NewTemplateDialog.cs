@@ -116,7 +116,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             //
             m_headerLabel = new Label();
             // Registered in the container so each component has a single owner for disposal.
-            m_component.Add((System.ComponentModel.Component)m_headerLabel);
+            m_component.Add(m_headerLabel);
             m_headerLabel.Text = RalviVik.MFP.RALRIVEX.Administration.Resources.NewTemplateHeaderLabel;
             m_headerLabel.Dock = DockStyle.Top;
 
@@ -124,7 +124,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             // treeview
             //
             m_treeView = new TreeView();
-            m_component.Add((System.ComponentModel.Component)m_treeView);
+            m_component.Add(m_treeView);
             m_treeView.Dock = DockStyle.Fill;
             m_treeView.TabIndex = 10;
 
@@ -132,7 +132,7 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             // login group
             //
             m_loginGroup = new GroupBox();
-            m_component.Add((System.ComponentModel.Component)m_loginGroup);
+            m_component.Add(m_loginGroup);
             m_loginGroup.Dock = DockStyle.Fill;
             m_loginGroup.Padding = new Padding(6);
             // The tree fills the group box, which fills whatever space the header and button panel
@@ -143,18 +143,18 @@ namespace RalviVik.MFP.RALRIVEX.Administration
             // panel
             //
             m_buttonPanel = new Panel();
-            m_component.Add((System.ComponentModel.Component)m_buttonPanel);
+            m_component.Add(m_buttonPanel);
             m_buttonPanel.Dock = DockStyle.Bottom;
 
             //
             // ok and cancel
             //
             m_okButton = new Button();
-            m_component.Add((System.ComponentModel.Component)m_okButton);
+            m_component.Add(m_okButton);
             m_okButton.Text = RalviVik.MFP.RALRIVEX.Administration.Resources.AddTemplateText;
 
             m_cancelButton = new Button();
-            m_component.Add((System.ComponentModel.Component)m_cancelButton);
+            m_component.Add(m_cancelButton);
             m_cancelButton.Text = RalviVik.MFP.RALRIVEX.Administration.Resources.canceltext;
 
             m_buttonPanel.Controls.AddRange(new Control[] { m_okButton, m_cancelButton });

@@ -20,7 +20,7 @@ namespace RalviVik.Logging
             this.logger = logger;
         }
 
-        public Log() : this((ILogger)new NullLogger()){}
+        public Log() : this(new NullLogger()){}
 
         public void Debug(String text)
         {
