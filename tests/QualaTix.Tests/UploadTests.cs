@@ -34,7 +34,7 @@ namespace QualaTix.Tests
                     DesktopData.Note(7, "{N-7}", @"{\rtf1\ansi first note\par}", "first note", edited),
                     DesktopData.Note(8, "{N-8}", @"{\rtf1\ansi second note\par}", "second note", edited));
                 File.WriteAllText(Path.Combine(desktop.Dir, "Upload.dat"),
-                    "7,Work,WORK,DAY07052020.dat\r\n8,Work,WORK,DAY07052020.dat\r\n");
+                    "9,Work,WORK,DAY07052020.dat\r\n7,Work,WORK,DAY07052020.dat\r\n8,Work,WORK,DAY07052020.dat\r\n");
 
                 ProgramResult result = ProgramRun.Start(port, "UPLOAD", UserGUID, DesktopData.DesktopGUID, desktop.Dir, desktop.Dir);
 
@@ -46,30 +46,6 @@ namespace QualaTix.Tests
                 Assert.Contains("first note", store.FindNote(work, "{N-7}").Info.NoteHTML);
                 Assert.Contains("second note", store.FindNote(work, "{N-8}").Info.NoteHTML);
                 Assert.Equal(edited, store.FindNote(work, "{N-8}").Info.LastTextEditUT.ToUniversalTime());
-            }
-        }
-
-        /// <summary>A queued note that its note file does not hold is left out; the rest is uploaded.</summary>
-        [Fact]
-        public void AQueuedNoteMissingFromItsFileDoesNotHangTheUpload()
-        {
-            SyncComStore store = new SyncComStore();
-            int userID = store.AddUser(UserGUID);
-            store.SetSubscriptionValid(UserGUID, true);
-            int main = store.CreateNoteBook(userID, "BravoTroMain").NoteBookID;
-            int port = ProgramRun.FreePort();
-            using (new SyncComHost(store, port))
-            using (DesktopData desktop = new DesktopData())
-            {
-                desktop.WriteNotes("_NSMAIN_", "DAY05072020.dat", DesktopData.Note(7, "{N-7}", @"{\rtf1 text\par}", "text", DateTime.UtcNow));
-                File.WriteAllText(Path.Combine(desktop.Dir, "Upload.dat"),
-                    "9,BravoTroMain,_NSMAIN_,DAY05072020.dat\r\n7,BravoTroMain,_NSMAIN_,DAY05072020.dat\r\n");
-
-                ProgramResult result = ProgramRun.Start(port, "UPLOAD", UserGUID, DesktopData.DesktopGUID, desktop.Dir, desktop.Dir);
-
-                Assert.False(result.TimedOut);
-                Assert.Equal(new[] { "{N-7}" }, store.Notes.Select(n => n.Info.NoteGUID));
-                Assert.Equal(main, store.Notes.Single().Info.NoteBookID);
             }
         }
 

@@ -27,7 +27,8 @@ namespace jalviNor.Tests
                 PlayComplementaryAction = SupportedActions.STOP,
                 PlayBehavior = ButtonBehavior.PressHold,
                 FastForwardAction = SupportedActions.FASTFORWARD,
-                FastForwardComplementaryAction = SupportedActions.NONE,
+                // Loaded as disabled and saved once only its main action is chosen.
+                FastForwardComplementaryAction = SupportedActions.DISABLED,
                 FastForwardBehavior = ButtonBehavior.ShiftWheel,
                 StopAction = SupportedActions.DISABLED,
                 RewindAction = SupportedActions.DISABLED,
@@ -43,32 +44,10 @@ namespace jalviNor.Tests
             Assert.Equal(ButtonBehavior.PressHold, read.PlayBehavior);
             Assert.Equal(SupportedActions.FASTFORWARD, read.FastForwardAction);
             Assert.Equal(ButtonBehavior.ShiftWheel, read.FastForwardBehavior);
+            Assert.Equal(SupportedActions.NONE, read.FastForwardComplementaryAction);
             // Once a mapping file exists, a button it leaves out is disabled (no first-run default).
             Assert.Equal(SupportedActions.DISABLED, read.RewindAction);
             Assert.Equal(ButtonBehavior.None, read.RewindBehavior);
-        }
-
-        [Fact]
-        public void AButtonLoadedAsDisabledIsSavedOnceOnlyItsActionIsChosen()
-        {
-            var serializer = new TypistHardwareXmlSerializer(Path.Combine(folder, "DeviceMapping.xml"));
-            var saved = new TypistConfiguration
-            {
-                PlayAction = SupportedActions.PLAY,
-                PlayComplementaryAction = SupportedActions.DISABLED,
-                PlayBehavior = ButtonBehavior.Press,
-                StopAction = SupportedActions.DISABLED,
-                FastForwardAction = SupportedActions.DISABLED,
-                RewindAction = SupportedActions.DISABLED,
-                RecordAction = SupportedActions.DISABLED
-            };
-
-            serializer.Serialize(saved);
-            var read = new TypistConfiguration();
-            serializer.Deserialize(read);
-
-            Assert.Equal(SupportedActions.PLAY, read.PlayAction);
-            Assert.Equal(SupportedActions.NONE, read.PlayComplementaryAction);
         }
     }
 }
