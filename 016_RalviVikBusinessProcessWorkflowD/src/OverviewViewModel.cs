@@ -317,6 +317,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             {
                 this.CacheVersion(this.currentWorkflow.Id, version);
             }
+            // The displayed list is kept as the cache entry, so changes made to it are still there
+            // when the workflow is selected again.
+            this.cachedWorkflowVersions[this.currentWorkflow.Id] = cachedVersions;
         }
 
         public bool IsContextMenuVisible
@@ -796,8 +799,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         private void CopyInstanceIDCommandExecuted(object param)
         {
             var selectedItems = param as IEnumerable<object>;
-            // Only the first selected instance is copied. CanExecute allows at most one.
+            // Only the first selected instance is copied. CanExecute allows at most one; with none,
+            // nothing is copied.
             var wfInstances = (Instance)selectedItems.FirstOrDefault();
+            if (wfInstances == null)
+            {
+                return;
+            }
             Clipboard.SetText(wfInstances.InstanceId.ToString(), TextDataFormat.Text);
         }
 
@@ -815,6 +823,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 var paramArray = (object[])param;
                 var selectedItems = paramArray[1] as IEnumerable<object>;
                 var wfInstances = selectedItems.FirstOrDefault() as Instance;
+                // CanExecute also allows no selected instance; then there is nothing to show.
+                if (wfInstances == null)
+                {
+                    return;
+                }
                 // The version id is found by matching the instance's version number against the
                 // listed versions.
                 Guid versionId = this.CurrentWorkflowVersions.FirstOrDefault(v => v.Version == wfInstances.Version).Id;
@@ -822,6 +835,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 Guid workflowId = this.CurrentWorkflow.Id;
                 bool isController = Global.IsController(Global.CurrentUserId, this.CurrentWorkflow.Id);
                 var webClientUrl = ExecuteShowInWebClientURL(isController, versionId, wfInstances.InstanceId);
+                // An empty link means the workflow or the instance's task was not found.
+                if (string.IsNullOrEmpty(webClientUrl))
+                {
+                    return;
+                }
                 // The host of the returned link is replaced with the host of the settings service
                 // endpoint before the browser opens it.
                 var url = Hellper.ChangeHostUri(
@@ -1056,6 +1074,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 
                 this.CurrentVersion = maxVersion;
                 BpWfServer.PublishWorkflow(this.CurrentVersion);
+                // Marked as on the server, so a later save or copy of it makes a new version.
+                this.CurrentVersion.Published = true;
 
                 this.CurrentWorkflow.PublishedVersionId = CurrentVersion.Id;
                 // The published version number is stored as text, because the CanExecute checks
@@ -1068,9 +1088,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         {
             if (this.CurrentWorkflow != null)
             {
-                // If the current version has broken links, cannot be published
-                if (this.CurrentVersion != null && this.CurrentVersion.ErrorsList != null &&
-                    this.CurrentVersion.ErrorsList.Length > 0)
+                // If the highest version, the one that PublishCommandExecuted publishes, has broken
+                // links, it cannot be published
+                var maxVersion = this.CurrentWorkflowVersions.OrderByDescending(v => v.Version).FirstOrDefault();
+                if (maxVersion != null && maxVersion.ErrorsList != null &&
+                    maxVersion.ErrorsList.Length > 0)
                 {
                     return false;
                 }
@@ -1320,8 +1342,9 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 // Open the new Version
                 this.OpenCommand.Execute(true);                
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -1335,11 +1358,20 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             string name = message.WorkflowName;
 
             // The version number is updated on the workflow that has the message's name, which may
-            // differ from the selected workflow.
+            // differ from the selected workflow. The listed versions and the selection change only
+            // for the selected workflow.
             this.UpdateWorkflow(name, version.Version);
-            this.UpdateVersionsCollection(version);
-            this.CurrentVersion = version;
-            this.CacheVersion(this.CurrentWorkflow.Id, version);
+            if (version.WorkflowId == this.CurrentWorkflow.Id)
+            {
+                this.UpdateVersionsCollection(version);
+                this.CurrentVersion = version;
+                this.CacheVersion(this.CurrentWorkflow.Id, version);
+            }
+            else
+            {
+                // The other workflow's versions are read from the server when it is selected again.
+                this.cachedWorkflowVersions.Remove(version.WorkflowId);
+            }
         }
 
         private void OnPublishingVersion(PublishingMessage message)
@@ -1453,7 +1485,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             var workflow = this.Workflows.First(w => w.Name == name);
             workflow.CurrentWorkflowVersion = version;
 
-            this.UpdateWorkflow(workflow);
+            // UpdateWorkflow(WorkflowDefinition) writes to the selected workflow.
+            if (workflow == this.CurrentWorkflow)
+            {
+                this.UpdateWorkflow(workflow);
+            }
         }
 
         private void UpdateVersionsCollection(WorkflowVersion version)
@@ -1508,10 +1544,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 if (string.IsNullOrEmpty(fcName))
                 {
                     // Workflows without a cabinet name get the cabinet object and name from the
-                    // global cabinet list.
+                    // global cabinet list. A cabinet not listed there leaves the workflow as it is.
                     var fileCabinet = Global.FileCabinets.FirstOrDefault(fc => fc.ID == workflow.FileCabinet.ID);
-                    workflow.FileCabinet = fileCabinet;
-                    workflow.FileCabinetName = fileCabinet.Name;
+                    if (fileCabinet != null)
+                    {
+                        workflow.FileCabinet = fileCabinet;
+                        workflow.FileCabinetName = fileCabinet.Name;
+                    }
                 }
             }
 
