@@ -174,9 +174,10 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 }
             }
 
-            // The creator and the modifier are both set to the current user each time the dialog
-            // opens, for new and existing workflows alike.
-            wf.CreateUserId = Global.CurrentUserId;
+            // The modifier is set to the current user each time the dialog opens; the creator only
+            // for a workflow not stored yet (a new one or a copy).
+            if (wf.Id == Guid.Empty)
+                wf.CreateUserId = Global.CurrentUserId;
             wf.ModifyUserId = Global.CurrentUserId;
         }
 

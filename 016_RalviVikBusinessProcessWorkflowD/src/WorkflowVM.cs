@@ -237,11 +237,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
       }
 
       // Both refresh steps run even when root is null. Task names are collected last, from the
-      // same root.
+      // same root, when there is one.
       this.RefreshAllGlobalActivitiesVariables(root);
       this.RefreshAllUserVariables((ms.Root.Properties["Properties"].ComputedValue as KeyedCollection<String, DynamicActivityProperty>));
 
-      AddActivityTaskNames(root, _activityTaskNamesWithID);
+      if (root != null)
+        AddActivityTaskNames(root, _activityTaskNamesWithID);
     }
     /// <summary>
     /// Walks the activity tree depth first and records the UniqueID and display name of each
@@ -447,9 +448,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
           });
       }
 
-      // One date column is added for each task that has a nonzero reminder time. For example, two
-      // such tasks add two WF_NOTIFICATION_DATE columns, because the existence check runs only
-      // once, before the loop.
+      // One date column is added when any task has a nonzero reminder time.
       if (!TaskViewDefinition.ContainsColumnProperty("WF_NOTIFICATION_DATE"))
       {
         if (tasks.Count > 0)
@@ -465,13 +464,14 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                   PropertyName = "WF_NOTIFICATION_DATE",
                   IsForControllerOnly = true
                 });
+              break;
             }
           }
         }
       }
 
-      // This follows the same rule as the reminder column. Each task with a nonzero timeout time
-      // adds its own WF_EXPIRATION_DATE column.
+      // This follows the same rule as the reminder column: one WF_EXPIRATION_DATE column when any
+      // task has a nonzero timeout time.
       if (!TaskViewDefinition.ContainsColumnProperty("WF_EXPIRATION_DATE"))
       {
         if (tasks.Count > 0)
@@ -487,6 +487,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                   PropertyName = "WF_EXPIRATION_DATE",
                   IsForControllerOnly = true
                 });
+              break;
             }
           }
         }
@@ -678,8 +679,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
     #region Commands
     /// <summary>
     /// Non-designers see a warning, but closing carries on anyway. With unsaved edits the user
-    /// picks Yes to save, No to discard, or Cancel. Cancel only moves focus back to the canvas, and
-    /// the close message is still sent afterwards.
+    /// picks Yes to save, No to discard, or Cancel. Cancel moves focus back to the canvas and keeps
+    /// the tab open.
     /// </summary>
     public void CloseWorkflowCommandExecuted()
     {
@@ -697,6 +698,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
         else if (messageBoxResult == MessageBoxResult.Cancel)
         {
           (((System.Windows.Controls.Panel)this.View.WorkflowDesigner.View).Children[0] as DesignerView).RootDesigner.Focus();
+          return;
         }
         else
         {
