@@ -44,6 +44,13 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
             bool valOk = true;
             Type fieldType = formField.ValueType;
 
+            // A multi-value field holds its ticked names joined with "; " (FixedValueSourcePage), and
+            // each name must be known on its own.
+            if ((fieldType == typeof(List<DWUser>) || fieldType == typeof(List<DWRole>) || fieldType == typeof(List<DWSubstitutionRule>)) && text.Contains("; "))
+            {
+                return Array.TrueForAll(text.Split(new string[] { "; " }, StringSplitOptions.None), name => Validate(formField, name));
+            }
+
             if (fieldType == typeof(DateTime))
             {                
                     DateTime result;

@@ -1037,11 +1037,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                             }
                             foreach (var variable in changedVariables)
                             {
-                                // Plain substring replace, so a variable name that is part of a
-                                // longer name is also replaced.
+                                // Only whole names are replaced, so a variable name that is part
+                                // of a longer name, such as field 1 in field 10, is left alone.
                                 if (expression.Expression.Contains(variable.Key))
                                 {
-                                    var newExpression = expression.Expression.Replace(variable.Key, variable.Value);
+                                    var newExpression = Regex.Replace(expression.Expression, @"(?<!\w)" + Regex.Escape(variable.Key) + @"(?!\w)", m => variable.Value);
                                     assignment.Properties["Source"].Value.Properties["Expression"].SetValue(newExpression);
                                     // The local handler is updated too, so later pairs in the
                                     // dictionary act on the already replaced text.

@@ -32,8 +32,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 
             if (DateTime.TryParse((context.Value != null ? (context.Value).ToString() : string.Empty), out dt))
             {
-                // The stored value is converted to local time before display.
-                dt = dt.ToLocalTime();
+                // The stored value is only parsed here; DatePickerControl converts it to local
+                // time once.
                 context.Value = dt;
             }
             this.context = context;

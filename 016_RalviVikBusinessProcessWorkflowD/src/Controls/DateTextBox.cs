@@ -13,8 +13,9 @@ using RalviVik.Wpf.Controls;
 namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 {
     /// <summary>
-    /// Masked date box for a DecisionField. The mask is always ten characters, with separators at
-    /// index 2 and 5, in the field order of the current culture's short date pattern.
+    /// Masked date box for a DecisionField. The mask is always ten characters, in the field order
+    /// of the current culture's short date pattern, with separators at sep1 and sep2 (2 and 5
+    /// when the year comes last, 4 and 7 when it comes first).
     /// </summary>
     public class DateTextBox : TextBox
     {
@@ -23,6 +24,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
         string CultureDateFMT;
         DateEnterHandler hn;
         int selLen;
+        int sep1, sep2;
+        string emptyMask;
         #region DD.MM.YYYY
         public DateTextBox(DecisionField context)
             : base()
@@ -53,6 +56,11 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                     }
                 }
             }
+            // The year takes four places, the day and month two each; for YMD with "/" the empty
+            // mask is "____/__/__".
+            sep1 = CultureDateFMT.IndexOf('Y') == 0 ? 4 : 2;
+            sep2 = CultureDateFMT.IndexOf('Y') == 1 ? 7 : sep1 + 3;
+            emptyMask = new string('_', sep1) + separator + new string('_', sep2 - sep1 - 1) + separator + new string('_', 9 - sep2);
             DateTime c;
             // Only a DateTime value that is not MinValue is shown. Any other value, including a
             // string that would parse, is replaced by null in the context.
@@ -83,9 +91,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
 
         /// <summary>
         /// Pads the year to four digits and the day and month to two. For DMY with "." this gives 5
-        /// March 2024 as "05.03.2024". The fixed width keeps separators at index 2 and 5 only for
-        /// orders where the year comes last. Any other order puts the year in the first or middle
-        /// field, which does not match the positions the key handlers expect.
+        /// March 2024 as "05.03.2024". The fixed width puts the separators at sep1 and sep2, where
+        /// the key handlers expect them.
         /// </summary>
         private string ConvertToCulture(DateTime date)
         {
@@ -192,8 +199,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             if (e.Key == Key.Back)
             {
                 if (SelectionLength == 0 &&
-                    (SelectionStart == 3 ||
-                    SelectionStart == 6))
+                    (SelectionStart == sep1 + 1 ||
+                    SelectionStart == sep2 + 1))
                 {
                     SelectionStart -= 1;
                 }
@@ -203,8 +210,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                 {
                     if (SelectionStart < 10 && SelectionLength == 0)
                     {
-                        if (SelectionStart == 2 ||
-                            SelectionStart == 5)
+                        if (SelectionStart == sep1 ||
+                            SelectionStart == sep2)
                         {
                             SelectionStart += 1;
                         }
@@ -239,7 +246,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                     buf = buf.Replace("_", string.Empty);
                     for (int i = pos; i < 10; i++)
                     {
-                        if (i == 2 || i == 5)
+                        if (i == sep1 || i == sep2)
                         {
                             Text += separator;
                         }
@@ -266,8 +273,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                     {
                         switch (i)
                         {
-                            case 2:
-                            case 5:
+                            case var n when n == sep1 || n == sep2:
                                 Text = Text.Insert(i, separator);
                                 SelectionStart = start;
                                 break;
@@ -295,7 +301,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                             buf = buf.Replace("_", string.Empty);
                             for (int i = pos; i < 10; i++)
                             {
-                                if (i == 2 || i == 5)
+                                if (i == sep1 || i == sep2)
                                 {
                                     Text += separator;
                                 }
@@ -317,15 +323,14 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                             int len = selLen;
                             int start = SelectionStart;
                             // For Delete with a selection, a separator is reinserted at positions
-                            // 2 and 5 and "_" elsewhere, so the mask keeps its length.
+                            // sep1 and sep2 and "_" elsewhere, so the mask keeps its length.
                             if (Text.Length >= len)
                             {
                                 for (int i = start; i < start + len; i++)
                                 {
                                     switch (i)
                                     {
-                                        case 2:
-                                        case 5:
+                                        case var n when n == sep1 || n == sep2:
                                             Text = Text.Insert(i, separator);
                                             SelectionStart = start;
                                             break;
@@ -381,13 +386,12 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                                     int len = SelectionLength;
                                     int start = SelectionStart;
                                     // A selection is first replaced by "_" at each position, going
-                                    // right to left. The separators at index 2 and 5 are kept.
+                                    // right to left. The separators at sep1 and sep2 are kept.
                                     for (int i = start + len - 1; i >= start; i--)
                                     {
                                         switch (i)
                                         {
-                                            case 2:
-                                            case 5:
+                                            case var n when n == sep1 || n == sep2:
                                                 break;
                                             default:
                                                 Text = Text.Remove(i, 1);
@@ -400,7 +404,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
                                 }
                                 int pos = SelectionStart;
                                 // Typing at a separator position moves the caret past it first.
-                                if (pos == 2 || pos == 5)
+                                if (pos == sep1 || pos == sep2)
                                 {
                                     SelectionStart += 1;
                                     pos += 1;
@@ -431,7 +435,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
             if (DateTime.TryParse(Text, out dt))
                 Text = ConvertToCulture(dt);
             else
-                Text = "__" + separator + "__" + separator + "____";
+                Text = emptyMask;
         }
         #endregion
         #region LostFocus
@@ -442,7 +446,7 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
         protected override void OnLostFocus(RoutedEventArgs e)
         {
             base.OnLostFocus(e);
-            if (Text == "__" + separator + "__" + separator + "____")
+            if (Text == emptyMask)
             {
                 Text = string.Empty;
                 (this.DataContext as DecisionField).Value = null;

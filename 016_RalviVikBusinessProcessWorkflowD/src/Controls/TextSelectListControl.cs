@@ -75,21 +75,21 @@ namespace RalviVik.BusinessProcessWorkflow.Designer.Controls
         }
 
         /// <summary>
-        /// Value takes the current text before that text is replaced by the chosen item's Name. The
-        /// caret then moves to the end.
+        /// The text is replaced by the chosen item's Name, and Value takes that text. The caret
+        /// then moves to the end.
         /// </summary>
         void listBox_SelectEvent(object e)
         {
             
             textbox.Focus();
             popup.IsOpen = false;
-            (textbox.DataContext as DecisionField).Value = textbox.Text;
 
             if (e is RalviVik.Bpw.DataContracts.Common.SelectListItem)
             {
                 textbox.Text = (e as RalviVik.Bpw.DataContracts.Common.SelectListItem).Name.ToString();
 
             }
+            (textbox.DataContext as DecisionField).Value = textbox.Text;
             textbox.SelectionStart = textbox.Text.Length;
         }
 

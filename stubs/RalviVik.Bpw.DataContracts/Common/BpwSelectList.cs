@@ -12,6 +12,9 @@ namespace RalviVik.Bpw.DataContracts.Common
 	{
 		[DataMember] public Guid Id { get; set; }
 		[DataMember] public string Name { get; set; }
+
+		/// <summary>The designer's select-list controls show and take an item by its text.</summary>
+		public override string ToString() { return Name; }
 	}
 
 	[DataContract(Namespace = ContractNamespaces.Bpw)]
