@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using RalviVik.BPW.Infrastructure;
 using RalviVik.Bpw.DataContracts.Enums;
@@ -123,6 +124,19 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 
 			Assert.Equal("GV_AMOUNT", read.ContextProperties.Single().Name);
 			Assert.Equal(3, read.ContextProperties.Single().Value);
+		}
+
+		[Fact]
+		public void FormFieldCopyKeepsItsValue()
+		{
+			// Built without its default constructor, whose NoneDataHandler needs WF4 (not in Mono).
+			var field = (DWFormField)FormatterServices.GetUninitializedObject(typeof(DWFormField));
+			field.ValueType = typeof(int);
+			field.Value = 7;
+
+			var copy = new DWFormField(field);
+
+			Assert.Equal(7, copy.Value);
 		}
 
 		[Fact]

@@ -63,9 +63,7 @@ namespace RalviVik.BPW.Infrastructure
 
         /// <summary>
         /// Copy constructor. FieldMask, PreFillSource and the object-typed members are shared with
-        /// the source, not cloned. Value is set before ValueType, so it is converted against the
-        /// new instance's ValueType, which is still null at that point and turns the value into
-        /// null.
+        /// the source, not cloned. ValueType is set before Value, so Value is converted against it.
         /// </summary>
         public DWFormField(DWFormField df)
         {
@@ -81,8 +79,8 @@ namespace RalviVik.BPW.Infrastructure
             IsSelectListOnly = df.IsSelectListOnly;
             PreFillSource = df.PreFillSource;
             SelectListGuid = df.SelectListGuid;
-            Value = df.Value;
             ValueType = df.ValueType;
+            Value = df.Value;
             VariableName = df.VariableName;
         }
 
