@@ -272,11 +272,11 @@ namespace QualaTix
 
 			try
 			{
-				lblSyncStatus.Text = "Status:  Loading NoteBooks information......";
+				this.SetText(lblSyncStatus, "Status:  Loading NoteBooks information......");
 				this.UpdateWorkerProgress(theWorker, 20, 10, 100);
 				this.LoadDatabaseSyncLists();
 				this.databasesList.LoadFromNoteFile(SyncerApp.BravoTroDataDirectory + @"Databases\Databases.dat");
-				lblSyncStatus.Text = "Status:  NoteBooks loaded.";
+				this.SetText(lblSyncStatus, "Status:  NoteBooks loaded.");
 				this.UpdateWorkerProgress(theWorker, 100, 15, 100);
 
 				if (this.createAndSyncAllNoteBooks)
@@ -301,15 +301,15 @@ namespace QualaTix
 						this.curNoteBookSyncList = this.databaseSyncLists[i];
 						overallProgressValue += overallProgressPerNoteBook;
 
-						lblSyncStatus.Text = string.Format("Syncing NoteBook Pair {0} of {1}:", i + 1, this.databaseSyncLists.Count);
-						lblDesktopNoteBook.Text = this.curNoteBookSyncList.DesktopNoteBookName;
-						lblOnlineNoteBook.Text = this.curNoteBookSyncList.OnlineNoteBookName;
+						this.SetText(lblSyncStatus, string.Format("Syncing NoteBook Pair {0} of {1}:", i + 1, this.databaseSyncLists.Count));
+						this.SetText(lblDesktopNoteBook, this.curNoteBookSyncList.DesktopNoteBookName);
+						this.SetText(lblOnlineNoteBook, this.curNoteBookSyncList.OnlineNoteBookName);
 
-						lblGatherNoteBookInfoMsg.Text = "...gathering notebooks info...";
-						lblUpdateSourcesMsg.Text = "...";
-						lblUpdateOnlineNotesMsg.Text = "...";
-						lblUpdateDesktopNotesMsg.Text = "...";
-						lblFinalNoteBookSyncMsg.Text = "...";
+						this.SetText(lblGatherNoteBookInfoMsg, "...gathering notebooks info...");
+						this.SetText(lblUpdateSourcesMsg, "...");
+						this.SetText(lblUpdateOnlineNotesMsg, "...");
+						this.SetText(lblUpdateDesktopNotesMsg, "...");
+						this.SetText(lblFinalNoteBookSyncMsg, "...");
 						this.UpdateWorkerProgress(theWorker, 1, (int)overallProgressValue, 100);
 
 						// 1.  erradicate any empty desktop guids
@@ -351,12 +351,12 @@ namespace QualaTix
 								this.curNoteBookCategoryTreesList = new NSCategoryTreeProList();
 								this.curNoteBookCategoryTreesList.LoadFromNoteFile(catFilePath);
 							}
-							lblGatherNoteBookInfoMsg.Text = "...Done!";
+							this.SetText(lblGatherNoteBookInfoMsg, "...Done!");
 							this.UpdateWorkerProgress(theWorker, 1, (int)overallProgressValue, 100);
 
 							// 4.  sources/authors sync
 							overallProgressValue += overallProgressPerNoteBook;
-							lblUpdateSourcesMsg.Text = "...updating sources...";
+							this.SetText(lblUpdateSourcesMsg, "...updating sources...");
 							this.UpdateWorkerProgress(theWorker, 1, (int)overallProgressValue, 100);
 
 							// custom source types first
@@ -367,12 +367,12 @@ namespace QualaTix
 							// local source list.
 							this.UpdateSources(overallProgressValue, theWorker);
 
-							lblUpdateSourcesMsg.Text = "...Done!";
+							this.SetText(lblUpdateSourcesMsg, "...Done!");
 							this.UpdateWorkerProgress(theWorker, 100, (int)overallProgressValue, 100);
 
 							// 5.  online notes sync
 							overallProgressValue += overallProgressPerNoteBook;
-							lblUpdateOnlineNotesMsg.Text = "...downloading online sync info...";
+							this.SetText(lblUpdateOnlineNotesMsg, "...downloading online sync info...");
 							this.UpdateWorkerProgress(theWorker, 1, (int)overallProgressValue, 100);
 
 							// download main sync info
@@ -391,18 +391,18 @@ namespace QualaTix
 							if (this.onlineNotesSyncInfoList != null)
 							{
 								overallProgressValue += overallProgressPerNoteBook;
-								lblUpdateOnlineNotesMsg.Text = "...updating online notes...";
+								this.SetText(lblUpdateOnlineNotesMsg, "...updating online notes...");
 								this.UpdateWorkerProgress(theWorker, 1, (int)overallProgressValue, 100);
 
 								// check through the list
 								this.CheckOnlineNotes(overallProgressValue, theWorker);
 
-								lblUpdateOnlineNotesMsg.Text = "...Done!";
+								this.SetText(lblUpdateOnlineNotesMsg, "...Done!");
 								this.UpdateWorkerProgress(theWorker, 100, (int)overallProgressValue, 100);
 
 								// 6.  desktop notes sync
 								overallProgressValue += overallProgressPerNoteBook;
-								lblUpdateDesktopNotesMsg.Text = "...updating desktop notes...";
+								this.SetText(lblUpdateDesktopNotesMsg, "...updating desktop notes...");
 								this.UpdateWorkerProgress(theWorker, 1, (int)overallProgressValue, 100);
 
 								// Online notes are applied before desktop notes. Downloads copy
@@ -411,12 +411,12 @@ namespace QualaTix
 								// downloaded are not sent straight back.
 								this.CheckDesktopNotes(overallProgressValue, theWorker);
 
-								lblUpdateDesktopNotesMsg.Text = "...Done!";
+								this.SetText(lblUpdateDesktopNotesMsg, "...Done!");
 								this.UpdateWorkerProgress(theWorker, 100, (int)overallProgressValue, 100);
 
 								// 7.  finalize notebook sync
 								overallProgressValue += overallProgressPerNoteBook;
-								lblFinalNoteBookSyncMsg.Text = "...finalizing notebooks sync...";
+								this.SetText(lblFinalNoteBookSyncMsg, "...finalizing notebooks sync...");
 								this.UpdateWorkerProgress(theWorker, 90, (int)overallProgressValue, 800);
 
 								// Runs only after CheckDesktopNotes has reported deleted notes
@@ -425,7 +425,7 @@ namespace QualaTix
 							}
 							else
 							{
-								lblUpdateOnlineNotesMsg.Text = "...online sync info not found!";
+								this.SetText(lblUpdateOnlineNotesMsg, "...online sync info not found!");
 							}
 
 							// The sync date and sync info are saved, and sources, authors and
@@ -459,7 +459,7 @@ namespace QualaTix
 							this.curNoteBookSyncList.SaveInfo();
 						}
 
-						lblFinalNoteBookSyncMsg.Text = "...Done!";
+						this.SetText(lblFinalNoteBookSyncMsg, "...Done!");
 						this.UpdateWorkerProgress(theWorker, 100, (int)overallProgressValue, 1500);
 					}
 				}
@@ -476,24 +476,24 @@ namespace QualaTix
 			}
 
 			// close out this worker
-			lblSyncStatus.Text = "Status:  All NoteBooks Successfully Updated!!!   Closing Syncer....";
+			this.SetText(lblSyncStatus, "Status:  All NoteBooks Successfully Updated!!!   Closing Syncer....");
 
-			lblDesktopNoteBook.Text = "";
-			lblOnlineNoteBook.Text = "";
+			this.SetText(lblDesktopNoteBook, "");
+			this.SetText(lblOnlineNoteBook, "");
 
-			lblGatherNoteBookInfoMsg.Text = "";
-			lblUpdateSourcesMsg.Text = "";
-			lblUpdateOnlineNotesMsg.Text = "";
-			lblUpdateDesktopNotesMsg.Text = "";
-			lblFinalNoteBookSyncMsg.Text = "";
+			this.SetText(lblGatherNoteBookInfoMsg, "");
+			this.SetText(lblUpdateSourcesMsg, "");
+			this.SetText(lblUpdateOnlineNotesMsg, "");
+			this.SetText(lblUpdateDesktopNotesMsg, "");
+			this.SetText(lblFinalNoteBookSyncMsg, "");
 
-			this.btnCancel.Enabled = false;
+			this.Invoke((MethodInvoker)delegate { this.btnCancel.Enabled = false; });
 
 			this.UpdateWorkerProgress(theWorker, 100, 100, 1600);
 		}
 
 		/// <summary>
-		/// Forces the labels to repaint, since their text is assigned inside DoWork.
+		/// Forces the labels to repaint, since their text is set from DoWork.
 		/// </summary>
 		private void syncNotesWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
 		{
@@ -588,6 +588,14 @@ namespace QualaTix
 			System.Threading.Thread.Sleep(sleep);
 		}
 
+		/// <summary>
+		/// The sync worker's steps set their labels through here, on the UI thread that owns them.
+		/// </summary>
+		private void SetText(Control control, string text)
+		{
+			this.Invoke((MethodInvoker)delegate { control.Text = text; });
+		}
+
 		// *********************************************************************
 		// *********************************************************************
 		private void CreateAndLinkAllNoteBooks(BackgroundWorker worker)
@@ -595,7 +603,7 @@ namespace QualaTix
 			// Pairs every desktop notebook with an online one, creating whatever is missing on
 			// either side, then writes a Sync.dat for each new pair. If the online notebook list
 			// cannot be fetched, nothing is created or linked.
-			this.lblSyncStatus.Text = "Gathering Online and Desktop NoteBook information.....";
+			this.SetText(this.lblSyncStatus, "Gathering Online and Desktop NoteBook information.....");
 			this.UpdateWorkerProgress(worker, 10, 15, 100);
 
 			// This is a work list that includes the main notebook, and entries for already linked
@@ -617,7 +625,7 @@ namespace QualaTix
 			{
 				List<SyncComNoteBookLinkInfo> newNoteBookLinks = new List<SyncComNoteBookLinkInfo>();
 
-				this.lblSyncStatus.Text = "Checking for already linked up NoteBooks.....";
+				this.SetText(this.lblSyncStatus, "Checking for already linked up NoteBooks.....");
 				this.UpdateWorkerProgress(worker, 17, 15, 1000);
 				// Must run before both creation passes, so pairs already linked are neither
 				// matched by name nor created again.
@@ -625,7 +633,7 @@ namespace QualaTix
 
 
 				//  a. create all needed desktop notebooks
-				this.lblSyncStatus.Text = "Creating Needed Desktop NoteBooks......";
+				this.SetText(this.lblSyncStatus, "Creating Needed Desktop NoteBooks......");
 				this.UpdateWorkerProgress(worker, 25, 15, 1000);
 				foreach (SyncComNoteBookInfo theOnlineInfo in onlineNoteBooksList)
 				{
@@ -666,7 +674,7 @@ namespace QualaTix
 
 
 				//  b. create all needed online notebooks
-				this.lblSyncStatus.Text = "Creating Needed Online NoteBooks......";
+				this.SetText(this.lblSyncStatus, "Creating Needed Online NoteBooks......");
 				// Databases.dat was written above, before any online call, so new desktop
 				// notebooks are kept even if online creation fails.
 				this.UpdateWorkerProgress(worker, 50, 15, 1000);
@@ -716,7 +724,7 @@ namespace QualaTix
 
 
 				//  c. match-up desktop and online notebooks, and create the needed desktop syncinfo.dat files
-				this.lblSyncStatus.Text = "Linking Desktop NoteBooks with Online NoteBooks......";
+				this.SetText(this.lblSyncStatus, "Linking Desktop NoteBooks with Online NoteBooks......");
 				this.UpdateWorkerProgress(worker, 75, 15, 1000);
 				foreach (SyncComNoteBookLinkInfo theLinkInfo in newNoteBookLinks)
 				{
@@ -755,13 +763,13 @@ namespace QualaTix
 					}
 				}
 
-				this.lblSyncStatus.Text = "Reloading Needed Information......";
+				this.SetText(this.lblSyncStatus, "Reloading Needed Information......");
 				this.UpdateWorkerProgress(worker, 95, 15, 500);
 				// Reloads so the new Sync.dat files join databaseSyncLists for the main loop.
 				this.LoadDatabaseSyncLists();
 			}
 
-			this.lblSyncStatus.Text = "All NoteBooks have been successfully created and linked!";
+			this.SetText(this.lblSyncStatus, "All NoteBooks have been successfully created and linked!");
 			this.UpdateWorkerProgress(worker, 100, 15, 1200);
 		}
 
@@ -1105,8 +1113,8 @@ namespace QualaTix
 
 			foreach (SyncComNoteSyncInfo onlineNoteSyncInfo in this.onlineNotesSyncInfoList)
 			{
-				lblUpdateOnlineNotesMsg.Text = string.Format(
-					"...checking online note {0} of {1}...", onlineNoteCounter + 1, numNotes);
+				this.SetText(lblUpdateOnlineNotesMsg, string.Format(
+					"...checking online note {0} of {1}...", onlineNoteCounter + 1, numNotes));
 				this.UpdateWorkerProgress(worker, (int)localProgressValue, (int)overallProgressValue, 50);
 
 				// if found desktop sync info
@@ -1170,8 +1178,8 @@ namespace QualaTix
 				}
 			}
 
-			lblUpdateOnlineNotesMsg.Text = string.Format(
-				"...checking online note {0} of {1}...", numNotes, numNotes);
+			this.SetText(lblUpdateOnlineNotesMsg, string.Format(
+				"...checking online note {0} of {1}...", numNotes, numNotes));
 			this.UpdateWorkerProgress(worker, 100, (int)overallProgressValue, 1000);
 		}
 
@@ -1304,8 +1312,8 @@ namespace QualaTix
 
 			foreach (SyncInfo desktopNoteSyncInfo in this.curNoteBookSyncList.TheList)
 			{
-				lblUpdateDesktopNotesMsg.Text = string.Format(
-					"...checking desktop note {0} of {1}...", desktopNoteCounter + 1, numNotes);
+				this.SetText(lblUpdateDesktopNotesMsg, string.Format(
+					"...checking desktop note {0} of {1}...", desktopNoteCounter + 1, numNotes));
 				this.UpdateWorkerProgress(worker, (int)localProgressValue, (int)overallProgressValue, 50);
 
 				// get online copy if found
@@ -1355,8 +1363,8 @@ namespace QualaTix
 				desktopNoteCounter++;
 			}
 
-			lblUpdateDesktopNotesMsg.Text = string.Format(
-				"...checking desktop note {0} of {1}...", numNotes, numNotes);
+			this.SetText(lblUpdateDesktopNotesMsg, string.Format(
+				"...checking desktop note {0} of {1}...", numNotes, numNotes));
 			this.UpdateWorkerProgress(worker, 100, (int)overallProgressValue, 1000);
 		}
 

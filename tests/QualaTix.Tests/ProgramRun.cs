@@ -128,6 +128,8 @@ namespace QualaTix.Tests
         // The program's start: SyncerApp.Main reads this process's command line.
         private void RunProgram()
         {
+            // As on Windows under a debugger: a control set from a thread other than its own throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
             watch.Tick += (s, e) => Watch();
             watch.Start();

@@ -211,6 +211,22 @@ namespace QualaTix.Tests
         }
 
         [Fact]
+        public void SyncListKeepsNoteBookNamesWithCommas()
+        {
+            string path = desktop.File("_NSMAIN_", "Sync.dat");
+            SyncInfoList written = SyncInfoList.InitializeNew(5, "Work, online", DesktopData.DesktopGUID, "Work, desktop", path);
+            written.LastSyncDate = new DateTime(2020, 5, 7, 13, 4, 9);
+            written.SaveInfo();
+
+            SyncInfoList read = desktop.ReadSyncList("_NSMAIN_");
+
+            Assert.Equal("Work, online", read.OnlineNoteBookName);
+            Assert.Equal("Work, desktop", read.DesktopNoteBookName);
+            Assert.Equal(written.LastSyncDate, read.LastSyncDate);
+            Assert.Equal(DesktopData.DesktopGUID, read.DesktopNoteBookGUID);
+        }
+
+        [Fact]
         public void WithoutAValidSubscriptionTheSyncStops()
         {
             store.SetSubscriptionValid(UserGUID, false);

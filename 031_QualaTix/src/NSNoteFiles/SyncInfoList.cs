@@ -235,13 +235,13 @@ namespace QualaTix.NSNoteFiles
                 string[] split;
                 if (tr.Peek() >= 0)
                 {
-                    split = tr.ReadLine().Split(delimiterStrings, StringSplitOptions.None);
+                    split = tr.ReadLine().Replace(",,", "\0").Split(delimiterStrings, StringSplitOptions.None);
                     if (split != null && split.Length >= 6)
                     {
                         syncStatus = Int32.Parse(split[0].Trim());
                         onlineNoteBookID = Int32.Parse(split[1].Trim());
-                        onlineNoteBookName = split[2].Trim();
-                        desktopNoteBookName = split[3].Trim();
+                        onlineNoteBookName = split[2].Trim().Replace("\0", ",");
+                        desktopNoteBookName = split[3].Trim().Replace("\0", ",");
                         if (!DateTime.TryParse(split[4].Trim(), out this.lastSyncDate))
                             lastSyncDate = DateTime.Now;
                         this.desktopNoteBookGUID = split[5].Trim();
@@ -281,10 +281,10 @@ namespace QualaTix.NSNoteFiles
                 using (TextWriter tw = new StreamWriter(sourceFilePath, false, Encoding.ASCII))
                 {
                     // The trailing comma gives the header six commas, matching the "at least six
-                    // parts" check in LoadInfo. Names that contain a comma will shift the later
-                    // fields when read back.
+                    // parts" check in LoadInfo. A comma in a name is written doubled, which LoadInfo
+                    // tells from the separators; names without one are written as before.
                     string s = "{0}, {1}, {2}, {3}, {4}, {5},";
-                    string n = string.Format(s, syncStatus, onlineNoteBookID, onlineNoteBookName, desktopNoteBookName, lastSyncDate, desktopNoteBookGUID);
+                    string n = string.Format(s, syncStatus, onlineNoteBookID, onlineNoteBookName.Replace(",", ",,"), desktopNoteBookName.Replace(",", ",,"), lastSyncDate, desktopNoteBookGUID);
                     tw.WriteLine(n);
                     for (int i = 0; i < Count; i++)
                         theList[i].WriteToFile(tw);
