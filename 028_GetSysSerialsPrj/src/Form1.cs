@@ -301,8 +301,8 @@ namespace GetSysSerialsPrj
 
 			foreach (ManagementObject oReturn in oReturnCollection) 
 			{ 
-				//return the first MAC Address that we find
-				if (sShortRetVal == String.Empty)
+				//return the first MAC Address that we find; adapters without one are passed over
+				if (sShortRetVal == String.Empty && oReturn["MacAddress"] != null)
 				{
 					PropertyData pData = oReturn.Properties["MacAddress"];
 
