@@ -180,10 +180,10 @@ namespace DrabeTia.Client
             playSoundFilesObject = new PlaySoundFiles(clsTypistSettings, myJobs, myPriorityJobs, myOverdueJobs, otherJobs, otherPriorityJobs, otherOverdueJobs);
 
             playSoundFilesObject.PlaySoundFilesCompleted += new PlaySoundFilesCompletedEventHandler(playSoundFilesObject_PlaySoundFilesCompleted);
-            Thread soundsThread = new Thread(new ThreadStart(playSoundFilesObject.PlayFiles));
-            soundsThread.Start();
             // The flag is cleared by the completion handler, which runs on the sound thread.
             playingFiles = true;
+            Thread soundsThread = new Thread(new ThreadStart(playSoundFilesObject.PlayFiles));
+            soundsThread.Start();
 
         }
 

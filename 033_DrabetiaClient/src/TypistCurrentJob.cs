@@ -1575,9 +1575,8 @@ namespace DrabeTia.Client
                 }
 
                 clsTypistCurrentJob.SetJobproperty(transTimeCOMProperty, totalTypingTime + transTime);
-                // JobLength is in milliseconds, while the server property is in seconds. For
-                // example, 95400 becomes 95.
-                clsTypistCurrentJob.SetJobproperty(jobLengthCOMProperty, this.JobLength / 1000);
+                // JobLength is in seconds, as the server property is.
+                clsTypistCurrentJob.SetJobproperty(jobLengthCOMProperty, this.JobLength);
                 clsTypistCurrentJob.SetJobproperty(jobNumberCOMProperty, jobNumber);
 
                 MainForm.clsScripts.ScriptTypistInfo = MainForm.clsTypistSettings;

@@ -164,6 +164,22 @@ namespace jalviNor.Tests
         }
 
         [Fact]
+        public void AnAlertWithNoSoundToPlayLeavesTheNextAlertsSoundsFree()
+        {
+            // No sound files set: each alert's sounds end as soon as they start, and the next alert may play again.
+            var notification = new Notification(new TypistSettings(), new clsWsiServerRequests());
+            FieldInfo playing = typeof(Notification).GetField("playingFiles", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int alert = 0; alert < 200; alert++)
+            {
+                notification.PlaySoundNotifications(1, 0, 0, 1, 0, 0);
+                var deadline = DateTime.Now.AddSeconds(5);
+                while ((bool)playing.GetValue(notification) && DateTime.Now < deadline)
+                    System.Threading.Thread.Sleep(1);
+                Assert.False((bool)playing.GetValue(notification), "alert " + alert);
+            }
+        }
+
+        [Fact]
         public void TheChatWritesToEachTypistAtTheMachineOfTheTypistsLogon()
         {
             // ann may chat; bob last logged on from his machine, bobs-pc.
