@@ -312,13 +312,8 @@ namespace RalviVik.BusinessProcessWorkflow.Designer
                 this.CurrentVersion = this.CurrentWorkflowVersions.MaxBy(v => v.Version);
             }
 
-            // cache the versions for later selection of the workflow
-            foreach (var version in workflowVersions)
-            {
-                this.CacheVersion(this.currentWorkflow.Id, version);
-            }
-            // The displayed list is kept as the cache entry, so changes made to it are still there
-            // when the workflow is selected again.
+            // cache the versions for later selection of the workflow: the displayed list itself, so
+            // changes made to it are still there when the workflow is selected again
             this.cachedWorkflowVersions[this.currentWorkflow.Id] = cachedVersions;
         }
 
