@@ -126,6 +126,7 @@ namespace jalviNor.Tests
             Assert.Equal(10, JobStore.FindJob(data, 101)["J_LENGTH"]);
             Assert.Equal(12, JobStore.FindJob(data, 102)["J_LENGTH"]);
             Assert.Equal(Job.ToString(), JobStore.FindJob(data, 102)["J_SPLIT"]);
+            Assert.Equal(DBNull.Value, JobStore.FindJob(data, 101)["J_TRANS"]);
             using (var child = File.OpenRead(store.JobFile(102, ".vox")))
             {
                 Assert.Equal(12 * BytesPerSecond, VoxAudioFileReader.ReadHeader(child).TotVoiceLen);

@@ -33,12 +33,12 @@ namespace DrabeTia.Client.Modules.SplitAudio.Services
         /// </summary>
         public string SplitJobs()
         {
-            // Shared jobs map to the MyJobs status. Any other option maps to Dictation. The same
-            // mapping applies to the child jobs below.
-            var parJobStatus = model.MoveParentJobOption == MoveParentJobOptionEnum.SharedJobs
+            // My jobs map to the MyJobs status, shared jobs to Dictation. The same mapping applies
+            // to the child jobs below.
+            var parJobStatus = model.MoveParentJobOption == MoveParentJobOptionEnum.MyJobs
                                    ? Constants.JobStatus.MyJobs
                                    : Constants.JobStatus.Dictation;
-            var chldJobStatus = model.ChildJobLocation == ChildJobLocationEnum.SharedJobs
+            var chldJobStatus = model.ChildJobLocation == ChildJobLocationEnum.MyJobs
                                     ? Constants.JobStatus.MyJobs
                                     : Constants.JobStatus.Dictation;
 
