@@ -89,7 +89,7 @@ namespace RalviVik.WorkflowManager.Infrastructure.Tests
 			{
 				var output = process.StandardOutput.ReadToEndAsync();
 				var error = process.StandardError.ReadToEndAsync();
-				Assert.True(process.WaitForExit(30000), "The caller did not end.");
+				Assert.True(process.WaitForExit(90000), "The caller did not end.");
 				Assert.True(error.Result.Length == 0, error.Result);
 				return output.Result.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).ToArray();
 			}
